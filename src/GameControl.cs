@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public enum _GameState {Idle, Started, Ended}
 public enum _MenuType{_Main, _Pause, _End}
-public enum _BonusType{Pouch, Feather, Magic, Gear, Barrel, Rate, Crystal, Null}
 
 [RequireComponent (typeof(LayerManager))]
 

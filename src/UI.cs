@@ -3924,11 +3924,11 @@ public class UI : MonoBehaviour
 			if (bf.regenHP != 0) bstr += "Renegerate HP by " + bf.regenHP.ToString("f1") + " per seconds\n";
 			dispStr += bstr;
 		}
-		else if (type == _TowerType.GroundTower || type == _TowerType.AOETower)
+		else if (type == _TowerType.TurretTower || type == _TowerType.AOETower)
 		{
 			if (currentSelectedTower.GetDamage() > 0) dispStr += "Damage: " + currentSelectedTower.GetDamage().ToString("f1") + "\n";
 			if (currentSelectedTower.GetCooldown() > 0) dispStr += "Cooldown: " + currentSelectedTower.GetCooldown().ToString("f1") + "sec\n";
-			if (type == _TowerType.GroundTower && currentSelectedTower.GetAoeRadius() > 0) dispStr += "AOE Radius: " + currentSelectedTower.GetAoeRadius().ToString("f1") + "\n";
+			if (type == _TowerType.TurretTower && currentSelectedTower.GetAoeRadius() > 0) dispStr += "AOE Radius: " + currentSelectedTower.GetAoeRadius().ToString("f1") + "\n";
 			if (currentSelectedTower.GetStunDuration() > 0) dispStr += "Stun target for " + currentSelectedTower.GetStunDuration().ToString("f1") +  "sec\n";
 			Dot dot = currentSelectedTower.GetDot();
 			// Total damage over time is damage per tick × tick count. For example, 5 × (3 / 0.5) =
@@ -3948,13 +3948,13 @@ public class UI : MonoBehaviour
 		
 		
 		lY = Screen.height - 180 - bottomPanelRect.height;
-		if (enableTargetPrioritySwitch && currentSelectedTower.type == _TowerType.GroundTower )
+		if (enableTargetPrioritySwitch && currentSelectedTower.type == _TowerType.TurretTower )
 		{
 			GUI.Label(new Rect(lX, lY, 120, 30), "Targeting Priority:");
 			// Each press cycles Closest, Weakest, Toughest, Random, then back to Closest.
 			if (GUI.Button(new Rect(lX + 120, lY - 3, 100, 30), currentSelectedTower.targetPriority.ToString()))
 			{
-				if( currentSelectedTower.targetPriority == _TargetPriority.Closest)
+				if( currentSelectedTower.targetPriority == _TargetPriority.Nearest)
 				{
 					currentSelectedTower.SetTargetPriority(_TargetPriority.Weakest);
 				}
@@ -3968,7 +3968,7 @@ public class UI : MonoBehaviour
 				}
 				else if (currentSelectedTower.targetPriority == _TargetPriority.Random)
 				{
-					currentSelectedTower.SetTargetPriority(_TargetPriority.Closest);
+					currentSelectedTower.SetTargetPriority(_TargetPriority.Nearest);
 				}
 			}
 			lY += 30;

@@ -1,0 +1,5 @@
+// Stand-in for the Google in-app billing plug-in's product info: the product it describes.
+public class GoogleSkuInfo
+{
+	public string productId;
+}

@@ -1,0 +1,19 @@
+// Stand-in for the Google Play Games plug-in's platform: Activate makes UnityEngine.Social answer as the (account-less) Play Games platform.
+using UnityEngine;
+
+namespace GooglePlayGames
+{
+	public class PlayGamesPlatform
+	{
+		public static PlayGamesPlatform Instance;
+
+		public static PlayGamesPlatform Activate()
+		{
+			if (Instance == null)
+				Instance = new PlayGamesPlatform();
+			Social.str_platform = "PlayGames";
+			Engine.Log.Add("PlayGamesPlatform.Activate");
+			return Instance;
+		}
+	}
+}
