@@ -1,5 +1,4 @@
 // The level scenes Level_NN, Level_NN_KD, Level_NN_GR (NN 01..12): one plain layout serves every level number and type.
-using System;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
