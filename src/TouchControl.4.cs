@@ -15,7 +15,7 @@ public partial class TouchControl : MonoBehaviour
         // Rate per hour. An interval of 120 s gives 30 bars per hour.
         f_golden_bars_in_hour = 3600 / f_duration; //  дана  3600  секунд 
 
-        bool flag_first_level_win = PlayerPrefs.GetInt(nSlot + "_level_win_1_1", 0) == 1 ? true : false;
+        bool flag_first_level_win = PlayerPrefs.GetInt(nSlot + "_level_win_1_1", 0) >= 1 ? true : false;
 
 
         #region Добавление кол-ва GBs прошедшее между последним выходом из игры и запуском игры.
