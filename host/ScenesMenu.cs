@@ -1,6 +1,4 @@
 // The Main_Menu scene: the title/slot windows' camera and the world map with its points, houses, clouds and paths.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class ScenesMenu {
@@ -17,6 +15,32 @@ public static class ScenesMenu {
 
 	public static Vector3 HousePos(int n) {
 		return new Vector3(n % 2 == 1 ? -7f : 7f, 0f, -11f + (n - 1) * 2.5f);
+	}
+
+	// InitGame's Inspector tables (a new slot's save), plain values: towers by protocol id as ScenesLevel builds them, the first
+	// of each book open, damage 5 per tier; the counter achievements' goals where the code flags them done.
+	static readonly int[] arr_achivment_max = { 27, 21, 28, 21, 29, 6, 34, 2, 36, 1000, 37, 2000, 38, 3000, 39, 15, 40, 40 };
+
+	static void InitGameValues(InitGame ig) {
+		for (int n = 1; n <= 42; n++) {
+			int n_level = n <= 18 ? (n - 1) / 6 + 1 : (n <= 30 ? 4 : 5) + (n - 19) % 2 * 2;
+			ig.Tower_Bookmark[n] = n <= 18 ? (n - 1) % 6 + 1 : (n - 19) % 12 / 2 + 1;
+			ig.Tower_Level[n] = n_level;
+			ig.Tower_Open[n] = n <= 6 ? 1 : 0;
+			ig.Tower_Cost[n] = 50 * (n_level - 1);
+			ig.Tower_Damage[n] = (5 * (n <= 18 ? n_level : (n <= 30 ? 4 : 5))).ToString();
+			ig.Tower_Overcharge[n] = "1";
+			ig.Tower_Accuracy[n] = "5";
+		}
+		for (int i = 1; i < ig.Level_Open.Length; i++) {
+			ig.Player_Resource_Conquest[i] = ig.Player_Resource_King_Defense[i] = ig.Player_Resource_Gold_Rush[i] = 100;
+			ig.Player_SuperWeapon_Treasury[i] = 10;
+			ig.Player_SuperWeapon_Lighting[i] = 20;
+			ig.Player_SuperWeapon_Cannon[i] = 30;
+			ig.Player_Gold_Rush_Bonus[i] = 50;
+		}
+		ig.Level_Open[1] = 1;
+		for (int i = 0; i < arr_achivment_max.Length; i += 2) ig.Game_Achivment_Counter_Max[arr_achivment_max[i]] = arr_achivment_max[i + 1];
 	}
 
 	public static void Build() {
@@ -105,7 +129,7 @@ public static class ScenesMenu {
 			"array_level_points", arr_points, "gtFade", Scenes.Overlay("gtFade"), "gtLoading", Scenes.Overlay("gtLoading"),
 			"animation_background_part1", arr_bg[0], "animation_background_part2", arr_bg[1],
 			"animation_background_part3", arr_bg[2], "animation_background_part4", arr_bg[3]);
-		cam.AddComponent<InitGame>();
+		InitGameValues(cam.AddComponent<InitGame>());
 		Scenes.Texts(cam);
 		Scenes.CameraObject("OverlayCamera", false);
 

@@ -220,7 +220,7 @@ public partial class TouchControl : MonoBehaviour
                         }
                     }
                     else
-                        break;
+                        continue;
                 }
                 nSlot = PlayerPrefs.GetInt("game_slot", 1);
                 GameControl.gameSlot = nSlot;
