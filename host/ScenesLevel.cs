@@ -20,6 +20,10 @@ public static class ScenesLevel {
 
 	public static bool Build(string str_name) {
 		if (!Regex.IsMatch(str_name, "^Level_(0[1-9]|1[0-2])(_KD|_GR)?$")) return false;
+		// "UI" updates first in a frame, so WaveStartPoint knows the next wave's start points when a restart shows the HUD
+		// in TouchControl's first Update; it wakes last, when what its Awake finds is up.
+		GameObject ui = new GameObject("UI");
+		ui.active = false;
 		int n_slot = PlayerPrefs.GetInt("game_slot", 1);
 		// Started here without the menu: TouchControl's statics as the menu leaves them (slot chosen, title done).
 		FieldInfo f_init = typeof(TouchControl).GetField("flag_init_slot_menu", BindingFlags.Static | BindingFlags.NonPublic);
@@ -97,13 +101,13 @@ public static class ScenesLevel {
 			go.AddComponent<Platform>();
 		}
 		GameObject indicator = Shown("SrartPointIndicator").gameObject;
-		Scenes.Add<CicleStartPointAnimation>(indicator);
+		// Its Inspector timer is itself: after a restart StartPointGUI draws (and moves the timer) in the first frame.
+		Scenes.Add<CicleStartPointAnimation>(indicator, "timer_transform", indicator.transform);
 		GameObject start = Scenes.Go("StartPoint", arr_path[0].x, 0f, arr_path[0].z);
 		start.tag = "StartPoint";
 		Scenes.Box(start, 1.5f);
 		Scenes.Add<StartPointGUI>(start, "StartPointIndicator", indicator.transform, "GuiNoButton", new GUIStyle());
 
-		GameObject ui = Scenes.Go("UI");
 		Scenes.Add<UI>(ui, "buildMode", UI._BuildMode.DragNDrop, "GuiNoButton", new GUIStyle(),
 			"TreasuryPrefab", Shown("Treasury"),
 			"LightningPrefab", SpecAtack("Lightning", false), "CannonPrefab", SpecAtack("Cannon", true),
@@ -113,6 +117,7 @@ public static class ScenesLevel {
 		spc.path = new PathTD[] { path };
 		Scenes.Add<WaveStartPoint>(ui, "StartWavePoint", new StartPointClass[] { spc });
 		Scenes.Activate();
+		ui.active = true;
 		return true;
 	}
 
