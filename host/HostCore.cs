@@ -108,9 +108,24 @@ public static class HostCore {
 			if (d.Kind == "GUITexture") sb.Append(" a=").Append(d.Alpha.ToString("0.00", CultureInfo.InvariantCulture));
 			sb.Append('\n');
 		}
+		// The 3D world and the HUD's digit font are not drawn here: their state stands in for them.
+		if (UnityEngine.Object.FindObjectOfType(typeof(GameControl)) != null) {
+			sb.Append("hud: gold bars ").Append(GameControl.GetGoldenBarsVal()).Append(", coins ").Append(GameControl.GetResourceVal())
+				.Append(", lives ").Append(GameControl.GetPlayerLife()).Append(", waves started ").Append(SpawnManager.GetCurrentWave())
+				.Append(" of ").Append(SpawnManager.GetTotalWave()).Append('\n');
+			foreach (UnitTower t in UnityEngine.Object.FindObjectsOfType(typeof(UnitTower)))
+				if (t.IsBuilt()) sb.Append("tower: ").Append(t.unitName).Append(" level ").Append(t.GetLevel()).Append(" at ").Append(At(t.transform.position)).Append('\n');
+			foreach (UnitCreep c in UnityEngine.Object.FindObjectsOfType(typeof(UnitCreep)))
+				if (!c.GetDead()) sb.Append("creep: ").Append(c.name).Append(" hp ").Append(Mathf.RoundToInt(c.HPAttribute.HP)).Append(" at ").Append(At(c.transform.position)).Append('\n');
+		}
 		foreach (string s in Engine.Sounds) sb.Append("sound: ").Append(s).Append('\n');
 		Engine.Sounds.Clear();
 		return (sb.ToString() + NewLog()).TrimEnd('\n');
+	}
+
+	static string At(Vector3 v3_world) {
+		Vector3 v = Camera.main.WorldToScreenPoint(v3_world);
+		return Mathf.RoundToInt(v.x) + "," + Mathf.RoundToInt(Screen.height - v.y);
 	}
 
 	public static string NewLog() {

@@ -33,7 +33,7 @@ public static class ScenesMenu {
 			ig.Tower_Accuracy[n] = "5";
 		}
 		for (int i = 1; i < ig.Level_Open.Length; i++) {
-			ig.Player_Resource_Conquest[i] = ig.Player_Resource_King_Defense[i] = ig.Player_Resource_Gold_Rush[i] = 100;
+			ig.Player_Resource_Conquest[i] = ig.Player_Resource_King_Defense[i] = ig.Player_Resource_Gold_Rush[i] = 300;
 			ig.Player_SuperWeapon_Treasury[i] = 10;
 			ig.Player_SuperWeapon_Lighting[i] = 20;
 			ig.Player_SuperWeapon_Cannon[i] = 30;
