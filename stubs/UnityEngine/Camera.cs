@@ -13,8 +13,6 @@ namespace UnityEngine {
 		public float depth;
 		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public Rect rect = new Rect(0, 0, 1, 1);
 
 		public static Camera main {
 			get {
@@ -24,12 +22,7 @@ namespace UnityEngine {
 				return null;
 			}
 		}
-		public static Camera current { get { return main; } }
-		public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o); } }
 		public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
-		public float pixelWidth { get { return Screen.width; } }
-		public float pixelHeight { get { return Screen.height; } }
-		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 
 		float HalfHeight(float dist) { return orthographic ? orthographicSize : dist * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
 
@@ -43,15 +36,10 @@ namespace UnityEngine {
 			if (Math.Abs(hh) < 1e-9f) return new Vector3(Screen.width / 2f, Screen.height / 2f, l.z);
 			return new Vector3((l.x / (hh * aspect) + 1) / 2 * Screen.width, (l.y / hh + 1) / 2 * Screen.height, l.z);
 		}
-		public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(p.x * Screen.width, p.y * Screen.height, p.z); }
 		public Ray ScreenPointToRay(Vector3 p) {
 			if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), transform.forward);
 			Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
 			return new Ray(near, near - transform.position);
 		}
-		public Ray ViewportPointToRay(Vector3 p) { return ScreenPointToRay(ViewportToScreenPoint(p)); }
 	}
 }

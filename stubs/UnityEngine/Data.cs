@@ -57,15 +57,11 @@ namespace UnityEngine {
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 	}
 
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public int priority;
-		public bool allowSceneActivation = true;
 	}
 
 	public static class Resources {
@@ -80,9 +76,7 @@ namespace UnityEngine {
 			o.str_name = path;
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 
 	public class WWW : IDisposable {
@@ -90,8 +84,6 @@ namespace UnityEngine {
 		public string error;
 		public byte[] bytes;
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 		public WWW(string url) {
 			this.url = url;
 			if (!url.StartsWith("file://")) { error = "no network"; return; }
@@ -100,7 +92,6 @@ namespace UnityEngine {
 			else error = "Couldn't open file " + path;
 		}
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 		public void Dispose() { }
 	}
 
@@ -108,14 +99,6 @@ namespace UnityEngine {
 		internal static bool flag_on = Environment.GetEnvironmentVariable("UNITY_STUB_DEBUG") != null;
 		static void Write(string kind, object message) { if (flag_on) Console.Error.WriteLine(kind + (message == null ? "Null" : message.ToString())); }
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogError(object message, Object context) { Write("Error: ", message); }
-		public static void LogException(Exception exception) { Write("Exception: ", exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static bool isDebugBuild { get { return false; } }
 	}
 }

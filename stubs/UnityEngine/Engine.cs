@@ -167,11 +167,6 @@ namespace UnityEngine {
 		public static float time { get; internal set; }
 		public static float timeScale = 1f;
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static int frameCount { get { return Engine.FrameCount; } }
-		public static float fixedDeltaTime = 0.02f;
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return 1f / 60f; } }
 		internal static void Advance() {
 			deltaTime = 1f / 60f * timeScale;
 			time += deltaTime;
@@ -187,9 +182,6 @@ namespace UnityEngine {
 		public static int height { get; private set; }
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true, autorotateToPortrait, autorotateToPortraitUpsideDown;
-		public static float dpi { get { return 0f; } }
-		public static int sleepTimeout;
-		public static bool fullScreen = true;
 		static Screen() { Reset(); }
 		public static void SetSize(int w, int h) { width = w; height = h; }
 		public static void SetResolution(int w, int h, bool full) { SetSize(w, h); }
@@ -203,8 +195,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static int targetFrameRate = -1;
-		public static string loadedLevelName { get { return Engine.CurrentScene; } }
-		public static bool isPlaying { get { return true; } }
 		public static void LoadLevel(string name) { Engine.Log.Add("LoadLevel " + name); Engine.str_pending_level = name; }
 		public static void OpenURL(string url) { Engine.Log.Add("OpenURL " + url); }
 		public static void Quit() { Engine.Log.Add("Quit"); Engine.QuitRequested = true; }

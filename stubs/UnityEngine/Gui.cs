@@ -7,63 +7,40 @@ namespace UnityEngine {
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
-	public enum TextClipping { Overflow, Clip }
 
 	public class GUIContent {
 		public string text = "";
 		public Texture image;
 		public string tooltip = "";
 		public static GUIContent none { get { return new GUIContent(""); } }
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
 		public GUIContent(Texture image, string tooltip) { this.image = image; this.tooltip = tooltip; }
-		public GUIContent(string text, Texture image, string tooltip) { this.text = text; this.image = image; this.tooltip = tooltip; }
-		public GUIContent(GUIContent src) { text = src.text; image = src.image; tooltip = src.tooltip; }
 	}
 
 	public class GUIStyleState {
 		public Color textColor = Color.black;
-		public Texture2D background;
 	}
 
 	public class RectOffset {
 		public int left, right, top, bottom;
 		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
 		public int horizontal { get { return left + right; } }
 		public int vertical { get { return top + bottom; } }
 	}
 
-	public class Font : Object { }
 
 	public class GUIStyle {
 		public string name = "";
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
-		public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState(), onFocused = new GUIStyleState();
-		public RectOffset border = new RectOffset(), margin = new RectOffset(), padding = new RectOffset(), overflow = new RectOffset();
-		public Font font;
+		public GUIStyleState normal = new GUIStyleState();
+		public RectOffset padding = new RectOffset();
 		public int fontSize;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap, richText = true, stretchWidth = true, stretchHeight;
-		public float fixedWidth, fixedHeight;
-		public Vector2 contentOffset;
-		public ImagePosition imagePosition;
-		public TextClipping clipping;
+		public bool wordWrap, stretchWidth = true, stretchHeight;
 		public static GUIStyle none { get { return new GUIStyle(); } }
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) {
-			foreach (System.Reflection.FieldInfo f in typeof(GUIStyle).GetFields()) f.SetValue(this, f.GetValue(other));
-			normal = Copy(other.normal); hover = Copy(other.hover); active = Copy(other.active); focused = Copy(other.focused);
-			onNormal = Copy(other.onNormal); onHover = Copy(other.onHover); onActive = Copy(other.onActive); onFocused = Copy(other.onFocused);
-			border = Copy(other.border); margin = Copy(other.margin); padding = Copy(other.padding); overflow = Copy(other.overflow);
-		}
-		static GUIStyleState Copy(GUIStyleState s) { return new GUIStyleState { textColor = s.textColor, background = s.background }; }
-		static RectOffset Copy(RectOffset o) { return new RectOffset(o.left, o.right, o.top, o.bottom); }
 		public static implicit operator GUIStyle(string name) { return GUI.skin.GetStyle(name); }
 		internal int size { get { return fontSize > 0 ? fontSize : 14; } }
 		public float lineHeight { get { return (float)Math.Round(size * 1.2f); } }
@@ -76,16 +53,9 @@ namespace UnityEngine {
 			if (content != null && content.image != null) h = Math.Max(h, content.image.height);
 			return h + padding.vertical;
 		}
-		public Vector2 CalcSize(GUIContent content) {
-			string text = content == null ? "" : content.text ?? "";
-			int longest = text.Split('\n').Max(l => l.Length);
-			return new Vector2(longest * size * 0.55f + padding.horizontal, text.Split('\n').Length * lineHeight + padding.vertical);
-		}
-		public void CalcMinMaxWidth(GUIContent content, out float minWidth, out float maxWidth) { minWidth = maxWidth = CalcSize(content).x; }
 	}
 
 	public class GUISkin : Object {
-		public Font font;
 		public GUIStyle box = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter };
 		public GUIStyle label = new GUIStyle { name = "label", wordWrap = true };
 		public GUIStyle button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
@@ -158,41 +128,22 @@ namespace UnityEngine {
 		public static void Label(Rect position, Texture image) { Label(position, Image(image), skin.label); }
 		public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
 		public static void Label(Rect position, string text, GUIStyle style) { Label(position, Text(text), style); }
-		public static void Label(Rect position, Texture image, GUIStyle style) { Label(position, Image(image), style); }
 		public static void Label(Rect position, GUIContent content, GUIStyle style) { Draw("Label", position, content); }
 
 		public static void Box(Rect position, string text) { Box(position, Text(text), skin.box); }
-		public static void Box(Rect position, Texture image) { Box(position, Image(image), skin.box); }
-		public static void Box(Rect position, GUIContent content) { Box(position, content, skin.box); }
-		public static void Box(Rect position, string text, GUIStyle style) { Box(position, Text(text), style); }
-		public static void Box(Rect position, Texture image, GUIStyle style) { Box(position, Image(image), style); }
 		public static void Box(Rect position, GUIContent content, GUIStyle style) { Draw("Box", position, content); }
 
 		public static bool Button(Rect position, string text) { return Button(position, Text(text), skin.button); }
-		public static bool Button(Rect position, Texture image) { return Button(position, Image(image), skin.button); }
 		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, Text(text), style); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, Image(image), style); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) {
 			GuiDraw d = Draw("Button", position, content);
 			return enabled && Input.pointer_released && d.Rect.Contains(Input.pointer_top_left);
 		}
 
-		public static bool RepeatButton(Rect position, string text) { return RepeatButton(position, Text(text), skin.button); }
-		public static bool RepeatButton(Rect position, Texture image) { return RepeatButton(position, Image(image), skin.button); }
-		public static bool RepeatButton(Rect position, GUIContent content) { return RepeatButton(position, content, skin.button); }
-		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return RepeatButton(position, Text(text), style); }
-		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return RepeatButton(position, Image(image), style); }
-		public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style) {
-			GuiDraw d = Draw("RepeatButton", position, content);
-			return enabled && Input.pointer_held && d.Rect.Contains(Input.pointer_top_left);
-		}
 
 		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image, scaleMode, alphaBlend, 0f); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { Draw("Texture", position, Image(image)); }
-		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { DrawTextureWithTexCoords(position, image, texCoords, true); }
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { Draw("Texture", position, Image(image)); }
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) {
@@ -211,8 +162,6 @@ namespace UnityEngine {
 		}
 
 		public static void BeginGroup(Rect position) { BeginGroup(position, GUIContent.none, GUIStyle.none); }
-		public static void BeginGroup(Rect position, string text) { BeginGroup(position, Text(text), GUIStyle.none); }
-		public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position, GUIContent.none, style); }
 		public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) {
 			groups.Push(v2_offset);
 			v2_offset += new Vector2(position.x, position.y);
@@ -222,7 +171,6 @@ namespace UnityEngine {
 	}
 
 	public static class GUIUtility {
-		public static int hotControl, keyboardControl;
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) {
 			Vector2 v = GUI.Unclip(pivotPoint);
 			GUI.matrix = Matrix4x4.TRS(v, Quaternion.Euler(0, 0, angle), Vector3.one) * Matrix4x4.TRS(-v, Quaternion.identity, Vector3.one) * GUI.matrix;
@@ -231,8 +179,6 @@ namespace UnityEngine {
 			Vector2 v = GUI.Unclip(pivotPoint);
 			GUI.matrix = Matrix4x4.TRS(v, Quaternion.identity, new Vector3(scale.x, scale.y, 1)) * Matrix4x4.TRS(-v, Quaternion.identity, Vector3.one) * GUI.matrix;
 		}
-		public static Vector2 GUIToScreenPoint(Vector2 p) { return GUI.matrix.MultiplyPoint3x4(GUI.Unclip(p)); }
-		public static Vector2 ScreenToGUIPoint(Vector2 p) { return (Vector2)GUI.matrix.inverse.MultiplyPoint3x4(p) - GUI.Unclip(Vector2.zero); }
 	}
 
 	public class GUIElement : Behaviour { }
@@ -241,7 +187,6 @@ namespace UnityEngine {
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Texture texture;
 		public Rect pixelInset;
-		public RectOffset border = new RectOffset();
 		internal void Record() {
 			Vector3 p = transform.position;
 			float x = p.x * Screen.width + pixelInset.x, y = p.y * Screen.height + pixelInset.y;

@@ -88,18 +88,10 @@ namespace UnityEngine {
 		internal static bool pointer_released { get { return flag_went_up; } }
 
 		public static int touchCount { get { return arr_touches.Length; } }
-		public static Touch[] touches { get { return arr_touches.ToArray(); } }
 		public static Touch GetTouch(int i) { return arr_touches[i]; }
-		public static bool multiTouchEnabled = true;
 		public static Vector3 mousePosition { get { Vector2 p = Flip(v2_pointer); return new Vector3(p.x, p.y, 0); } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && flag_went_down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && flag_went_up; }
-		public static bool GetMouseButton(int button) { return button == 0 && flag_down; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool anyKeyDown { get { return keys.Count > 0 || flag_went_down; } }
-		public static bool anyKey { get { return keys.Count > 0 || flag_down; } }
-		public static float GetAxis(string name) { return 0f; }
 	}
 }

@@ -29,13 +29,6 @@ namespace UnityEngine {
 			if (r is IEnumerator && flag_on) StartCoroutine((IEnumerator)r);
 			return r;
 		}
-		internal void CallMessage(string name, object value) {
-			MethodInfo m = FindMethod(GetType(), name);
-			if (m == null) return;
-			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			object r = Engine.Guard(this, name, () => m.Invoke(this, args));
-			if (r is IEnumerator) StartCoroutine((IEnumerator)r);
-		}
 		internal override void EngineAwake() { Call("Awake"); }
 		internal override void EngineEnable() { Call("OnEnable"); }
 		internal override void EngineDisable() {
@@ -50,42 +43,12 @@ namespace UnityEngine {
 			c.Step();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			MethodInfo m = FindMethod(GetType(), methodName);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			IEnumerator e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value });
-			Coroutine c = new Coroutine(this, e, methodName);
-			coroutines.Add(c);
-			c.Step();
-			return c;
-		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) {
 			foreach (Coroutine c in coroutines.ToArray()) if (c.str_method == methodName) c.Stop();
 		}
-		public void StopCoroutine(IEnumerator routine) {
-			foreach (Coroutine c in coroutines.ToArray()) if (c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine) c.Stop();
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-		public void Invoke(string methodName, float time) { StartCoroutine(InvokeRoutine(methodName, time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(InvokeRoutine(methodName, time, repeatRate)); }
-		public void CancelInvoke() { foreach (Coroutine c in coroutines.ToArray()) if (c.str_invoke != null) c.Stop(); }
-		public void CancelInvoke(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.str_invoke == methodName) c.Stop(); }
-		public bool IsInvoking(string methodName) { foreach (Coroutine c in coroutines) if (c.str_invoke == methodName) return true; return false; }
-		IEnumerator InvokeRoutine(string methodName, float time, float rate) {
-			coroutines[coroutines.Count - 1].str_invoke = methodName;
-			yield return new WaitForSeconds(time);
-			do {
-				CallMessage(methodName, null);
-				if (rate >= 0) yield return new WaitForSeconds(rate);
-			} while (rate >= 0);
-		}
 
-		public static void print(object message) { Debug.Log(message); }
-		public bool useGUILayout = true;
 	}
 
 	public class YieldInstruction { }
@@ -94,13 +57,11 @@ namespace UnityEngine {
 		internal float f_seconds;
 		public WaitForSeconds(float seconds) { f_seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal string str_method, str_invoke;
+		internal string str_method;
 		internal bool flag_done;
 		internal int n_frame = -1;
 		Func<bool> ready;

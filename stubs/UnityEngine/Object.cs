@@ -26,7 +26,6 @@ namespace UnityEngine {
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.pending_destroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) {
 			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
 			if (go != null) go.transform.root.gameObject.flag_keep = true;
@@ -41,10 +40,8 @@ namespace UnityEngine {
 			}
 			return res.ToArray();
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 
@@ -144,8 +141,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum Space { World, Self }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object {
 		internal List<Component> components = new List<Component>();
@@ -156,7 +151,6 @@ namespace UnityEngine {
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] types) : this(name, true) { foreach (Type t in types) AddComponent(t); }
 		internal GameObject(string name, bool register) {
 			str_name = name;
 			p_transform = new Transform();
@@ -166,8 +160,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return p_transform; } }
-		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return flag_active; } }
 		public bool activeInHierarchy {
 			get { return flag_active && !flag_prefab && (p_transform.p_parent == null || p_transform.p_parent.go.activeInHierarchy); }
 		}
@@ -177,15 +169,10 @@ namespace UnityEngine {
 			flag_active = value;
 			RefreshTree();
 		}
-		public void SetActiveRecursively(bool value) {
-			foreach (Transform t in p_transform.children.ToArray()) t.gameObject.SetActiveRecursively(value);
-			SetActive(value);
-		}
 		internal void RefreshTree() {
 			foreach (Component c in components.ToArray()) c.EngineRefresh();
 			foreach (Transform t in p_transform.children.ToArray()) t.gameObject.RefreshTree();
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string name) {
 			if (name.Contains("/")) {
@@ -200,10 +187,6 @@ namespace UnityEngine {
 			}
 			foreach (GameObject go in Engine.objects) if (go.name == name && go.activeInHierarchy && !go.flag_destroyed) return go;
 			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy && !g.flag_destroyed).ToArray();
 		}
 
 		public Component AddComponent(Type t) {
@@ -228,10 +211,7 @@ namespace UnityEngine {
 			return null;
 		}
 		public T GetComponent<T>() { foreach (Component c in components) if (c is T && !c.flag_destroyed) return (T)(object)c; return default(T); }
-		public Component GetComponent(string type) { Type t = Engine.FindType(type); return t == null ? null : GetComponent(t); }
 		public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c) && !c.flag_destroyed).ToArray(); }
-		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-		public Component GetComponentInChildren(Type t) { return GetComponentsInChildren(t, false).FirstOrDefault(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) {
 			List<Component> res = new List<Component>();
@@ -239,26 +219,15 @@ namespace UnityEngine {
 			return res.ToArray();
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		void Collect(Type t, bool inactive, List<Component> res) {
 			if (!inactive && !activeInHierarchy) return;
 			res.AddRange(GetComponents(t));
 			foreach (Transform ch in p_transform.children) ch.gameObject.Collect(t, inactive, res);
 		}
-		public void SendMessage(string method, object value = null, SendMessageOptions opt = SendMessageOptions.RequireReceiver) {
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour) ((MonoBehaviour)c).CallMessage(method, value);
-		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions opt = SendMessageOptions.RequireReceiver) {
-			SendMessage(method, value, opt);
-			foreach (Transform ch in p_transform.children.ToArray()) ch.gameObject.BroadcastMessage(method, value, opt);
-		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 	}
 
 	public class Component : Object {
@@ -268,24 +237,10 @@ namespace UnityEngine {
 		public override string name { get { return go == null ? str_name : go.name; } set { if (go != null) go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		internal virtual void EngineRefresh() { }
-		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type t) { return go.GetComponents(t); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type t) { return go.GetComponentInChildren(t); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) { return go.GetComponentsInChildren(t, includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
-		public bool CompareTag(string t) { return go.tag == t; }
-		public void SendMessage(string method, object value = null, SendMessageOptions opt = SendMessageOptions.RequireReceiver) { go.SendMessage(method, value, opt); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions opt = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(method, value, opt); }
 		public Renderer renderer { get { return go.renderer; } }
-		public Animation animation { get { return go.animation; } }
 		public Camera camera { get { return go.camera; } }
-		public Collider collider { get { return go.collider; } }
-		public AudioSource audio { get { return go.audio; } }
 	}
 
 	public class Behaviour : Component {
@@ -342,9 +297,6 @@ namespace UnityEngine {
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.p_parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
 		public Vector3 position {
 			get { return p_parent == null ? localPosition : p_parent.TransformPoint(localPosition); }
@@ -354,63 +306,26 @@ namespace UnityEngine {
 			get { return p_parent == null ? localRotation : p_parent.rotation * localRotation; }
 			set { localRotation = p_parent == null ? value : Quaternion.Inverse(p_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return p_parent == null ? localScale : Vector3.Scale(p_parent.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 v = localRotation * Vector3.Scale(localScale, p) + localPosition;
 			return p_parent == null ? v : p_parent.TransformPoint(v);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) {
 			if (p_parent != null) p = p_parent.InverseTransformPoint(p);
 			Vector3 v = Quaternion.Inverse(localRotation) * (p - localPosition);
 			return new Vector3(localScale.x != 0 ? v.x / localScale.x : 0, localScale.y != 0 ? v.y / localScale.y : 0, localScale.z != 0 ? v.z / localScale.z : 0);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
-		public void Translate(Vector3 v, Space s) { position += s == Space.Self ? rotation * v : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space s) { Translate(new Vector3(x, y, z), s); }
-		public void Translate(Vector3 v, Transform rel) { position += rel == null ? v : rel.rotation * v; }
-		public void Rotate(Vector3 e) { Rotate(e, Space.Self); }
-		public void Rotate(Vector3 e, Space s) {
-			if (s == Space.Self) localRotation = localRotation * Quaternion.Euler(e);
-			else rotation = Quaternion.Euler(e) * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space s) { Rotate(new Vector3(x, y, z), s); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space s) {
-			if (s == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Vector3 target, Vector3 worldUp) { Vector3 d = target - position; if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, worldUp); }
-		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
 		public Type m_Type0, m_Type1, m_Type2;
 		public RequireComponent(Type t) { m_Type0 = t; }
-		public RequireComponent(Type t, Type t2) { m_Type0 = t; m_Type1 = t2; }
-		public RequireComponent(Type t, Type t2, Type t3) { m_Type0 = t; m_Type1 = t2; m_Type2 = t3; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }

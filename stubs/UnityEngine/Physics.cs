@@ -21,7 +21,6 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool enabled = true;
-		public bool isTrigger;
 		internal bool Live { get { return enabled && !flag_destroyed && go != null && go.activeInHierarchy; } }
 		internal virtual bool Hit(Ray ray, out float t) { t = 0; return false; }
 		internal virtual bool Overlaps(Vector3 c, float r) { return false; }
@@ -77,7 +76,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = ~4, AllLayers = -1;
+		public const int DefaultRaycastLayers = ~4, AllLayers = -1;
 
 		static IEnumerable<Collider> Colliders(int mask) {
 			foreach (GameObject go in Engine.objects.ToArray()) {
@@ -95,15 +94,6 @@ namespace UnityEngine {
 				if (c.Raycast(ray, out h, distance) && (!found || h.distance < hitInfo.distance)) { hitInfo = h; found = true; }
 			}
 			return found;
-		}
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) {
-			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
-		}
-		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) {
-			List<RaycastHit> res = new List<RaycastHit>();
-			foreach (Collider c in Colliders(layerMask)) { RaycastHit h; if (c.Raycast(ray, out h, distance)) res.Add(h); }
-			return res.ToArray();
 		}
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) {
