@@ -115,6 +115,23 @@ public static class Scenes {
 		go.AddComponent<TxtBase>();
 	}
 
+	// SocialNetwork and AudioBackground are kept across scenes: built only where none is kept yet
+	// (the game's own copies would go only at the frame's end).
+	public static void Kept(Vector3[] arr_audio_pos) {
+		if (GameObject.Find("SocialNetwork") == null) {
+			GameObject go = Go("SocialNetwork");
+			go.AddComponent<GooglePlayPlugInScript>();
+			go.AddComponent<SocialNetwork>();
+		}
+		if (GameObject.Find("AudioBackground") == null) {
+			GameObject go = Go("AudioBackground");
+			AudioSource[] arr_src = new AudioSource[arr_audio_pos.Length];
+			for (int i = 0; i < arr_src.Length; i++)
+				arr_src[i] = Go("audio_map_" + (i + 1), arr_audio_pos[i].x, 0f, arr_audio_pos[i].z, go).AddComponent<AudioSource>();
+			Add<AudioBackground>(go, "audio_src_map", arr_src);
+		}
+	}
+
 	static void First() {
 		GameObject cam = CameraObject("Main Camera", true);
 		Add<PreloaderScript>(cam, "gtLoading", Overlay("gtLoading"));

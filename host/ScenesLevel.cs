@@ -31,17 +31,7 @@ public static class ScenesLevel {
 			f_init.SetValue(null, false);
 			typeof(TouchControl).GetField("nSlot", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, n_slot);
 		}
-		if (GameObject.Find("SocialNetwork") == null) {
-			GameObject go = Scenes.Go("SocialNetwork");
-			go.AddComponent<GooglePlayPlugInScript>();
-			go.AddComponent<SocialNetwork>();
-		}
-		if (GameObject.Find("AudioBackground") == null) {
-			GameObject go = Scenes.Go("AudioBackground");
-			AudioSource[] arr_src = new AudioSource[3];
-			for (int i = 0; i < 3; i++) arr_src[i] = Scenes.Go("audio_map_" + (i + 1), 0f, 0f, 0f, go).AddComponent<AudioSource>();
-			Scenes.Add<AudioBackground>(go, "audio_src_map", arr_src);
-		}
+		Scenes.Kept(new Vector3[3]);
 		GameObject cam = Scenes.CameraObject("Main Camera", true);
 		Scenes.Add<TouchControl>(cam, "mapMainMenu", false, "gtFade", Scenes.Overlay("gtFade"), "gtLoading", Scenes.Overlay("gtLoading"));
 		Scenes.Texts(cam);

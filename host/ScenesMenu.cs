@@ -86,11 +86,7 @@ public static class ScenesMenu {
 		}
 		Scenes.Add<MapHousesAnimation>(map_houses, "go_houses", arr_houses, "go_anim_icon", arr_icons);
 
-		if (GameObject.Find("SocialNetwork") == null) {
-			GameObject go = Scenes.Go("SocialNetwork");
-			go.AddComponent<GooglePlayPlugInScript>();
-			go.AddComponent<SocialNetwork>();
-		}
+		Scenes.Kept(new Vector3[] { PointPos(1), PointPos(6), PointPos(11) });
 		GameObject extra = Scenes.Go("extra_build_01");
 		GameObject[] arr_ext = new GameObject[6];
 		for (int i = 0; i < 6; i++) {
@@ -109,15 +105,6 @@ public static class ScenesMenu {
 		}
 		Scenes.Add<CloudsMainMenu>(clouds, "go_clouds", arr_clouds, "go_shadow", arr_shadows);
 
-		if (GameObject.Find("AudioBackground") == null) {
-			GameObject go = Scenes.Go("AudioBackground");
-			AudioSource[] arr_src = new AudioSource[3];
-			for (int i = 0; i < 3; i++) {
-				Vector3 v = PointPos(1 + i * 5);
-				arr_src[i] = Scenes.Go("audio_map_" + (i + 1), v.x, 0f, v.z, go).AddComponent<AudioSource>();
-			}
-			Scenes.Add<AudioBackground>(go, "audio_src_map", arr_src);
-		}
 		AudioSource city = Scenes.Go("Audio_city_01", -9f, 0f, -6f).AddComponent<AudioSource>();
 		city.clip = (AudioClip)Resources.Load("Audio_city_01", typeof(AudioClip));
 		city.loop = true;

@@ -210,7 +210,6 @@ public class MenuTests {
 	[Fact]
 	public void Achievements_button_shows_the_reported_ones_and_Escape_on_the_map_asks_before_quitting() {
 		Title(arr_played);
-		Social.achievements.Clear();
 		GameObject.Find("SocialNetwork").GetComponent<SocialNetwork>().SubmitAchievement(30);
 		TapThen("main_gui/button_android_achivements", 3);
 		Assert.True(Play.Logged("ShowAchievementsUI PlayGames: ACHIEVEMENT_ID_29=100"));

@@ -24,7 +24,6 @@ public class ServiceTests {
 	public void Only_a_finished_achievement_reaches_the_sign_in_service() {
 		Play.Start("Main_Menu", null, "game_slot", 1, "1_achivment_counter_id_4", 3, "1_achivment_counter_max_id_4", 7);
 		Play.FramesUntil(() => Play.Logged("PlayGamesPlatform.Activate"));
-		Social.achievements.Clear();
 		SocialNetwork social = GameObject.Find("SocialNetwork").GetComponent<SocialNetwork>();
 		social.SubmitAchievement(4, 1);
 		Assert.Empty(Social.achievements);

@@ -28,6 +28,7 @@ public class GoogleIABManager : MonoBehaviour
 			go.name = "GoogleIABManager";
 			DontDestroyOnLoad(go);
 			instance = go.AddComponent<GoogleIABManager>();
+			list_pending.Clear();
 		}
 		list_pending.Add(action);
 	}

@@ -45,9 +45,10 @@ namespace UnityEngine {
 			Screen.Reset();
 			Input.Reset();
 			GUI.Reset();
-			Random.seed = 0;
+			Random.rnd = new System.Random(0);
 			Application.targetFrameRate = -1;
 			Log.Clear(); Sounds.Clear(); Drawn.Clear();
+			Social.achievements.Clear();
 		}
 
 		public static void LoadScene(string name) {

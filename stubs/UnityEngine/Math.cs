@@ -200,7 +200,6 @@ namespace UnityEngine {
 
 	public static class Random {
 		internal static System.Random rnd = new System.Random(0);
-		public static int seed { set { rnd = new System.Random(value); } get { return 0; } }
 		public static float value { get { return (float)rnd.NextDouble(); } }
 		public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
 	}
