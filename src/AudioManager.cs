@@ -36,8 +36,6 @@ public class AudioManager : MonoBehaviour
 	{
 		if (!GetSoundOnOff())
 			return;
-		if (instance == null)
-			Init();
 		instance.audio_src.clip = (AudioClip)Resources.Load("Sounds/" + str_name, typeof(AudioClip));
 		instance.audio_src.Play();
 	}

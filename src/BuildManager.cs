@@ -17,8 +17,8 @@ public class BuildManager : MonoBehaviour {
 	
 	class TowerBackup {
 		public int n_id;
-		public Vector3 pos;
-		public Quaternion rot;
+		public Vector3 v3_position;
+		public Quaternion q_rotation;
 		public int n_level;
 		public int n_paid;
 		public List<int> list_elements;
@@ -195,8 +195,8 @@ public class BuildManager : MonoBehaviour {
 		foreach(UnitTower t in BuiltTowers()){
 			TowerBackup b = new TowerBackup();
 			b.n_id = t.GetProtokolID();
-			b.pos = t.thisT.position;
-			b.rot = t.thisT.rotation;
+			b.v3_position = t.thisT.position;
+			b.q_rotation = t.thisT.rotation;
 			b.n_level = t.n_level;
 			b.n_paid = t.n_paid;
 			b.list_elements = new List<int>(t.list_elements);
@@ -208,7 +208,7 @@ public class BuildManager : MonoBehaviour {
 	public static void OpenTowersBackup(int n_wave){
 		foreach(UnitTower t in BuiltTowers()) t.Remove();
 		foreach(TowerBackup b in buildManager.dict_towers[BackupKey(buildManager.dict_towers, n_wave)]){
-			CreateTower(buildManager.towers[b.n_id], b.pos, b.rot).SetBuilt(b.n_level, b.n_paid, new List<int>(b.list_elements));
+			CreateTower(buildManager.towers[b.n_id], b.v3_position, b.q_rotation).SetBuilt(b.n_level, b.n_paid, new List<int>(b.list_elements));
 		}
 	}
 	

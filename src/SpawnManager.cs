@@ -77,7 +77,7 @@ public class SpawnManager : MonoBehaviour {
 	}
 	
 	//моб убит или дошёл до конца пути
-	internal static void UnitGone(int n_wave){
+	public static void UnitGone(int n_wave){
 		spawnManager.waves[n_wave].activeUnitCount--;
 		spawnManager.CheckWaveCleared(n_wave);
 	}

@@ -83,10 +83,13 @@ public partial class TouchControl : MonoBehaviour {
 		return true;
 	}
 
+	Texture2D LoadTexture(string str_path) {
+		return (Texture2D)Resources.Load(str_path, typeof(Texture2D));
+	}
+
 	// Librarium: the 42 towers (state, price, texts) and the window's art.
 	bool InitLibrarium(int n_slot) {
 		string[] arr_str_name = { "seal", "slow", "destr", "ballista", "cannon", "steam" };
-		System.Func<string, Texture2D> load = s => (Texture2D)Resources.Load(s, typeof(Texture2D));
 		// Levels 4..7 of the magic books (0..2) need house 3, of the mechanic books (3..5) house 2.
 		bool flag_magic = PlayerPrefs.GetInt(n_slot + "_house_3_button_build") == 1;
 		bool flag_factory = PlayerPrefs.GetInt(n_slot + "_house_2_button_build") == 1;
@@ -97,54 +100,54 @@ public partial class TouchControl : MonoBehaviour {
 			ts.n_bookmark = PlayerPrefs.GetInt(n_slot + "_tower_bookmark_" + i);
 			ts.n_level = PlayerPrefs.GetInt(n_slot + "_tower_level_" + i);
 			if(ts.n_bookmark < 1 || ts.n_bookmark > 6 || ts.n_level < 1 || ts.n_level > 7) continue;
-			int b = ts.n_bookmark - 1, l = ts.n_level - 1;
+			int n_book = ts.n_bookmark - 1, n_lvl = ts.n_level - 1;
 			ts.n_cost = PlayerPrefs.GetInt(n_slot + "_tower_cost_" + i);
 			ts.str_damage = PlayerPrefs.GetString(n_slot + "_tower_damage_" + i);
 			ts.str_overcharge = PlayerPrefs.GetString(n_slot + "_tower_overcharge_" + i);
 			ts.str_accuracy = PlayerPrefs.GetString(n_slot + "_tower_accuracy_" + i);
 			// Text topic 4 lists name/description pairs: mechanic books first, then magic, each book's
 			// levels 1..3, then all books' levels 4..7.
-			int n_line = (b < 3 ? 42 : 0) + (l < 3 ? (b % 3) * 6 + l * 2 : 18 + (b % 3) * 8 + (l - 3) * 2);
+			int n_line = (n_book < 3 ? 42 : 0) + (n_lvl < 3 ? (n_book % 3) * 6 + n_lvl * 2 : 18 + (n_book % 3) * 8 + (n_lvl - 3) * 2);
 			ts.str_header = txt_base.GetText(4, n_line);
 			ts.str_description = txt_base.GetText(4, n_line + 1);
-			if(l >= 3 && !(b < 3 ? flag_magic : flag_factory)) ts.str_state = "locked";
+			if(n_lvl >= 3 && !(n_book < 3 ? flag_magic : flag_factory)) ts.str_state = "locked";
 			else ts.str_state = PlayerPrefs.GetInt(n_slot + "_tower_open_" + i) == 1 ? "open" : "close";
 			tower_state.Add(ts);
-			build_tower_state[b, l] = ts.str_state;
+			build_tower_state[n_book, n_lvl] = ts.str_state;
 		}
 		// Icons [closed, open]; book pages: 0 big picture, 1 icon, 2.. the parts it is built from.
-		for(int b = 0; b < 6; b++) {
-			for(int l = 0; l < 7; l++) {
-				string str_tower = arr_str_name[b] + "_" + (l + 1);
-				wnd_txtr_tower_icons[b, l, 0] = load("Librarium/tower_icons/" + str_tower + "_off");
-				wnd_txtr_tower_icons[b, l, 1] = load("Librarium/tower_icons/" + str_tower + "_on");
-				int n_pages = l == 0 ? 3 : l % 2 == 1 ? 4 : 5;
+		for(int n_book = 0; n_book < 6; n_book++) {
+			for(int n_lvl = 0; n_lvl < 7; n_lvl++) {
+				string str_tower = arr_str_name[n_book] + "_" + (n_lvl + 1);
+				wnd_txtr_tower_icons[n_book, n_lvl, 0] = LoadTexture("Librarium/tower_icons/" + str_tower + "_off");
+				wnd_txtr_tower_icons[n_book, n_lvl, 1] = LoadTexture("Librarium/tower_icons/" + str_tower + "_on");
+				int n_pages = n_lvl == 0 ? 3 : n_lvl % 2 == 1 ? 4 : 5;
 				for(int k = 0; k < n_pages; k++) {
-					wnd_texture_tower_book[b, l, k] = k == 1 ? wnd_txtr_tower_icons[b, l, build_tower_state[b, l] == "open" ? 1 : 0] : load("Librarium/book/" + str_tower + "_" + k);
+					wnd_texture_tower_book[n_book, n_lvl, k] = k == 1 ? wnd_txtr_tower_icons[n_book, n_lvl, build_tower_state[n_book, n_lvl] == "open" ? 1 : 0] : LoadTexture("Librarium/book/" + str_tower + "_" + k);
 				}
 			}
-			wnd_txtr_bookmark_imp[b] = load("Librarium/bookmarks/" + arr_str_name[b] + "_imp");
+			wnd_txtr_bookmark_imp[n_book] = LoadTexture("Librarium/bookmarks/" + arr_str_name[n_book] + "_imp");
 		}
-		wnd_txtr_seal_bkmrk_on = load("Librarium/bookmarks/seal_on"); wnd_txtr_seal_bkmrk_off = load("Librarium/bookmarks/seal_off");
-		wnd_txtr_slow_bkmrk_on = load("Librarium/bookmarks/slow_on"); wnd_txtr_slow_bkmrk_off = load("Librarium/bookmarks/slow_off");
-		wnd_txtr_destr_bkmrk_on = load("Librarium/bookmarks/destr_on"); wnd_txtr_destr_bkmrk_off = load("Librarium/bookmarks/destr_off");
-		wnd_txtr_ballista_bkmrk_on = load("Librarium/bookmarks/ballista_on"); wnd_txtr_ballista_bkmrk_off = load("Librarium/bookmarks/ballista_off");
-		wnd_txtr_cannon_bkmrk_on = load("Librarium/bookmarks/cannon_on"); wnd_txtr_cannon_bkmrk_off = load("Librarium/bookmarks/cannon_off");
-		wnd_txtr_steam_bkmrk_on = load("Librarium/bookmarks/steam_on"); wnd_txtr_steam_bkmrk_off = load("Librarium/bookmarks/steam_off");
-		wnd_txtr_font_gold = load("LevelGUI/font_gold");
-		wnd_txtr_goldbars = load("LevelGUI/gold_bars");
-		wnd_txtr_close = load("main_gui/button_cross");
-		wnd_txtr_page_left = load("Librarium/page_left");
-		wnd_txtr_page_right = load("Librarium/page_right");
-		wnd_txtr_page_head = load("Librarium/page_head");
-		wnd_txtr_plus = load("Librarium/plus");
-		wnd_txtr_select_frame = load("Librarium/select_frame");
-		wnd_txtr_stats_back = load("Librarium/stats_back");
-		wnd_txtr_goldbars_galka = load("Librarium/goldbars_galka");
-		wnd_txtr_goldcost_back = load("Librarium/goldcost_back");
-		wnd_txtr_grid = load("Librarium/grid");
-		wnd_txtr_magic_locked_image = load("Librarium/magic_locked");
-		wnd_txtr_factory_locked_image = load("Librarium/factory_locked");
+		wnd_txtr_seal_bkmrk_on = LoadTexture("Librarium/bookmarks/seal_on"); wnd_txtr_seal_bkmrk_off = LoadTexture("Librarium/bookmarks/seal_off");
+		wnd_txtr_slow_bkmrk_on = LoadTexture("Librarium/bookmarks/slow_on"); wnd_txtr_slow_bkmrk_off = LoadTexture("Librarium/bookmarks/slow_off");
+		wnd_txtr_destr_bkmrk_on = LoadTexture("Librarium/bookmarks/destr_on"); wnd_txtr_destr_bkmrk_off = LoadTexture("Librarium/bookmarks/destr_off");
+		wnd_txtr_ballista_bkmrk_on = LoadTexture("Librarium/bookmarks/ballista_on"); wnd_txtr_ballista_bkmrk_off = LoadTexture("Librarium/bookmarks/ballista_off");
+		wnd_txtr_cannon_bkmrk_on = LoadTexture("Librarium/bookmarks/cannon_on"); wnd_txtr_cannon_bkmrk_off = LoadTexture("Librarium/bookmarks/cannon_off");
+		wnd_txtr_steam_bkmrk_on = LoadTexture("Librarium/bookmarks/steam_on"); wnd_txtr_steam_bkmrk_off = LoadTexture("Librarium/bookmarks/steam_off");
+		wnd_txtr_font_gold = LoadTexture("LevelGUI/font_gold");
+		wnd_txtr_goldbars = LoadTexture("LevelGUI/gold_bars");
+		wnd_txtr_close = LoadTexture("main_gui/button_cross");
+		wnd_txtr_page_left = LoadTexture("Librarium/page_left");
+		wnd_txtr_page_right = LoadTexture("Librarium/page_right");
+		wnd_txtr_page_head = LoadTexture("Librarium/page_head");
+		wnd_txtr_plus = LoadTexture("Librarium/plus");
+		wnd_txtr_select_frame = LoadTexture("Librarium/select_frame");
+		wnd_txtr_stats_back = LoadTexture("Librarium/stats_back");
+		wnd_txtr_goldbars_galka = LoadTexture("Librarium/goldbars_galka");
+		wnd_txtr_goldcost_back = LoadTexture("Librarium/goldcost_back");
+		wnd_txtr_grid = LoadTexture("Librarium/grid");
+		wnd_txtr_magic_locked_image = LoadTexture("Librarium/magic_locked");
+		wnd_txtr_factory_locked_image = LoadTexture("Librarium/factory_locked");
 		return true;
 	}
 
@@ -199,22 +202,22 @@ public partial class TouchControl : MonoBehaviour {
 	void OnGUI() {
 		GUI.skin = customSkin;
 		if(mapMainMenu) DrawMapPieces();
-		string v = wndView;
-		if(v == "start" || v == "start_slots" || v == "close_window_slots" || v == "start_slots_reset_query") {
+		string str_view = wndView;
+		if(str_view == "start" || str_view == "start_slots" || str_view == "close_window_slots" || str_view == "start_slots_reset_query") {
 			if(OnScreen(wndRect)) DrawWndStart();
-			if(v != "start" && v != "close_window_slots" && OnScreen(wndRectSlots1)) DrawWndStartSlots();
+			if(str_view != "start" && str_view != "close_window_slots" && OnScreen(wndRectSlots1)) DrawWndStartSlots();
 		}
-		if(v == "screen_start_level") DrawScreenStartLevel();
-		if(v == "levels" || v == "levels_notify" || v == "levels_help") DrawWndLevels();
-		if(v == "select_librarium") DrawWndSelectLibrarium();
-		if(v == "monsters" || v == "notify_monsters") DrawWndMonsters(v == "notify_monsters");
-		if(v == "houses" || v == "houses_notify") DrawWndHouses();
-		if(!mapMainMenu && (v == "pause" || v.StartsWith("pause_"))) DrawWndPause();
-		if(v.Contains("librarium") && v != "select_librarium" && v != "levels_librarium") DrawWndLibrarium();
-		if(v.Contains("market")) DrawWndMarket();
-		if(v == "win_game") DrawWndWinGame();
-		if(v == "lost_game") DrawWndLostGame();
-		if(v == "pause_query" || v == "start_slots_reset_query") DrawWndQuery();
+		if(str_view == "screen_start_level") DrawScreenStartLevel();
+		if(str_view == "levels" || str_view == "levels_notify" || str_view == "levels_help") DrawWndLevels();
+		if(str_view == "select_librarium") DrawWndSelectLibrarium();
+		if(str_view == "monsters" || str_view == "notify_monsters") DrawWndMonsters(str_view == "notify_monsters");
+		if(str_view == "houses" || str_view == "houses_notify") DrawWndHouses();
+		if(!mapMainMenu && (str_view == "pause" || str_view.StartsWith("pause_"))) DrawWndPause();
+		if(str_view.Contains("librarium") && str_view != "select_librarium" && str_view != "levels_librarium") DrawWndLibrarium();
+		if(str_view.Contains("market")) DrawWndMarket();
+		if(str_view == "win_game") DrawWndWinGame();
+		if(str_view == "lost_game") DrawWndLostGame();
+		if(str_view == "pause_query" || str_view == "start_slots_reset_query") DrawWndQuery();
 		DrawWndHelp();
 		if(wndIRNotifyView == "insuff_res") DrawWndInsuffRes();
 	}
@@ -291,12 +294,12 @@ public partial class TouchControl : MonoBehaviour {
 			bool flag_any = false;
 			for(int i = 0; i < array_get_golden_bars_anim.Length; i++) {
 				if(array_get_golden_bars_anim[i].value_get_golden_bars_anim == -1) continue;
-				Rect r = array_get_golden_bars_anim[i].rect_golden_bars;
-				r.y = Mathf.Lerp(r.y, array_get_golden_bars_anim[i].animation, 1.5f * Time.deltaTime);
-				array_get_golden_bars_anim[i].rect_golden_bars = r;
-				DrawTxtr(r, txtr_gold_bars);
-				DrawTxt(new Rect(r.x - r.width, r.y, r.width, r.height), "+" + array_get_golden_bars_anim[i].value_get_golden_bars_anim, txtset_control);
-				if(r.y <= array_get_golden_bars_anim[i].animation + 0.5f) array_get_golden_bars_anim[i].value_get_golden_bars_anim = -1;
+				Rect rect_bars = array_get_golden_bars_anim[i].rect_golden_bars;
+				rect_bars.y = Mathf.Lerp(rect_bars.y, array_get_golden_bars_anim[i].animation, 1.5f * Time.deltaTime);
+				array_get_golden_bars_anim[i].rect_golden_bars = rect_bars;
+				DrawTxtr(rect_bars, txtr_gold_bars);
+				DrawTxt(new Rect(rect_bars.x - rect_bars.width, rect_bars.y, rect_bars.width, rect_bars.height), "+" + array_get_golden_bars_anim[i].value_get_golden_bars_anim, txtset_control);
+				if(rect_bars.y <= array_get_golden_bars_anim[i].animation + 0.5f) array_get_golden_bars_anim[i].value_get_golden_bars_anim = -1;
 				else flag_any = true;
 			}
 			flag_get_golden_bars_anim = flag_any;
@@ -430,42 +433,42 @@ public partial class TouchControl : MonoBehaviour {
 
 	// "librarium" (and its pause/help/notify/market states): the tower book of the chosen bookmark.
 	void DrawWndLibrarium() {
-		int b = wnd_int_current_bookmarks, j = wnd_int_tower_select;
+		int n_book = wnd_int_current_bookmarks, n_tower = wnd_int_tower_select;
 		DrawTxtr(wnd_rect_page_left, wnd_txtr_page_left);
 		DrawTxtr(wnd_rect_page_right, wnd_txtr_page_right);
-		DrawTxtr(wnd_rect_bookmark_imp, wnd_txtr_bookmark_imp[b]);
+		DrawTxtr(wnd_rect_bookmark_imp, wnd_txtr_bookmark_imp[n_book]);
 		DrawTxtr(wnd_rect_page_head, wnd_txtr_page_head);
 		DrawTxtr(wnd_rect_grid, wnd_txtr_grid);
-		for(int i = 0; i < 7; i++) DrawTxtr(wnd_rect_icon_small[i], wnd_texture_tower_book[b, i, 1]);
-		DrawTxtr(wnd_rect_select_frame[j], wnd_txtr_select_frame);
-		if(build_tower_state[b, j] == "locked") {
-			DrawTxtr(wnd_rect_locked_image, b < 3 ? wnd_txtr_magic_locked_image : wnd_txtr_factory_locked_image);
+		for(int i = 0; i < 7; i++) DrawTxtr(wnd_rect_icon_small[i], wnd_texture_tower_book[n_book, i, 1]);
+		DrawTxtr(wnd_rect_select_frame[n_tower], wnd_txtr_select_frame);
+		if(build_tower_state[n_book, n_tower] == "locked") {
+			DrawTxtr(wnd_rect_locked_image, n_book < 3 ? wnd_txtr_magic_locked_image : wnd_txtr_factory_locked_image);
 			DrawTxt(wnd_rect_locked_textblock, str_tower_locked, txtset_description_tower);
 		}
 		else {
-			DrawTxtr(wnd_rect_icon_big, wnd_texture_tower_book[b, j, 0]);
+			DrawTxtr(wnd_rect_icon_big, wnd_texture_tower_book[n_book, n_tower, 0]);
 			DrawTxt(wnd_rect_header, str_tower_header, txtset_header_tower);
-			if(j == 0) {
-				DrawTxtr(wnd_rect_build_center, wnd_texture_tower_book[b, j, 2]);
+			if(n_tower == 0) {
+				DrawTxtr(wnd_rect_build_center, wnd_texture_tower_book[n_book, n_tower, 2]);
 			}
-			else if(j % 2 == 1) {
-				DrawTxtr(wnd_rect_build_2_1, wnd_texture_tower_book[b, j, 2]);
+			else if(n_tower % 2 == 1) {
+				DrawTxtr(wnd_rect_build_2_1, wnd_texture_tower_book[n_book, n_tower, 2]);
 				DrawTxtr(wnd_rect_plus_center, wnd_txtr_plus);
-				DrawTxtr(wnd_rect_build_2_2, wnd_texture_tower_book[b, j, 3]);
+				DrawTxtr(wnd_rect_build_2_2, wnd_texture_tower_book[n_book, n_tower, 3]);
 			}
 			else {
-				DrawTxtr(wnd_rect_build_3_1, wnd_texture_tower_book[b, j, 2]);
+				DrawTxtr(wnd_rect_build_3_1, wnd_texture_tower_book[n_book, n_tower, 2]);
 				DrawTxtr(wnd_rect_plus_left, wnd_txtr_plus);
-				DrawTxtr(wnd_rect_build_3_2, wnd_texture_tower_book[b, j, 3]);
+				DrawTxtr(wnd_rect_build_3_2, wnd_texture_tower_book[n_book, n_tower, 3]);
 				DrawTxtr(wnd_rect_plus_right, wnd_txtr_plus);
-				DrawTxtr(wnd_rect_build_3_3, wnd_texture_tower_book[b, j, 4]);
+				DrawTxtr(wnd_rect_build_3_3, wnd_texture_tower_book[n_book, n_tower, 4]);
 			}
 			DrawTxtr(wnd_rect_stats_back, wnd_txtr_stats_back);
 			DrawTxt(wnd_rect_damage, str_tower_damage, txtset_control);
 			DrawTxt(wnd_rect_overcharge, str_tower_overcharge, txtset_control);
 			DrawTxt(wnd_rect_accuracy, str_tower_accuracy, txtset_control);
 			DrawTxt(wnd_rect_description, str_tower_description, txtset_description_tower);
-			if(build_tower_state[b, j] == "open") {
+			if(build_tower_state[n_book, n_tower] == "open") {
 				DrawTxtr(wnd_rect_goldbars_galka, wnd_txtr_goldbars_galka);
 			}
 			else if(wnd_length_buy_tower != 0) {
@@ -478,20 +481,20 @@ public partial class TouchControl : MonoBehaviour {
 				DrawTxt(Span(wnd_rect_buy_tower[n_len - wnd_length_buy_tower], wnd_rect_buy_tower[n_len - 1]), wnd_int_goldbars_buy_tower.ToString(), txtset_control);
 			}
 		}
-		DrawTxtr(wnd_rect_seal_bkmrk, b == 0 ? wnd_txtr_seal_bkmrk_on : wnd_txtr_seal_bkmrk_off);
-		DrawTxtr(wnd_rect_slow_bkmrk, b == 1 ? wnd_txtr_slow_bkmrk_on : wnd_txtr_slow_bkmrk_off);
-		DrawTxtr(wnd_rect_destr_bkmrk, b == 2 ? wnd_txtr_destr_bkmrk_on : wnd_txtr_destr_bkmrk_off);
-		DrawTxtr(wnd_rect_ballista_bkmrk, b == 3 ? wnd_txtr_ballista_bkmrk_on : wnd_txtr_ballista_bkmrk_off);
-		DrawTxtr(wnd_rect_cannon_bkmrk, b == 4 ? wnd_txtr_cannon_bkmrk_on : wnd_txtr_cannon_bkmrk_off);
-		DrawTxtr(wnd_rect_steam_bkmrk, b == 5 ? wnd_txtr_steam_bkmrk_on : wnd_txtr_steam_bkmrk_off);
+		DrawTxtr(wnd_rect_seal_bkmrk, n_book == 0 ? wnd_txtr_seal_bkmrk_on : wnd_txtr_seal_bkmrk_off);
+		DrawTxtr(wnd_rect_slow_bkmrk, n_book == 1 ? wnd_txtr_slow_bkmrk_on : wnd_txtr_slow_bkmrk_off);
+		DrawTxtr(wnd_rect_destr_bkmrk, n_book == 2 ? wnd_txtr_destr_bkmrk_on : wnd_txtr_destr_bkmrk_off);
+		DrawTxtr(wnd_rect_ballista_bkmrk, n_book == 3 ? wnd_txtr_ballista_bkmrk_on : wnd_txtr_ballista_bkmrk_off);
+		DrawTxtr(wnd_rect_cannon_bkmrk, n_book == 4 ? wnd_txtr_cannon_bkmrk_on : wnd_txtr_cannon_bkmrk_off);
+		DrawTxtr(wnd_rect_steam_bkmrk, n_book == 5 ? wnd_txtr_steam_bkmrk_on : wnd_txtr_steam_bkmrk_off);
 		DrawBtn(wnd_rect_close, wnd_rect_close_min, wnd_txtr_close, flag_perekat_close);
 	}
 
 	// "monsters": the bestiary; "notify_monsters": the new monster of this wave.
 	void DrawWndMonsters(bool flag_notify) {
-		int c = n_mobs_chapter_select, f = n_mobs_chart_frame_select;
+		int n_chapter = n_mobs_chapter_select, n_frame = n_mobs_chart_frame_select;
 		DrawTxtr(wndRect, wnd_txtr_fon);
-		DrawTxtr(wnd_rect_mobs_chart_frame_big_icon, wnd_txtr_mobs_chart_frame_big_icon[c, f]);
+		DrawTxtr(wnd_rect_mobs_chart_frame_big_icon, wnd_txtr_mobs_chart_frame_big_icon[n_chapter, n_frame]);
 		DrawTxt(wnd_rect_mobs_chart_header, str_monsters_header, txtset_header);
 		DrawTxt(wnd_rect_mobs_chart_description, str_monsters_description, txtset_description);
 		DrawTxt(wnd_rect_mobs_chart_health, str_monsters_health, txtset_control);
@@ -505,11 +508,11 @@ public partial class TouchControl : MonoBehaviour {
 		DrawTxtr(wnd_rect_mobs_chart_p1, wnd_txtr_mobs_chart_p1);
 		DrawTxtr(wnd_rect_mobs_chart_p2, wnd_txtr_mobs_chart_p2);
 		DrawTxtr(wnd_rect_mobs_chart_p3, wnd_txtr_mobs_chart_p3);
-		int n_count = c == 2 ? 12 : 9, n_shift = c == 2 ? 0 : 3;
+		int n_count = n_chapter == 2 ? 12 : 9, n_shift = n_chapter == 2 ? 0 : 3;
 		for(int i = 1; i <= n_count; i++) {
-			Rect r = wnd_rect_mobs_chart_frame_small[i + n_shift];
-			DrawTxtr(r, flag_mobs_chart_frame_state[c, i] ? wnd_txtr_mobs_chart_frame_small_icon[c, i] : wnd_txtr_mobs_chart_lock);
-			DrawTxtr(r, i == f ? wnd_txtr_mobs_chart_frame_small_select : wnd_txtr_mobs_chart_frame_small);
+			Rect rect_frame = wnd_rect_mobs_chart_frame_small[i + n_shift];
+			DrawTxtr(rect_frame, flag_mobs_chart_frame_state[n_chapter, i] ? wnd_txtr_mobs_chart_frame_small_icon[n_chapter, i] : wnd_txtr_mobs_chart_lock);
+			DrawTxtr(rect_frame, i == n_frame ? wnd_txtr_mobs_chart_frame_small_select : wnd_txtr_mobs_chart_frame_small);
 		}
 		DrawBtn(wnd_rect_close, wnd_rect_close_min, wnd_txtr_close, flag_perekat_close);
 	}

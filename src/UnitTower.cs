@@ -25,10 +25,10 @@ public class UnitTower : MonoBehaviour {
 	[HideInInspector]
 	public Transform thisT;
 	
-	internal bool flag_built;
-	internal int n_level;
-	internal int n_paid;
-	internal List<int> list_elements = new List<int>();
+	private bool flag_built;
+	public int n_level;
+	public int n_paid;
+	public List<int> list_elements = new List<int>();
 	bool flag_mine_active = true;
 	float f_next_shot;
 	Unit unit_target;
@@ -107,7 +107,7 @@ public class UnitTower : MonoBehaviour {
 		flag_mine_active = flag_active;
 	}
 	
-	internal void SetBuilt(int n_lvl, int n_coins_paid, List<int> list_elem){
+	public void SetBuilt(int n_lvl, int n_coins_paid, List<int> list_elem){
 		flag_built = true;
 		n_level = n_lvl;
 		n_paid = n_coins_paid;
@@ -144,13 +144,13 @@ public class UnitTower : MonoBehaviour {
 		Remove();
 	}
 	
-	internal void Remove(){
+	public void Remove(){
 		flag_built = false;
 		if(onDestroyE != null) onDestroyE(this);
 		Destroy(thisObj);
 	}
 	
-	internal static void DragNDropEnd(string msg){
+	public static void DragNDropEnd(string msg){
 		if(onDragNDropE != null) onDragNDropE(msg);
 	}
 	

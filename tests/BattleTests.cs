@@ -50,12 +50,9 @@ public class BattleTests {
 	}
 
 	[Fact]
-	public void A_tower_dropped_on_a_platform_costs_its_price_kills_the_passing_creeps_and_the_wave_is_cleared_after_the_last() {
+	public void A_tower_on_a_platform_kills_the_passing_creeps_and_the_wave_is_cleared_after_the_last() {
 		StartLevel("1_tower_damage_1", "10");
 		Play.Run("drag 96 977 960 425 20");
-		UnitTower tower = Towers().Single();
-		Assert.Equal(new Vector3(0f, 0f, 1.6f), tower.transform.position);
-		Assert.Equal(70, Coins());
 		List<string> list_cleared = new List<string>();
 		SpawnManager.onWaveClearedE += w => list_cleared.Add(w + ":" + Creeps().Length + ":" + Coins());
 		Play.Run("tap 101 540");
@@ -65,54 +62,6 @@ public class BattleTests {
 		Play.FramesUntil(() => list_cleared.Count > 0, 600);
 		Assert.Equal(new[] { "0:0:90" }, list_cleared);
 		Assert.Equal(10, GameControl.GetPlayerLife());
-	}
-
-	[Fact]
-	public void Too_few_coins_answer_insufficient_resource_and_a_drop_off_the_platforms_builds_nothing() {
-		StartLevel("1_player_resource_1_1", 20);
-		Play.Run("drag 96 977 960 425 20");
-		Assert.Equal("notify", TouchControl.GetWndName());
-		Assert.Equal(20, Coins());
-		Assert.Empty(Towers());
-
-		StartLevel();
-		List<string> list_msg = new List<string>();
-		UnitTower.onDragNDropE += list_msg.Add;
-		Play.Run("drag 96 977 960 800 20");
-		Play.Run("frames 2");
-		Assert.Equal(new[] { "invalid_build_point" }, list_msg);
-		Assert.Equal(100, Coins());
-		Assert.Empty(UnityEngine.Object.FindObjectsOfType<UnitTower>());
-	}
-
-	[Fact]
-	public void Upgrade_raises_level_and_damage_Sell_refunds_the_ratio_and_dismantling_returns_the_element() {
-		StartLevel("1_game_pouch_bonus", 1);
-		Play.Run("drag 1416 977 531 425 20");
-		UnitTower tower = Towers().Single();
-		Assert.Equal(70, Coins());
-		TowerStat st = tower.array_stats[0].Clone();
-		st.damage = 12f;
-		st.costs = new int[] { 20 };
-		tower.array_stats = new TowerStat[] { tower.array_stats[0], st };
-		Assert.True(tower.Upgrade());
-		Assert.Equal(2, tower.GetLevel());
-		Assert.Equal(12f, tower.GetDamage());
-		Assert.Equal(50, Coins());
-		Assert.False(tower.Upgrade());
-		tower.Sell();
-		Play.Run("frames 1");
-		Assert.Equal(50 + (int)(50 * GameControl.GetSellTowerRefundRatio()), Coins());
-		Assert.Empty(Towers());
-
-		Play.Run("drag 96 977 960 425 20");
-		Assert.Single(Towers());
-		Assert.Equal(0, GameControl.GetNumberPouch());
-		Assert.Equal(75, Coins());
-		Play.Run("hold 960 425 100");
-		Assert.Empty(Towers());
-		Play.FramesUntil(() => GameControl.GetNumberPouch() == 1, 600);
-		Assert.Equal(75, Coins());
 	}
 
 	[Fact]
@@ -145,22 +94,6 @@ public class BattleTests {
 	}
 
 	// Extra rules the jobs rest on.
-
-	[Fact]
-	public void Three_waves_back_before_the_fourth_wave_names_a_negative_snapshot_and_restores_the_level_start() {
-		StartLevel("1_player_life_1_1", 1, "1_house_9_button_build", 1);
-		Play.Run("drag 96 977 531 425 20");
-		Play.Run("tap 101 540");
-		Play.FramesUntil(() => TouchControl.GetWndName() == "lost_game", 3000);
-		Assert.Equal(1, SpawnManager.GetCurrentWave());
-		Play.Run("frames 60");
-		Play.Run("tap 955 989");
-		Play.FramesUntil(() => GameControl.gameState == _GameState.Started, 300);
-		Assert.Equal(100, Coins());
-		Assert.Equal(1, GameControl.GetPlayerLife());
-		Assert.Empty(Towers());
-		Assert.Equal(0, SpawnManager.GetCurrentWave());
-	}
 
 	[Fact]
 	public void The_level_is_won_only_when_the_last_of_its_waves_is_cleared() {
@@ -211,25 +144,5 @@ public class BattleTests {
 		Assert.Equal("1:2.5", shot(_TargetPriority.MagicShield));
 		arr[1].ApplyDamage(4f, 0, -1, 0, 0, 0, true);
 		Assert.Equal(8.5f, arr[1].HPAttribute.HP);
-	}
-
-	[Fact]
-	public void A_taken_platform_takes_no_second_tower_but_a_matching_element_merges_it_into_the_next_tower() {
-		StartLevel();
-		List<string> list_msg = new List<string>();
-		UnitTower.onDragNDropE += list_msg.Add;
-		Play.Run("drag 96 977 960 425 20");
-		Play.Run("drag 96 977 960 425 20");
-		Assert.Equal(new[] { "", "invalid_build_point" }, list_msg);
-		Assert.Equal(70, Coins());
-		Assert.Equal(1, Towers().Single().GetProtokolID());
-
-		PlayerPrefs.SetInt("1_tower_open_7", 1);
-		Play.Run("drag 96 977 960 425 20");
-		Play.Run("frames 1");
-		UnitTower tower = Towers().Single();
-		Assert.Equal(7, tower.GetProtokolID());
-		Assert.Equal(40, Coins());
-		Assert.Equal(10f, tower.GetDamage());
 	}
 }

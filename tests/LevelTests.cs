@@ -94,8 +94,11 @@ public class LevelTests {
 	[Fact]
 	public void Upgrade_takes_only_the_matching_element_to_the_next_id_of_the_tree() {
 		Level(1);
+		List<string> list_msg = new List<string>();
+		UnitTower.onDragNDropE += list_msg.Add;
 		Play.Run("drag 96 977 531 425");
 		Play.Run("drag 302 977 531 425");
+		Assert.Equal(new[] { "", "invalid_build_point" }, list_msg);
 		Assert.Equal(1, Towers().Single().GetProtokolID());
 		Assert.Equal(200, GameControl.GetResourceVal());
 		Play.Run("drag 96 977 531 425");

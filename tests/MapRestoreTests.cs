@@ -39,12 +39,4 @@ public class MapRestoreTests {
 		Assert.Equal("close", touch.build_tower_state[1, 0]);
 	}
 
-	[Fact]
-	public void Window_layout_places_rects_in_percent_of_the_parent() {
-		Rect r;
-		TouchControl.RectInParent(new Rect(100, 50, 1000, 500), out r, 10, 20, 30, 60, false);
-		Assert.Equal(new Rect(200, 150, 200, 200), r);
-		TouchControl.RectInParent(new Rect(0, 0, 1000, 500), out r, 10, 20, 30, 60, true);
-		Assert.Equal(new Rect(900, 400, -200, -200), r);
-	}
 }

@@ -70,8 +70,11 @@ public class MenuTests {
 		Play.Run("key Escape");
 		Play.Run("frames 120");
 
+		Assert.Contains("Sounds/click", Engine.Sounds);
+		Engine.Sounds.Clear();
 		TapThen("main_gui/sound_on", 3);
 		TapThen("main_gui/music_on", 3);
+		Assert.DoesNotContain("Sounds/click_off_sound", Engine.Sounds);
 		Assert.True(Play.Drawn("main_gui/sound_off") && Play.Drawn("main_gui/music_off"));
 		Assert.Equal(new[] { 0f, 0f }, new[] { PlayerPrefs.GetFloat("Global_Sound_Volume"), PlayerPrefs.GetFloat("Global_Music_Volume") });
 		Play.Tap(Play.Texture("Language/eng/start_button"));
@@ -233,10 +236,21 @@ public class MenuTests {
 	[Fact]
 	public void A_played_slot_after_an_unplayed_one_still_shows_its_bars_and_earns_while_away() {
 		DateTime t = DateTime.UtcNow.AddHours(-1);
-		Title("game_slot", 3, "three_slot_first_play", 0, "3_game_golden_bar", 300, "3_game_limit_treasury", 1000, "3_game_gb_update", 60f,
-			"3_time_utc_year", t.Year, "3_time_utc_month", t.Month, "3_time_utc_day", t.Day, "3_time_utc_hour", t.Hour, "3_time_utc_minute", t.Minute, "3_time_utc_second", t.Second);
+		object[] prefs = { "game_slot", 3, "3_level_open_1", 1, "3_level_win_1_1", 3 };
+		int[] arr_gold = { 0, 980, 300 };
+		for (int n = 2; n <= 3; n++)
+			prefs = prefs.Concat(new object[] { (n == 2 ? "two" : "three") + "_slot_first_play", 0, n + "_game_golden_bar", arr_gold[n - 1], n + "_game_limit_treasury", 1000, n + "_game_gb_update", 60f,
+				n + "_time_utc_year", t.Year, n + "_time_utc_month", t.Month, n + "_time_utc_day", t.Day, n + "_time_utc_hour", t.Hour, n + "_time_utc_minute", t.Minute, n + "_time_utc_second", t.Second }).ToArray();
+		Title(prefs);
+		Assert.Equal(1000, PlayerPrefs.GetInt("2_game_golden_bar"));
 		Assert.InRange(PlayerPrefs.GetInt("3_game_golden_bar"), 359, 361);
 		TapThen("slot_gui/slot_button", 90);
-		Assert.Equal(new[] { "New game.", "New game.", "300" }, Play.Texts().Where(x => x == "New game." || x.StartsWith("3")).ToArray());
+		Assert.Equal(new[] { "New game.", "980", "300" }, Play.Texts().Where(x => x == "New game." || x.Length == 3).ToArray());
+		Play.Run("key Escape");
+		Play.Run("frames 120");
+		// On the map: the hourly income and, over won level 1 (3 stars), the first tick's pick-up.
+		TapThen("Language/eng/start_button", 200);
+		Assert.Contains("+60", Play.Texts());
+		Assert.Contains("+1", Play.Texts());
 	}
 }

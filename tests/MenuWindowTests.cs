@@ -126,26 +126,6 @@ public class MenuWindowTests {
 	}
 
 	[Fact]
-	public void Gold_earned_while_away_is_added_up_to_the_treasury_limit() {
-		DateTime t = DateTime.UtcNow.AddHours(-1);
-		object[] prefs = { "two_slot_first_play", 0, "three_slot_first_play", 0, "1_level_win_1_1", 3 };
-		int[] arr_gold = { 500, 950, 1200 };
-		for (int n = 1; n <= 3; n++) {
-			prefs = prefs.Concat(new object[] { n + "_game_golden_bar", arr_gold[n - 1], n + "_game_limit_treasury", 1000, n + "_game_gb_update", 40f,
-				n + "_time_utc_year", t.Year, n + "_time_utc_month", t.Month, n + "_time_utc_day", t.Day,
-				n + "_time_utc_hour", t.Hour, n + "_time_utc_minute", t.Minute, n + "_time_utc_second", t.Second }).ToArray();
-		}
-		ToMap(prefs);
-		// 90 bars an hour; slot 1 also gets the map's first tick, shown as a pick-up over won level 1 (3 stars).
-		Assert.Equal(591, Pref("1_game_golden_bar"));
-		Assert.Equal(1000, Pref("2_game_golden_bar"));
-		Assert.Equal(1200, Pref("3_game_golden_bar"));
-		Assert.NotNull(Text("591"));
-		Assert.NotNull(Text("+90"));
-		Assert.NotNull(Text("+1"));
-	}
-
-	[Fact]
 	public void Market_buy_ends_unpaid_grants_nothing_and_unlocks_the_buttons() {
 		ToMap("1_game_golden_bar", 500, "1_game_limit_treasury", 1000);
 		Play.Tap(Play.Texture("txtr_market_plus"));

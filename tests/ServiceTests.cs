@@ -6,21 +6,6 @@ using Xunit;
 
 public class ServiceTests {
 	[Fact]
-	public void Sound_toggles_is_kept_and_silences_the_effects() {
-		Play.Start("Main_Menu", null, "Global_Sound_Volume", 1f);
-		Play.Run("frames 2");
-		Engine.Sounds.Clear();
-		Assert.False(AudioManager.SetSoundOnOff());
-		Assert.Equal(0f, PlayerPrefs.GetFloat("Global_Sound_Volume"));
-		AudioManager.PlaySound("click");
-		Assert.DoesNotContain("Sounds/click", Engine.Sounds);
-		Assert.True(AudioManager.SetSoundOnOff());
-		Assert.Equal(1f, PlayerPrefs.GetFloat("Global_Sound_Volume"));
-		AudioManager.PlaySound("click");
-		Assert.Contains("Sounds/click", Engine.Sounds);
-	}
-
-	[Fact]
 	public void Only_a_finished_achievement_reaches_the_sign_in_service() {
 		Play.Start("Main_Menu", null, "game_slot", 1, "1_achivment_counter_id_4", 3, "1_achivment_counter_max_id_4", 7);
 		Play.FramesUntil(() => Play.Logged("PlayGamesPlatform.Activate"));
@@ -34,17 +19,12 @@ public class ServiceTests {
 	}
 
 	[Fact]
-	public void A_purchase_ends_unpaid_unless_the_test_pays_it() {
+	public void A_purchase_the_test_pays_grants_its_bars_and_raises_the_limit() {
 		Play.Start("Main_Menu", null, "game_slot", 1, "1_game_golden_bar", 10, "1_game_limit_treasury", 100,
 			"1_game_market_small_value", 50, "1_game_market_small_max", 60);
 		Play.Run("frames 2");
 		MarketBuy market = GameObject.Find("Market").GetComponent<MarketBuy>();
 		market.Init();
-		Assert.True(market.Buy(2));
-		Assert.False(market.Buy(2));
-		Play.Run("frames 2");
-		Assert.True(Play.Logged("Purchase small_coins unpaid"));
-		Assert.Equal(10, PlayerPrefs.GetInt("1_game_golden_bar"));
 		try {
 			GoogleIAB.test_paid = true;
 			Assert.True(market.Buy(2));

@@ -17,7 +17,7 @@ public static class GoogleIAB
 		Engine.Log.Add("IAB queryInventory " + string.Join(",", skus));
 		List<GoogleSkuInfo> list_skus = new List<GoogleSkuInfo>();
 		foreach (string str_sku in skus)
-			list_skus.Add(new GoogleSkuInfo { productId = str_sku });
+			list_skus.Add(new GoogleSkuInfo());
 		GoogleIABManager.Post(() => GoogleIABManager.RaiseQueryInventorySucceeded(new List<GooglePurchase>(), list_skus));
 	}
 

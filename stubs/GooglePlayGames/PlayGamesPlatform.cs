@@ -5,15 +5,11 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform
 	{
-		public static PlayGamesPlatform Instance;
-
 		public static PlayGamesPlatform Activate()
 		{
-			if (Instance == null)
-				Instance = new PlayGamesPlatform();
 			Social.str_platform = "PlayGames";
 			Engine.Log.Add("PlayGamesPlatform.Activate");
-			return Instance;
+			return new PlayGamesPlatform();
 		}
 	}
 }

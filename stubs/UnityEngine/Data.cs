@@ -79,20 +79,15 @@ namespace UnityEngine {
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
-	public class WWW : IDisposable {
-		public string url;
+	public class WWW {
 		public string error;
-		public byte[] bytes;
 		public bool isDone { get { return true; } }
 		public WWW(string url) {
-			this.url = url;
 			if (!url.StartsWith("file://")) { error = "no network"; return; }
 			string path = Uri.UnescapeDataString(url.Substring(7));
-			if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-			else error = "Couldn't open file " + path;
+			if (!File.Exists(path)) error = "Couldn't open file " + path;
 		}
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public void Dispose() { }
 	}
 
 	public static class Debug {

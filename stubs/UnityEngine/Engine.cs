@@ -167,13 +167,11 @@ namespace UnityEngine {
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get; internal set; }
 		internal static void Advance() {
 			deltaTime = 1f / 60f * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += 1f / 60f;
 		}
-		internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1f; realtimeSinceStartup = 0; }
+		internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1f; }
 	}
 
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }

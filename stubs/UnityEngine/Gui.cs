@@ -6,13 +6,11 @@ using System.Linq;
 namespace UnityEngine {
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
 	public class GUIContent {
 		public string text = "";
 		public Texture image;
 		public string tooltip = "";
-		public static GUIContent none { get { return new GUIContent(""); } }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
@@ -23,35 +21,24 @@ namespace UnityEngine {
 		public Color textColor = Color.black;
 	}
 
-	public class RectOffset {
-		public int left, right, top, bottom;
-		public RectOffset() { }
-		public int horizontal { get { return left + right; } }
-		public int vertical { get { return top + bottom; } }
-	}
-
-
 	public class GUIStyle {
 		public string name = "";
 		public GUIStyleState normal = new GUIStyleState();
-		public RectOffset padding = new RectOffset();
 		public int fontSize;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
 		public bool wordWrap, stretchWidth = true, stretchHeight;
-		public static GUIStyle none { get { return new GUIStyle(); } }
 		public GUIStyle() { }
-		public static implicit operator GUIStyle(string name) { return GUI.skin.GetStyle(name); }
 		internal int size { get { return fontSize > 0 ? fontSize : 14; } }
 		public float lineHeight { get { return (float)Math.Round(size * 1.2f); } }
 		public float CalcHeight(GUIContent content, float width) {
 			string text = content == null ? "" : content.text ?? "";
-			float inner = Math.Max(1f, width - padding.horizontal);
+			float inner = Math.Max(1f, width);
 			int per_line = Math.Max(1, (int)(inner / (size * 0.55f))), lines = 0;
 			foreach (string line in text.Split('\n')) lines += wordWrap ? Math.Max(1, (line.Length + per_line - 1) / per_line) : 1;
 			float h = lines * lineHeight;
 			if (content != null && content.image != null) h = Math.Max(h, content.image.height);
-			return h + padding.vertical;
+			return h;
 		}
 	}
 
@@ -59,16 +46,12 @@ namespace UnityEngine {
 		public GUIStyle box = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter };
 		public GUIStyle label = new GUIStyle { name = "label", wordWrap = true };
 		public GUIStyle button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
-		public GUIStyle toggle = new GUIStyle { name = "toggle" };
-		public GUIStyle textField = new GUIStyle { name = "textfield" };
-		public GUIStyle textArea = new GUIStyle { name = "textarea", wordWrap = true };
-		public GUIStyle window = new GUIStyle { name = "window" };
 		public GUIStyle horizontalSlider = new GUIStyle { name = "horizontalslider" };
 		public GUIStyle horizontalSliderThumb = new GUIStyle { name = "horizontalsliderthumb" };
 		public GUIStyle[] customStyles = new GUIStyle[0];
 		public GUISkin() { str_name = "GUISkin"; }
 		public GUIStyle FindStyle(string styleName) {
-			foreach (GUIStyle s in new[] { box, label, button, toggle, textField, textArea, window, horizontalSlider, horizontalSliderThumb }.Concat(customStyles))
+			foreach (GUIStyle s in new[] { box, label, button, horizontalSlider, horizontalSliderThumb }.Concat(customStyles))
 				if (s != null && string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase)) return s;
 			return null;
 		}
@@ -85,8 +68,7 @@ namespace UnityEngine {
 		static GUISkin default_skin = new GUISkin(), p_skin;
 		public static GUISkin skin { get { return p_skin ?? default_skin; } set { p_skin = value; } }
 		public static Matrix4x4 matrix = Matrix4x4.identity;
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-		public static bool enabled = true, changed;
+		public static Color color = Color.white;
 		public static int depth;
 		public static string tooltip = "";
 		static Stack<Vector2> groups = new Stack<Vector2>();
@@ -96,8 +78,7 @@ namespace UnityEngine {
 		internal static void BeginCall() {
 			p_skin = null;
 			matrix = Matrix4x4.identity;
-			color = backgroundColor = contentColor = Color.white;
-			enabled = true; changed = false;
+			color = Color.white;
 			groups.Clear(); v2_offset = Vector2.zero;
 		}
 
@@ -138,12 +119,11 @@ namespace UnityEngine {
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, Text(text), style); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) {
 			GuiDraw d = Draw("Button", position, content);
-			return enabled && Input.pointer_released && d.Rect.Contains(Input.pointer_top_left);
+			return Input.pointer_released && d.Rect.Contains(Input.pointer_top_left);
 		}
 
 
-		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { Draw("Texture", position, Image(image)); }
+		public static void DrawTexture(Rect position, Texture image) { Draw("Texture", position, Image(image)); }
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { Draw("Texture", position, Image(image)); }
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) {
@@ -152,17 +132,15 @@ namespace UnityEngine {
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) {
 			GuiDraw d = Draw("Slider", position, null);
 			Vector2 p = Input.pointer_top_left;
-			if (enabled && Input.pointer_held && d.Rect.Contains(p) && d.Rect.width > 0) {
+			if (Input.pointer_held && d.Rect.Contains(p) && d.Rect.width > 0) {
 				float v = leftValue + (rightValue - leftValue) * Mathf.Clamp01((p.x - d.Rect.x) / d.Rect.width);
-				if (v != value) changed = true;
 				value = v;
 			}
 			d.Text = value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
 			return value;
 		}
 
-		public static void BeginGroup(Rect position) { BeginGroup(position, GUIContent.none, GUIStyle.none); }
-		public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) {
+		public static void BeginGroup(Rect position) {
 			groups.Push(v2_offset);
 			v2_offset += new Vector2(position.x, position.y);
 		}

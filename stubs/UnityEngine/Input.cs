@@ -7,11 +7,7 @@ namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -49,16 +45,16 @@ namespace UnityEngine {
 			pending_keys.Clear();
 			flag_went_down = flag_went_up = false;
 			List<Touch> now = arr_touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled).ToList();
-			for (int i = 0; i < now.Count; i++) { Touch t = now[i]; t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; now[i] = t; }
+			for (int i = 0; i < now.Count; i++) { Touch t = now[i]; t.phase = TouchPhase.Stationary; now[i] = t; }
 			Ev e = events.Count > 0 ? events.Dequeue() : null;
 			if (e != null && e.kind == EvPress) {
 				now.Clear();
-				now.Add(new Touch { fingerId = 0, position = Flip(e.pos), phase = TouchPhase.Began, tapCount = 1 });
+				now.Add(new Touch { position = Flip(e.pos), phase = TouchPhase.Began });
 				v2_pointer = e.pos; flag_down = flag_went_down = true;
 			} else if (e != null && e.kind == EvMove) {
 				for (int i = 0; i < now.Count; i++) {
 					Touch t = now[i]; Vector2 p = Flip(e.pos);
-					t.deltaPosition = p - t.position; t.position = p; t.phase = TouchPhase.Moved; now[i] = t;
+					t.position = p; t.phase = TouchPhase.Moved; now[i] = t;
 				}
 				v2_pointer = e.pos;
 			} else if (e != null && e.kind == EvRelease) {
@@ -70,16 +66,13 @@ namespace UnityEngine {
 				List<Touch> next = new List<Touch>();
 				for (int i = 0; i < e.many.Length; i++) {
 					Vector2 p = Flip(e.many[i]);
-					Touch t = new Touch { fingerId = i, position = p, tapCount = 1, phase = same ? TouchPhase.Moved : TouchPhase.Began };
-					if (same) t.deltaPosition = p - now[i].position;
-					next.Add(t);
+					next.Add(new Touch { position = p, phase = same ? TouchPhase.Moved : TouchPhase.Began });
 				}
 				if (e.many.Length == 0 && flag_down) flag_went_up = true;
 				if (e.many.Length > 0) { if (!flag_down) flag_went_down = true; flag_down = true; v2_pointer = e.many[0]; }
 				else flag_down = false;
 				now = next;
 			}
-			for (int i = 0; i < now.Count; i++) { Touch t = now[i]; t.deltaTime = 1f / 60f; now[i] = t; }
 			arr_touches = now.ToArray();
 		}
 

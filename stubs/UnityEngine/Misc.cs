@@ -51,35 +51,16 @@ namespace UnityEngine {
 	}
 	public class MeshRenderer : Renderer { }
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
 	public class AnimationClip : Object { }
 
-	public class AnimationState {
-		public string name;
-		public bool enabled;
-	}
-
-	public sealed class Animation : Behaviour, IEnumerable {
+	public sealed class Animation : Behaviour {
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string str_playing;
 
-		public AnimationState this[string name] {
-			get {
-				AnimationState s;
-				if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name };
-				return s;
-			}
-		}
-		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
-		public bool Play() { return clip != null ? Play(clip.name) : str_playing != null && Play(str_playing); }
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-		public bool Play(string animation, PlayMode mode) {
-			str_playing = animation;
-			this[animation].enabled = true;
-			return true;
+		public bool Play() {
+			if (clip != null) str_playing = clip.name;
+			return str_playing != null;
 		}
 		internal override void EngineEnable() { if (playAutomatically && clip != null) Play(); }
 	}

@@ -95,7 +95,7 @@ namespace UnityEngine {
 			for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-					if (!EngineType(t) && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+					if (!EngineType(t) && !f.IsPublic) continue;
 					object v;
 					if (CopyValue(f.GetValue(from), f.FieldType, map, out v, 0)) f.SetValue(to, v);
 				}
@@ -175,16 +175,6 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find(string name) {
-			if (name.Contains("/")) {
-				string[] parts = name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-				bool rooted = name.StartsWith("/");
-				foreach (GameObject go in Engine.objects) {
-					if (go.name != parts[0] || (rooted && go.transform.p_parent != null)) continue;
-					Transform t = go.transform.Find(string.Join("/", parts.Skip(1)));
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
 			foreach (GameObject go in Engine.objects) if (go.name == name && go.activeInHierarchy && !go.flag_destroyed) return go;
 			return null;
 		}
@@ -260,7 +250,7 @@ namespace UnityEngine {
 		internal virtual void EngineDestroy() { }
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform p_parent;
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition = Vector3.zero;
@@ -287,16 +277,6 @@ namespace UnityEngine {
 		public Transform root { get { Transform t = this; while (t.p_parent != null) t = t.p_parent; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public Transform Find(string path) {
-			Transform t = this;
-			foreach (string part in path.Split('/')) {
-				if (part.Length == 0) continue;
-				t = t.children.FirstOrDefault(c => c.name == part && !c.flag_destroyed);
-				if (t == null) return null;
-			}
-			return t;
-		}
 
 		public Vector3 position {
 			get { return p_parent == null ? localPosition : p_parent.TransformPoint(localPosition); }
@@ -307,7 +287,7 @@ namespace UnityEngine {
 			set { localRotation = p_parent == null ? value : Quaternion.Inverse(p_parent.rotation) * value; }
 		}
 		public Vector3 lossyScale { get { return p_parent == null ? localScale : Vector3.Scale(p_parent.lossyScale, localScale); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 v = localRotation * Vector3.Scale(localScale, p) + localPosition;
@@ -327,5 +307,4 @@ namespace UnityEngine {
 		public RequireComponent(Type t) { m_Type0 = t; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }

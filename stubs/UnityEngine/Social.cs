@@ -28,8 +28,6 @@ namespace UnityEngine
 
 		private class LocalUser : ILocalUser
 		{
-			public bool authenticated { get { return false; } }
-
 			public void Authenticate(Action<bool> callback)
 			{
 				Engine.Log.Add("Authenticate " + str_platform + ": no account");
@@ -43,7 +41,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 }
