@@ -105,10 +105,28 @@ public static class HostCore {
 				.Append(Mathf.RoundToInt(d.Rect.width)).Append(',').Append(Mathf.RoundToInt(d.Rect.height));
 			if (!string.IsNullOrEmpty(d.Text)) sb.Append(" \"").Append(d.Text.Replace("\n", "\\n")).Append('"');
 			if (!string.IsNullOrEmpty(d.Texture)) sb.Append(" [").Append(d.Texture).Append(']');
-			if (d.Kind == "GUITexture") sb.Append(" a=").Append(d.Alpha.ToString("0.00", CultureInfo.InvariantCulture));
+			if (d.TexCoords.HasValue) sb.Append(" uv=").Append(Num(d.TexCoords.Value.x)).Append(',').Append(Num(d.TexCoords.Value.y))
+				.Append(',').Append(Num(d.TexCoords.Value.width)).Append(',').Append(Num(d.TexCoords.Value.height));
+			if (d.Kind == "GUITexture" || d.Alpha < 1f) sb.Append(" a=").Append(d.Alpha.ToString("0.00", CultureInfo.InvariantCulture));
 			sb.Append('\n');
 		}
-		// The 3D world and the HUD's digit font are not drawn here: their state stands in for them.
+		// The 3D world in the main camera's view: each enabled renderer, with its texture and texture offset.
+		Camera cam = Camera.main;
+		if (cam != null)
+			foreach (Renderer r in UnityEngine.Object.FindObjectsOfType(typeof(Renderer))) {
+				Vector3 v = cam.WorldToScreenPoint(r.transform.position);
+				if (!r.enabled || v.x < 0f || v.x > Screen.width || v.y < 0f || v.y > Screen.height) continue;
+				sb.Append("world: ").Append(r.name).Append(' ').Append(At(r.transform.position));
+				Material m = r.sharedMaterial;
+				if (m != null && m.mainTexture != null) sb.Append(" [").Append(m.mainTexture.name).Append(']');
+				Vector2 v2_offset = m == null ? Vector2.zero : m.GetTextureOffset("_MainTex");
+				if (v2_offset != Vector2.zero) sb.Append(" offset=").Append(Num(v2_offset.x)).Append(',').Append(Num(v2_offset.y));
+				sb.Append('\n');
+			}
+		// What the speakers give: each playing source's clip and volume.
+		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
+			if (a.enabled && a.isPlaying) sb.Append("audio: ").Append(a.clip.name).Append(" volume ").Append(Num(a.volume)).Append('\n');
+		// The HUD's values and the level's towers and creeps, read from their state.
 		if (UnityEngine.Object.FindObjectOfType(typeof(GameControl)) != null) {
 			sb.Append("hud: gold bars ").Append(GameControl.GetGoldenBarsVal()).Append(", coins ").Append(GameControl.GetResourceVal())
 				.Append(", lives ").Append(GameControl.GetPlayerLife()).Append(", waves started ").Append(SpawnManager.GetCurrentWave())
@@ -122,6 +140,8 @@ public static class HostCore {
 		Engine.Sounds.Clear();
 		return (sb.ToString() + NewLog()).TrimEnd('\n');
 	}
+
+	static string Num(float f) { return f.ToString("0.###", CultureInfo.InvariantCulture); }
 
 	static string At(Vector3 v3_world) {
 		Vector3 v = Camera.main.WorldToScreenPoint(v3_world);

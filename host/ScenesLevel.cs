@@ -10,8 +10,10 @@ public static class ScenesLevel {
 	static readonly string[] arr_creeps = { "Bat", "Goblin", "Orc" };
 	static readonly float[] arr_creep_hp = { 8f, 18f, 60f };
 	static readonly float[] arr_creep_speed = { 3.5f, 2f, 1.8f };
-	// Waves: pairs of (creep index, count).
+	// Waves: pairs of (creep index, count), repeated in turn up to the level's wave count.
 	static readonly int[][] arr_waves = { new[] { 0, 4 }, new[] { 1, 4 }, new[] { 0, 3, 1, 3 }, new[] { 2, 3 }, new[] { 1, 4, 2, 2 } };
+	// Waves of levels 1..12: at least as many as the last wave for which TouchControl.StartWndMonsters names a new monster.
+	static readonly int[] arr_level_waves = { 0, 5, 5, 5, 6, 6, 6, 10, 5, 10, 7, 5, 15 };
 	// The path runs left to right across the middle of the view; the start point stands at its first waypoint.
 	public static readonly Vector3[] arr_path = { new Vector3(-12f, 0f, 0f), new Vector3(0f, 0f, 0f), new Vector3(12f, 0f, 0f) };
 	public static readonly Vector3[] arr_platforms = { new Vector3(-6f, 0f, 1.6f), new Vector3(0f, 0f, 1.6f), new Vector3(6f, 0f, 1.6f),
@@ -58,15 +60,16 @@ public static class ScenesLevel {
 			Scenes.Add<CreepCicleAnimation>(Sprite(go, "Body"));
 			arr_creep_prefabs[i] = go;
 		}
-		Wave[] arr_w = new Wave[arr_waves.Length];
-		for (int i = 0; i < arr_waves.Length; i++) {
+		Wave[] arr_w = new Wave[arr_level_waves[int.Parse(str_name.Substring(6, 2))]];
+		for (int i = 0; i < arr_w.Length; i++) {
+			int[] arr_wave = arr_waves[i % arr_waves.Length];
 			arr_w[i] = new Wave();
 			arr_w[i].waveInterval = f_wave_interval;
-			arr_w[i].subWaves = new SubWave[arr_waves[i].Length / 2];
+			arr_w[i].subWaves = new SubWave[arr_wave.Length / 2];
 			for (int k = 0; k < arr_w[i].subWaves.Length; k++) {
 				SubWave sub = new SubWave();
-				sub.unit = arr_creep_prefabs[arr_waves[i][k * 2]];
-				sub.count = arr_waves[i][k * 2 + 1];
+				sub.unit = arr_creep_prefabs[arr_wave[k * 2]];
+				sub.count = arr_wave[k * 2 + 1];
 				sub.delay = k * 0.5f;
 				sub.path = path;
 				arr_w[i].subWaves[k] = sub;

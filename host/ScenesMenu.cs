@@ -44,6 +44,8 @@ public static class ScenesMenu {
 	}
 
 	public static void Build() {
+		// The kept music starts first, as when it comes from an earlier scene, so TouchControl's first state plays at its volume.
+		Scenes.Kept(new Vector3[] { PointPos(1), PointPos(6), PointPos(11) });
 		GameObject cam = Scenes.CameraObject("Main Camera", true);
 		GameObject go_map = Scenes.Part("map", 0f, 5f);
 		go_map.transform.position = new Vector3(0f, -1f, 5f);
@@ -86,7 +88,6 @@ public static class ScenesMenu {
 		}
 		Scenes.Add<MapHousesAnimation>(map_houses, "go_houses", arr_houses, "go_anim_icon", arr_icons);
 
-		Scenes.Kept(new Vector3[] { PointPos(1), PointPos(6), PointPos(11) });
 		GameObject extra = Scenes.Go("extra_build_01");
 		GameObject[] arr_ext = new GameObject[6];
 		for (int i = 0; i < 6; i++) {

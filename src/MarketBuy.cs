@@ -118,7 +118,7 @@ public class MarketBuy : MonoBehaviour {
         if(purchase.productId == "medium_coins"){
         	MarketAddMediumCoins();
         }
-        if(purchase.productId == "large_coins"){
+        if(purchase.productId == "infinity_treasury_2"){
         	MarketAddLargeCoins();
         }
 

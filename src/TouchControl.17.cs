@@ -475,10 +475,10 @@ public partial class TouchControl : MonoBehaviour {
 				int n_len = wnd_offset_buy_tower.Length;
 				DrawTxtr(wnd_rect_goldcost_back, wnd_txtr_goldcost_back);
 				DrawTxtr(wnd_rect_goldbars, wnd_txtr_goldbars);
-				for(int i = n_len - wnd_length_buy_tower; i < n_len; i++) {
+				// TouchControl.11 fills the digits from the last slot leftwards; the top digit's slot is wnd_length_buy_tower - 1.
+				for(int i = wnd_length_buy_tower - 1; i < n_len; i++) {
 					if(wnd_txtr_font_gold != null) GUI.DrawTextureWithTexCoords(wnd_rect_buy_tower[i], wnd_txtr_font_gold, new Rect(wnd_offset_buy_tower[i], 0f, 0.1f, 1f), true);
 				}
-				DrawTxt(Span(wnd_rect_buy_tower[n_len - wnd_length_buy_tower], wnd_rect_buy_tower[n_len - 1]), wnd_int_goldbars_buy_tower.ToString(), txtset_control);
 			}
 		}
 		DrawTxtr(wnd_rect_seal_bkmrk, n_book == 0 ? wnd_txtr_seal_bkmrk_on : wnd_txtr_seal_bkmrk_off);
@@ -636,6 +636,9 @@ public partial class TouchControl : MonoBehaviour {
 				DrawTxtr(wnd_rect_win_cristal3, wnd_txtr_win_cristal);
 			}
 		}
+		DrawTxtr(wnd_rect_win_gold_rush_limit_frame_big, wnd_txtr_win_frame_big);
+		DrawTxtr(wnd_rect_win_limit_plus_white, wnd_txtr_win_plus_white);
+		DrawTxtr(wnd_rect_win_golden_bars_max, wnd_txtr_win_golden_bars_max);
 		DrawTxtr(wnd_rect_win_frame_big, wnd_txtr_win_frame_big);
 		DrawTxt(RawRect(wndRect, wnd_rect_win_score), wnd_int_win_money.ToString(), txtset_control);
 		DrawTxtr(wnd_rect_win_gold_bars, wnd_txtr_win_golden_bars);

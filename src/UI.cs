@@ -2935,7 +2935,7 @@ public class UI : MonoBehaviour
 		rect_box_big.x = Screen.width*0.163f;
 		rect_box_big.y = ( Screen.height * (0.027f + f_koef_gr_indicator*0.1f) ) + f_hide_gui_to_top + Next_Wave_Y + f_koef_iphone5;
 		// Total wave count, shown right of the slash, with up to 5 digits.
-		f_gold_b = SpawnManager.GetTotalWave() + 1;
+		f_gold_b = SpawnManager.GetTotalWave();
 		
 		if( f_gold_b < 10 )	{
 			n_gold_b_val = 1;

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 public class LevelTests {
-	// A prepared save in slot 1: level 1 of the type, won once in Conquest (no help pages) and a Gold Rush won
+	// A prepared save in slot 1: level 1 (or the game_level given) of the type, won once in Conquest (no help pages) and a Gold Rush won
 	// elsewhere (no Gold Rush help), towers 1..18 researched, 300 coins, 20 lives, 100 gold bars; towers cost 100
 	// coins and a win pays coins x1 (house 7 as InitGame leaves it); later pairs override.
 	static void Open(int n_type, params object[] arr_extra) {
@@ -16,7 +16,8 @@ public class LevelTests {
 		for (int i = 1; i <= 18; i++) l.AddRange(new object[] { "1_tower_open_" + i, 1 });
 		for (int t = 1; t <= 3; t++) l.AddRange(new object[] { "1_player_life_1_" + t, 20, "1_player_resource_1_" + t, 300 });
 		l.AddRange(arr_extra);
-		Play.Start(n_type == 1 ? "Level_01" : n_type == 2 ? "Level_01_KD" : "Level_01_GR", null, l.ToArray());
+		int n_level = (int)l[l.LastIndexOf("game_level") + 1];
+		Play.Start("Level_" + n_level.ToString("00") + (n_type == 1 ? "" : n_type == 2 ? "_KD" : "_GR"), null, l.ToArray());
 	}
 
 	// Started and past the tip screen, the HUD slid in.
@@ -70,6 +71,7 @@ public class LevelTests {
 			Assert.True(Shown(s), s);
 		Assert.Equal(new[] { 100, 300, 20, 0, 5 }, new[] { GameControl.GetGoldenBarsVal(), GameControl.GetResourceVal(), GameControl.GetPlayerLife(),
 			SpawnManager.GetCurrentWave(), SpawnManager.GetTotalWave() });
+		Assert.Equal("15", Play.Glyphs("txtr_font_black"));
 	}
 
 	[Fact]
@@ -151,6 +153,14 @@ public class LevelTests {
 		Play.Run("tap 101 540");
 		Assert.Equal(5, SpawnManager.GetCurrentWave());
 		Assert.False(Play.Drawn("textureCursor"));
+
+		// Level 12 names its new monster at wave 15.
+		Level(1, "game_level", 12, "1_player_life_12_1", 999, "1_player_resource_12_1", 300);
+		for (int i = 0; i < 14; i++) Play.Run("tap 101 540");
+		Assert.Equal("none", TouchControl.GetWndName());
+		Play.Run("tap 101 540");
+		Assert.Equal(15, SpawnManager.GetCurrentWave());
+		Wait("notify_monsters");
 	}
 
 	[Fact]
@@ -208,6 +218,8 @@ public class LevelTests {
 		Assert.Equal(17, GameControl.GetPlayerLife());
 		Assert.Equal(3, Engine.Drawn.Count(d => d.Texture == "Map/ribon_star"));
 		Assert.Contains("30", Play.Texts());
+		Assert.True(Play.Drawn("main_gui/plus_white") && Play.Drawn("main_gui/gold_bars_max"));
+		Assert.Equal(1050, PlayerPrefs.GetInt("1_game_limit_treasury"));
 		Assert.Equal(new[] { 130, 3, 1 }, new[] { PlayerPrefs.GetInt("1_game_golden_bar"), PlayerPrefs.GetInt("1_level_win_1_1"), PlayerPrefs.GetInt("1_level_open_2") });
 		Play.Tap(Play.Texture("main_gui/button_ok"));
 		Play.FramesUntil(() => Engine.CurrentScene == "Main_Menu", 600);

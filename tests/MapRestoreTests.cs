@@ -34,6 +34,13 @@ public class MapRestoreTests {
 		Assert.True(GameObject.Find("house_4_destr").renderer.enabled);
 		Assert.False(GameObject.Find("house_2_destr").renderer.enabled);
 
+		// What the screen shows of it: stars, the opened path, the cleared cloud, the built house.
+		string str_screen = Play.Screen();
+		Assert.Contains("world: point_1_stars_3_3 ", str_screen);
+		Assert.Matches("world: path_2 \\S+ offset=-0.5,-0.5", str_screen);
+		Assert.Contains("world: house_2 ", str_screen);
+		Assert.DoesNotContain("world: cloud_0", str_screen);
+
 		TouchControl touch = GameObject.Find("Main Camera").GetComponent<TouchControl>();
 		Assert.Equal("open", touch.build_tower_state[0, 0]);
 		Assert.Equal("close", touch.build_tower_state[1, 0]);

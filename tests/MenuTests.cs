@@ -71,10 +71,12 @@ public class MenuTests {
 		Play.Run("frames 120");
 
 		Assert.Contains("Sounds/click", Engine.Sounds);
-		Engine.Sounds.Clear();
+		Assert.Contains("audio: arrAudioClip_0 volume 1", Play.Screen());
 		TapThen("main_gui/sound_on", 3);
 		TapThen("main_gui/music_on", 3);
-		Assert.DoesNotContain("Sounds/click_off_sound", Engine.Sounds);
+		string str_screen = Play.Screen();
+		Assert.Contains("audio: arrAudioClip_0 volume 0", str_screen);
+		Assert.DoesNotContain("Sounds/click_off_sound", str_screen);
 		Assert.True(Play.Drawn("main_gui/sound_off") && Play.Drawn("main_gui/music_off"));
 		Assert.Equal(new[] { 0f, 0f }, new[] { PlayerPrefs.GetFloat("Global_Sound_Volume"), PlayerPrefs.GetFloat("Global_Music_Volume") });
 		Play.Tap(Play.Texture("Language/eng/start_button"));

@@ -34,7 +34,7 @@ public class MenuWindowTests {
 
 	[Fact]
 	public void Librarium_browses_the_books_and_researches_a_tower_for_gold_bars() {
-		ToMap("1_game_golden_bar", 500, "1_tower_bookmark_1", 1, "1_tower_level_1", 1, "1_tower_cost_1", 100,
+		ToMap("1_game_golden_bar", 500, "1_tower_bookmark_1", 1, "1_tower_level_1", 1, "1_tower_cost_1", 50,
 			"1_tower_bookmark_2", 2, "1_tower_level_2", 1, "1_tower_cost_2", 700);
 		TapWorld("house_1");
 		Play.Run("frames 60");
@@ -43,9 +43,10 @@ public class MenuWindowTests {
 		Play.Run("frames 100");
 		Assert.Equal("librarium", Wnd());
 		Assert.NotNull(Text("Lightning I"));
-		Assert.NotNull(Text("100"));
+		Assert.Equal("50", Play.Glyphs("LevelGUI/font_gold"));
 		Play.Run("drag 1500 500 1000 500");
 		Assert.NotNull(Text("Slowing I"));
+		Assert.Equal("700", Play.Glyphs("LevelGUI/font_gold"));
 		Assert.True(Play.Drawn("Librarium/bookmarks/slow_on"));
 		Play.Tap(Play.Texture("Librarium/goldcost_back"));
 		Play.Run("frames 60");
@@ -59,7 +60,7 @@ public class MenuWindowTests {
 		TapIn(Play.Texture("Librarium/bookmarks/seal_off"), 0.5f, 0.9f);
 		Assert.NotNull(Text("Lightning I"));
 		Play.Tap(Play.Texture("Librarium/goldcost_back"));
-		Assert.Equal(400, Pref("1_game_golden_bar"));
+		Assert.Equal(450, Pref("1_game_golden_bar"));
 		Assert.Equal(1, Pref("1_tower_open_1"));
 		Assert.True(Play.Drawn("Librarium/goldbars_galka") && Play.Drawn("Librarium/tower_icons/seal_1_on"));
 	}

@@ -38,6 +38,11 @@ public static class Play {
 
 	public static GuiDraw Texture(string str_texture) { return Find(d => d.Texture == str_texture); }
 
+	// The digits a font's glyphs show, read from their texture coordinates (a tenth of the font each).
+	public static string Glyphs(string str_font) {
+		return string.Concat(Engine.Drawn.Where(d => d.Texture == str_font).Select(d => (int)Math.Round(d.TexCoords.Value.x * 10)));
+	}
+
 	public static void Tap(GuiDraw d) {
 		Assert.NotNull(d);
 		Run("tap " + (int)(d.Rect.x + d.Rect.width / 2) + " " + (int)(d.Rect.y + d.Rect.height / 2));

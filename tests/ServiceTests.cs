@@ -19,9 +19,10 @@ public class ServiceTests {
 	}
 
 	[Fact]
-	public void A_purchase_the_test_pays_grants_its_bars_and_raises_the_limit() {
-		Play.Start("Main_Menu", null, "game_slot", 1, "1_game_golden_bar", 10, "1_game_limit_treasury", 100,
-			"1_game_market_small_value", 50, "1_game_market_small_max", 60);
+	public void A_purchase_the_test_pays_grants_its_pack_small_coins_or_Legacy() {
+		Play.Start("Main_Menu", null, "game_slot", 1, "1_game_golden_bar", 10, "1_game_limit_treasury", 100, "1_game_crystal", 1, "1_game_limit_crystal", 5,
+			"1_game_market_small_value", 50, "1_game_market_small_max", 60,
+			"1_game_market_large_value", 500, "1_game_market_large_max", 1000, "1_game_market_large_crystal", 3);
 		Play.Run("frames 2");
 		MarketBuy market = GameObject.Find("Market").GetComponent<MarketBuy>();
 		market.Init();
@@ -29,11 +30,14 @@ public class ServiceTests {
 			GoogleIAB.test_paid = true;
 			Assert.True(market.Buy(2));
 			Play.Run("frames 3");
+			Assert.Equal(new[] { 60, 160 }, new[] { PlayerPrefs.GetInt("1_game_golden_bar"), PlayerPrefs.GetInt("1_game_limit_treasury") });
+			Assert.True(market.Buy(4));
+			Play.Run("frames 3");
 		} finally {
 			GoogleIAB.test_paid = false;
 		}
-		Assert.Equal(60, PlayerPrefs.GetInt("1_game_golden_bar"));
-		Assert.Equal(160, PlayerPrefs.GetInt("1_game_limit_treasury"));
-		Assert.True(Play.Logged("Consume small_coins"));
+		Assert.Equal(new[] { 560, 1160, 4, 8 }, new[] { PlayerPrefs.GetInt("1_game_golden_bar"), PlayerPrefs.GetInt("1_game_limit_treasury"),
+			PlayerPrefs.GetInt("1_game_crystal"), PlayerPrefs.GetInt("1_game_limit_crystal") });
+		Assert.True(Play.Logged("Consume small_coins") && Play.Logged("Consume infinity_treasury_2"));
 	}
 }

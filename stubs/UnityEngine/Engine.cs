@@ -11,6 +11,7 @@ namespace UnityEngine {
 		public string Text;
 		public string Texture;
 		public float Alpha = 1f;
+		public Rect? TexCoords;
 		public override string ToString() {
 			string s = string.Format("{0} ({1:0},{2:0} {3:0}x{4:0})", Kind, Rect.x, Rect.y, Rect.width, Rect.height);
 			if (!string.IsNullOrEmpty(Text)) s += " \"" + Text.Replace("\n", "\\n") + "\"";

@@ -124,7 +124,7 @@ namespace UnityEngine {
 
 
 		public static void DrawTexture(Rect position, Texture image) { Draw("Texture", position, Image(image)); }
-		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { Draw("Texture", position, Image(image)); }
+		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { Draw("Texture", position, Image(image)).TexCoords = texCoords; }
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) {
 			return HorizontalSlider(position, value, leftValue, rightValue, skin.horizontalSlider, skin.horizontalSliderThumb);

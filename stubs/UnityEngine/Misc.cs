@@ -74,11 +74,15 @@ namespace UnityEngine {
 		public float volume = 1f, panLevel = 1f, spread, dopplerLevel = 1f, maxDistance = 500f;
 		public bool loop, playOnAwake = true;
 		public AudioRolloffMode rolloffMode = AudioRolloffMode.Logarithmic;
+		bool flag_playing;
+		// Clips are blank placeholders that last no time: only a looping source goes on playing.
+		public bool isPlaying { get { return flag_playing && loop; } }
 		public void Play() {
 			if (clip == null) return;
+			flag_playing = true;
 			Engine.Sounds.Add(clip.name);
 		}
-		public void Stop() { }
+		public void Stop() { flag_playing = false; }
 		internal override void EngineEnable() { if (playOnAwake) Play(); }
 		internal override void EngineDisable() { Stop(); }
 	}
