@@ -10,7 +10,15 @@ public class MenuTests {
 
 	static void Title(params object[] prefs) {
 		Play.Start("Main_Menu", null, prefs);
-		Play.Run("frames 200");
+		Settle(200);
+	}
+
+	// Runs the frames the title window takes to slide in, and checks that it stands still, so taps go where its buttons stay.
+	static void Settle(int n_frames) {
+		Play.Run("frames " + n_frames);
+		Rect r = Play.Texture("slot_gui/slot_button").Rect;
+		Play.Run("frames 1");
+		Assert.Equal(r, Play.Texture("slot_gui/slot_button").Rect);
 	}
 
 	static void Map() {
@@ -68,7 +76,7 @@ public class MenuTests {
 		Assert.Contains("Slot I", Play.Texts());
 		Assert.Equal("eng", PlayerPrefs.GetString("game_language"));
 		Play.Run("key Escape");
-		Play.Run("frames 120");
+		Settle(120);
 
 		Assert.Contains("Sounds/click", Engine.Sounds);
 		Assert.Contains("audio: arrAudioClip_0 volume 1", Play.Screen());
@@ -99,13 +107,13 @@ public class MenuTests {
 		Assert.Equal(new[] { "Slot I", "120", "Slot II", "New game.", "Slot III", "New game." }, Play.Texts().Where(t => t.StartsWith("Slot") || t == "120" || t == "New game.").ToArray());
 		Assert.Equal("slot_gui/slot_ribbon_gold", Engine.Drawn.First(d => d.Texture != null && d.Texture.StartsWith("slot_gui/slot_ribbon")).Texture);
 		Play.Run("key Escape");
-		Play.Run("frames 120");
+		Settle(120);
 		Assert.Equal("start", TouchControl.GetWndName());
 		Assert.Equal(1, PlayerPrefs.GetInt("game_slot"));
 
 		TapThen("slot_gui/slot_button", 90);
 		Play.Tap(Nth("slot_gui/slot_01", 1));
-		Play.Run("frames 120");
+		Settle(120);
 		Assert.Equal("start", TouchControl.GetWndName());
 		Assert.Equal(2, PlayerPrefs.GetInt("game_slot"));
 		Play.Tap(Play.Texture("Language/eng/start_button"));
@@ -133,7 +141,7 @@ public class MenuTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("one_slot_first_play"));
 		Assert.Equal(3, Play.Texts().Count(t => t == "New game."));
 		Play.Run("key Escape");
-		Play.Run("frames 120");
+		Settle(120);
 		Play.Tap(Play.Texture("Language/eng/start_button"));
 		LoadsThroughLoadingScreen("Level_01");
 		Assert.Equal(new[] { 500, 0 }, Ints("1_game_golden_bar", "1_level_win_1_1"));
@@ -249,7 +257,7 @@ public class MenuTests {
 		TapThen("slot_gui/slot_button", 90);
 		Assert.Equal(new[] { "New game.", "980", "300" }, Play.Texts().Where(x => x == "New game." || x.Length == 3).ToArray());
 		Play.Run("key Escape");
-		Play.Run("frames 120");
+		Settle(120);
 		// On the map: the hourly income and, over won level 1 (3 stars), the first tick's pick-up.
 		TapThen("Language/eng/start_button", 200);
 		Assert.Contains("+60", Play.Texts());
