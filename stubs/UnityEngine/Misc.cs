@@ -1,6 +1,5 @@
 // Stand-in for the Unity 4 engine (UnityEngine): plain-state rendering, animation and audio (Renderer, Material, Texture, Animation, AudioSource), Gizmos.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
