@@ -13,6 +13,7 @@ public static class Play {
 
 	// prefs: key, value pairs (int, float or string) stored before the start.
 	public static void Start(string str_scene = null, string str_obb = null, params object[] prefs) {
+		if (prefs_path != null) File.Delete(prefs_path);
 		prefs_path = Path.Combine(Path.GetTempPath(), "game_test_" + Guid.NewGuid().ToString("N") + ".prefs");
 		PlayerPrefs.Load(prefs_path);
 		PlayerPrefs.DeleteAll();

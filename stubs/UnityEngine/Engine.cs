@@ -12,13 +12,6 @@ namespace UnityEngine {
 		public string Texture;
 		public float Alpha = 1f;
 		public Rect? TexCoords;
-		public override string ToString() {
-			string s = string.Format("{0} ({1:0},{2:0} {3:0}x{4:0})", Kind, Rect.x, Rect.y, Rect.width, Rect.height);
-			if (!string.IsNullOrEmpty(Text)) s += " \"" + Text.Replace("\n", "\\n") + "\"";
-			if (!string.IsNullOrEmpty(Texture)) s += " tex:" + Texture;
-			if (Alpha < 1f) s += string.Format(System.Globalization.CultureInfo.InvariantCulture, " alpha:{0:0.##}", Alpha);
-			return s;
-		}
 	}
 
 	public static class Engine {

@@ -48,19 +48,11 @@ namespace UnityEngine {
 		public GUIStyle button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
 		public GUIStyle horizontalSlider = new GUIStyle { name = "horizontalslider" };
 		public GUIStyle horizontalSliderThumb = new GUIStyle { name = "horizontalsliderthumb" };
-		public GUIStyle[] customStyles = new GUIStyle[0];
 		public GUISkin() { str_name = "GUISkin"; }
-		public GUIStyle FindStyle(string styleName) {
-			foreach (GUIStyle s in new[] { box, label, button, horizontalSlider, horizontalSliderThumb }.Concat(customStyles))
-				if (s != null && string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase)) return s;
-			return null;
-		}
 		public GUIStyle GetStyle(string styleName) {
-			GUIStyle s = FindStyle(styleName);
-			if (s != null) return s;
-			s = new GUIStyle { name = styleName };
-			customStyles = customStyles.Concat(new[] { s }).ToArray();
-			return s;
+			foreach (GUIStyle s in new[] { box, label, button, horizontalSlider, horizontalSliderThumb })
+				if (string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase)) return s;
+			return new GUIStyle { name = styleName };
 		}
 	}
 
