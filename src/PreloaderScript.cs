@@ -20,6 +20,7 @@ public partial class PreloaderScript : MonoBehaviour {
 	Transform camera_transform;
 
 	bool flag_download_OBB_started_routine = false;
+	bool flag_fetch_OBB_started = false;
 
 	public GUITexture gtLoading;
 	Rect wnd_rect_preloader_screen_text;
@@ -48,13 +49,13 @@ public partial class PreloaderScript : MonoBehaviour {
 		float f_v2_game_min_y = 0f;
 
 		cam_init_pos = new Vector3(0, 50, 5.2f);
-		// Always at least 1, whichever side is longer; 1920x1080 gives 1.777…
-		float f_divided_res = (x_resolution > y_resolution)
+		// Always at least 1, whichever side is longer; 1920x1080 gives 1.777… A longer screen
+		// takes the values of 2.
+		float f_divided_res = Mathf.Min(2f, (x_resolution > y_resolution)
 			?(x_resolution / y_resolution)
-			:(y_resolution / x_resolution);
+			:(y_resolution / x_resolution));
 
-		// Only ratios from 1 to 2 are handled; any other ratio leaves every zoom and bound below
-		// at 0.
+		// Only ratios from 1 to 2 are handled.
 		if ((f_divided_res >= 1) && (f_divided_res <= 2)) {
 			float n = (x_resolution > y_resolution)?(x_resolution):(y_resolution);
 			// For a 1920-pixel long side this is 1024/1920 ≈ 0.533.
@@ -146,9 +147,9 @@ public partial class PreloaderScript : MonoBehaviour {
 		
 		flag_loading_OBB_Routine = true;
 		float f_current_fade = 0, f_fade_end = 1f;
-		// The lerp factor is fixed from the first frame's deltaTime and is not recomputed during
-		// the fade.
-		float f_time_fade = 5f * Time.deltaTime; 
+		// The lerp factor is fixed from the first frame's step (the fallback when its deltaTime is
+		// 0) and is not recomputed during the fade.
+		float f_time_fade = 5f * f_update_time; 
 
 		gtLoading.transform.localScale = Vector3.zero;
 		gtLoading.transform.position = Vector3.zero;
@@ -184,10 +185,13 @@ public partial class PreloaderScript : MonoBehaviour {
                     } else {
                         string OBBmainPath = GooglePlayDownloader.GetMainOBBPath(OBBexpPath);
                         if (OBBmainPath == null) {
-                            // While the main file is missing this runs every frame, so several
-                            // polling coroutines can be started.
-                            GooglePlayDownloader.FetchOBB();
-                            StartCoroutine(loadFileOBBRoutine(OBBexpPath));
+                            // While the main file is missing this runs every frame, so the fetch
+                            // and its polling coroutine are started only once.
+                            if (!flag_fetch_OBB_started) {
+                                flag_fetch_OBB_started = true;
+                                GooglePlayDownloader.FetchOBB();
+                                StartCoroutine(loadFileOBBRoutine(OBBexpPath));
+                            }
                         } else {
                             //обновлять не нужно - грузим игру
                             Application.LoadLevel("Main_Menu");

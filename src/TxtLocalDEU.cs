@@ -72,29 +72,29 @@ public class TxtLocalDEU : MonoBehaviour {
             // These counts are fixed literals and are not derived from the Init data. Adding or
             // removing entries in a section does not change what this method reports.
             if( partition == 0 )
-                max_index = 12;
+                max_index = 13;
             else if( partition == 1 )
-                max_index = 19;
+                max_index = 21;
             else if( partition == 2 )
-                max_index = 23;
+                max_index = 24;
             else if( partition == 3 )
-                max_index = 35;
+                max_index = 36;
             else if( partition == 4 )
-                max_index = 83;
+                max_index = 84;
             else if( partition == 5 )
-                max_index = 89;
+                max_index = 90;
             else if( partition == 6 )
-                max_index = 4;
+                max_index = 5;
             else if( partition == 7 )
                 max_index = 0;
             else if( partition == 8 )
-                max_index = 38;
+                max_index = 39;
             else
                 max_index = 0;
         }
 
-        // Turns a count into a last slot number. Section 0 gives 12 - 1 = 11, section 4 gives 83 -
-        // 1 = 82, and section 7 gives 0 - 1 = -1, so a loop from 0 up to the result runs zero
+        // Turns a count into a last slot number. Section 0 gives 13 - 1 = 12, section 4 gives 84 -
+        // 1 = 83, and section 7 gives 0 - 1 = -1, so a loop from 0 up to the result runs zero
         // times for it.
         return max_index - 1;
     }

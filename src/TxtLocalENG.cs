@@ -76,18 +76,18 @@ public class TxtLocalENG : MonoBehaviour {
             // stands until the chain runs.
             max = nLengthIndex;                     // значение ко-ва строк по-умолчанию
             // Each max is a line count for one topic, and the method returns count - 1 as the
-            // highest line number. For example, topic 0 has count 12 and gives 11, and topic 4 has
-            // count 83 and gives 82. A caller that loops from 0 to the returned value inclusive
+            // highest line number. For example, topic 0 has count 13 and gives 12, and topic 4 has
+            // count 84 and gives 83. A caller that loops from 0 to the returned value inclusive
             // sees exactly count lines.
-            if (partition == 0) max = 12;
-            else if (partition == 1) max = 19;
-	        else if (partition == 2) max = 23;
-		    else if (partition == 3) max = 35;
-		    else if (partition == 4) max = 83;
-		    else if (partition == 5) max = 89;
-		    else if (partition == 6) max = 4;
+            if (partition == 0) max = 13;
+            else if (partition == 1) max = 21;
+	        else if (partition == 2) max = 24;
+		    else if (partition == 3) max = 36;
+		    else if (partition == 4) max = 84;
+		    else if (partition == 5) max = 90;
+		    else if (partition == 6) max = 5;
 		    else if (partition == 7) max = 0;
-		    else if (partition == 8) max = 38;
+		    else if (partition == 8) max = 39;
             else max = 0;
         }
         // A return of -1 means the topic has no valid lines. This happens for topic 7, for topics

@@ -75,31 +75,31 @@ public class TxtLocalFRA : MonoBehaviour {
             // entries in Init leaves them unchanged, so they have to be edited by hand.
             if(partition == 0)
             {
-                tempIndex = 12;
+                tempIndex = 13;
             }
             else if(partition == 1)
             {
-                tempIndex = 19;
+                tempIndex = 21;
             }
             else if(partition == 2)
             {
-                tempIndex = 23;
+                tempIndex = 24;
             }
             else if(partition == 3)
             {
-                tempIndex = 35;
+                tempIndex = 36;
             }
             else if(partition == 4)
             {
-                tempIndex = 83;
+                tempIndex = 84;
             }
             else if(partition == 5)
             {
-                tempIndex = 89;
+                tempIndex = 90;
             }
             else if(partition == 6)
             {
-                tempIndex = 4;
+                tempIndex = 5;
             }
             else if(partition == 7)
             {
@@ -109,7 +109,7 @@ public class TxtLocalFRA : MonoBehaviour {
             }
             else if(partition == 8)
             {
-                tempIndex = 38;
+                tempIndex = 39;
             }
             else
             {
@@ -118,8 +118,8 @@ public class TxtLocalFRA : MonoBehaviour {
             }
         } 
 
-        // Turns the count into the highest slot number. For example, section 0 gives 12 - 1 = 11
-        // and section 5 gives 89 - 1 = 88.
+        // Turns the count into the highest slot number. For example, section 0 gives 13 - 1 = 12
+        // and section 5 gives 90 - 1 = 89.
         return (tempIndex-1);
     }
 

@@ -54,18 +54,18 @@ public class TxtLocalRUS : MonoBehaviour {
 			
 			// These counts are typed by hand and nothing ties them to Init, so adding or removing
 			// entries in a section means updating its count here as well.
-			if(partition == 0) result = 12;
-			else if(partition == 1) result = 19;
-			else if(partition == 2) result = 23;
-			else if(partition == 3) result = 35;
-			else if(partition == 4) result = 83;
-			else if(partition == 5) result = 89;
-			else if(partition == 6) result = 4;
+			if(partition == 0) result = 13;
+			else if(partition == 1) result = 21;
+			else if(partition == 2) result = 24;
+			else if(partition == 3) result = 36;
+			else if(partition == 4) result = 84;
+			else if(partition == 5) result = 90;
+			else if(partition == 6) result = 5;
 			else if(partition == 7) result = 0;
-			else if(partition == 8) result = 38;
+			else if(partition == 8) result = 39;
 			else result =0;
 		}
-		// Subtracting one turns a count into a top index: section 4 gives 83 - 1 = 82. Section 7
+		// Subtracting one turns a count into a top index: section 4 gives 84 - 1 = 83. Section 7
 		// and every unknown section give -1, so a loop from 0 up to the result runs zero times.
 		return result - 1;
 	}

@@ -16,6 +16,12 @@ public class StartTests {
 		Assert.Contains("LOADING...", Play.Texts());
 		Play.FramesUntil(() => Play.Logged("LoadLevel Main_Menu"), 600);
 		Assert.False(Play.Logged("FetchOBB"));
+
+		// A screen longer than 2:1 gets the camera of 2:1.
+		Play.Start();
+		Screen.SetResolution(2400, 1080, true);
+		Play.Run("frames 1");
+		Assert.InRange(Camera.main.orthographicSize, 4.9f, 5f);
 	}
 
 	[Fact]
@@ -25,6 +31,7 @@ public class StartTests {
 		Play.Start(null, str_dir);
 		Play.FramesUntil(() => Play.Logged("FetchOBB"), 600);
 		Play.Run("frames 40");
+		Assert.Equal(1, Engine.Log.Count(l => l == "FetchOBB"));
 		Assert.Contains("Downloading file extension", Play.Texts());
 		Assert.Equal("first", Engine.CurrentScene);
 		File.WriteAllText(Path.Combine(str_dir, "main.2.test.obb"), "data");
@@ -66,5 +73,12 @@ public class StartTests {
 		Play.Start("empty_scene", null, "1_current_loading_screen_help", n_max);
 		Play.Run("frames 1");
 		Assert.Equal(0, PlayerPrefs.GetInt("1_current_loading_screen_help"));
+
+		// Every language's table reaches its last tip, 12, before the wrap.
+		foreach (string str_language in new[] { "eng", "rus", "deu", "fra" }) {
+			Play.Start("empty_scene", null, "game_language", str_language, "1_current_loading_screen_help", 11);
+			Play.Run("frames 1");
+			Assert.Equal(12, PlayerPrefs.GetInt("1_current_loading_screen_help"));
+		}
 	}
 }
