@@ -228,14 +228,16 @@ public class AudioBackground : MonoBehaviour
                 else
                     n_cam_aud_src_num = (dist02 < dist03) ? 2 : 3;
 
-                // The nearest source becomes 2D with a 500 range so it is heard anywhere, and the
-                // other two are muted. On the first game start the ambience is left as it is.
+                // The nearest source becomes 2D with a 500 range so it is heard anywhere, at
+                // CurrentVolume, and the other two are muted. On the first game start the ambience
+                // is left as it is and the music plays at CurrentVolume.
                 if (!flag_music_start_game)
                 {
                     if (n_cam_aud_src_num == 1)
                     {
                         audio_src_map[0].panLevel = (float)0;
                         audio_src_map[0].maxDistance = (float)500;
+                        audio_src_map[0].volume = (float)CurrentVolume;
                         audio_src_map[1].volume = (float)0;
                         audio_src_map[2].volume = (float)0;
                     }
@@ -244,6 +246,7 @@ public class AudioBackground : MonoBehaviour
                         audio_src_map[0].volume = (float)0;
                         audio_src_map[1].panLevel = (float)0;
                         audio_src_map[1].maxDistance = (float)500;
+                        audio_src_map[1].volume = (float)CurrentVolume;
                         audio_src_map[2].volume = (float)0;
                     }
                     else if (n_cam_aud_src_num == 3)
@@ -252,7 +255,12 @@ public class AudioBackground : MonoBehaviour
                         audio_src_map[1].volume = (float)0;
                         audio_src_map[2].panLevel = (float)0;
                         audio_src_map[2].maxDistance = (float)500;
+                        audio_src_map[2].volume = (float)CurrentVolume;
                     }
+                }
+                else
+                {
+                    SoundSource.volume = (float)CurrentVolume;
                 }
                 n_current_state = 3;
             }

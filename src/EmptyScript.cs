@@ -85,7 +85,7 @@ public partial class EmptyScript : MonoBehaviour {
 		// reaches GetMaxIndex.
 		if ( n_level == 0 ) {
 			if ( n_current_loading_screen_help >= txt_base.GetMaxIndex( 0, "none" ) ) {					
-				PlayerPrefs.SetInt( n_slot + "_current_loading_screen_help", 0 );
+				PlayerPrefs.SetInt( n_slot + "_current_loading_screen_help", n_current_loading_screen_help = 0 );
 			} else {						
 				PlayerPrefs.SetInt( n_slot + "_current_loading_screen_help", ++n_current_loading_screen_help );
 			}

@@ -1397,8 +1397,8 @@ public class GameControl : MonoBehaviour {
 	}
 	
 	public static void DragNDropIndicator(UnitTower tower){
-		gameControl.StopCoroutine("_DragNDropIndicator(tower)");
-		gameControl.StartCoroutine(gameControl._DragNDropIndicator(tower));
+		gameControl.StopCoroutine("_DragNDropIndicator");
+		gameControl.StartCoroutine("_DragNDropIndicator", tower);
 		gameControl._ShowIndicator(tower);
 	}
 

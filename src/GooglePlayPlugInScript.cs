@@ -12,7 +12,7 @@ public class GooglePlayPlugInScript : MonoBehaviour
     private static Action<bool> fn;
     private static Action<bool> fo;
 
-    private string[] key_achivment = new string[40];
+    private static string[] key_achivment = new string[40];
 
     public bool Init()
     {

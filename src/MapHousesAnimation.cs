@@ -115,7 +115,7 @@ public class MapHousesAnimation : MonoBehaviour
     public bool SetHouseState(int n_house_name, bool flag_build = false, bool flag_anim = false, int n_stars = 0)
     {
         // Building numbers start at 2 in the array, so building 2 is slot 0 and 9 is slot 7.
-        // Building 1 gives -1 and fails on the array read before its arrow branch is reached.
+        // Building 1 gives -1 and fails on the first array read.
         int num = n_house_name - 2;
         if (!flag_build)
         {
@@ -142,9 +142,9 @@ public class MapHousesAnimation : MonoBehaviour
                     this.go_house_stars[num, i].renderer.enabled = false;
                 }
             }
-            // A ruined building shows its hint arrow and a built one hides it. Building 3 has no
-            // arrow, so arrow slots 1 to 6 map to buildings 4 to 9.
-            if (n_house_name == 1)
+            // A ruined building shows its hint arrow and a built one hides it. Arrow slot 0 is
+            // building 2; building 3 has no arrow, so arrow slots 1 to 6 map to buildings 4 to 9.
+            if (n_house_name == 2)
             {
                 this.go_anim_icon_inside[0].renderer.enabled = true;
             }
@@ -233,7 +233,7 @@ public class MapHousesAnimation : MonoBehaviour
                     }
                 }
             }
-            if (n_house_name == 1)
+            if (n_house_name == 2)
             {
                 this.go_anim_icon_inside[0].renderer.enabled = false;
             }

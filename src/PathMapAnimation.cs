@@ -103,8 +103,8 @@ public class PathMapAnimation : MonoBehaviour
         if (flag_draw_line) // mode draw line
         {
             // With koef 0.8 the offset falls by 0.8 per second, so reaching -0.5 takes about 0.625
-            // seconds. OnGUI can run several times a frame, which makes the animation run faster.
-            offset += (Time.deltaTime * koef * -1.0f);
+            // seconds. OnGUI can run several times a frame, so only the repaint event advances it.
+            if (Event.current.type == EventType.Repaint) offset += (Time.deltaTime * koef * -1.0f);
 
         
 		    Vector2 v;

@@ -633,7 +633,7 @@ public partial class TouchControl : MonoBehaviour
                                             // индустриальное достижение
                                             if (flag_zavod == 1 && !social_network.GetFlagAchivmentID(27))
                                             {
-                                                if ((wnd_int_current_bookmarks == 0) || (wnd_int_current_bookmarks == 1) || (wnd_int_current_bookmarks == 2))
+                                                if ((wnd_int_current_bookmarks == 3) || (wnd_int_current_bookmarks == 4) || (wnd_int_current_bookmarks == 5))
                                                 {
                                                     int temp = social_network.IncCounterAchivmentID(27);
                                                     social_network.SubmitAchievement(27, temp);
@@ -646,7 +646,7 @@ public partial class TouchControl : MonoBehaviour
                                             // достижение для офф. мага
                                             if (flag_mgk_schk == 1 && !social_network.GetFlagAchivmentID(28))
                                             {
-                                                if ((wnd_int_current_bookmarks == 3) || (wnd_int_current_bookmarks == 4) || (wnd_int_current_bookmarks == 5))
+                                                if ((wnd_int_current_bookmarks == 0) || (wnd_int_current_bookmarks == 1) || (wnd_int_current_bookmarks == 2))
                                                 {
                                                     int temp = social_network.IncCounterAchivmentID(28);
                                                     social_network.SubmitAchievement(28, temp);

@@ -144,12 +144,11 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = 70;
                 }
                 else if (n_level == 9 && n_type == 1 && n_wave == 10) {
-                    // This case uses text keys 45..47, which the bestiary uses for slot [2, 7],
-                    // while the bestiary's Steam-Knight slot [3, 4] uses keys 78..80.
+                    // The same text keys 78..80 as the bestiary's Steam-Knight slot [3, 4].
                     this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Steam-Knight", typeof(UnityEngine.Texture2D));
-                    str_mobs_monster[0, 0] = txt_base.GetText(5, 45, "none");
-                    str_mobs_description1[0, 0] = txt_base.GetText(5, 46, "none");
-                    str_mobs_description2[0, 0] = txt_base.GetText(5, 47, "none");
+                    str_mobs_monster[0, 0] = txt_base.GetText(5, 78, "none");
+                    str_mobs_description1[0, 0] = txt_base.GetText(5, 79, "none");
+                    str_mobs_description2[0, 0] = txt_base.GetText(5, 80, "none");
                     n_mobs_health[0, 0] = 1400;
                     f_mobs_speed[0, 0] = 1.6f;
                     n_mobs_shield[0, 0] = 100;
@@ -445,12 +444,6 @@ public partial class TouchControl : MonoBehaviour
                     else if (i == 7) {
                         str_frame[2, 10] = "airship";
                         str_frame[2, 11] = "Pterodaktil";
-                        // Opening level 7 already unlocks chapter 3 slots 1..4, and level 9 writes
-                        // the same four names again, so either level alone is enough.
-                        str_frame[3, 1] = "Skeleton";
-                        str_frame[3, 2] = "Skeleton-warrior";
-                        str_frame[3, 3] = "Shadowmage";
-                        str_frame[3, 4] = "Steam-Knight";
                     }
                     else if (i == 8) {
                         str_frame[2, 12] = "Pterodaktil_Small";

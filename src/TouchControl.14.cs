@@ -461,9 +461,9 @@ public partial class TouchControl : MonoBehaviour
                                         // 3 plus the new level.
                                         this.map_houses_script.SetHouseState (nHouse, true, true, 3);
                                         int n_counter_house_build = 0;
-                                        // The crystal path counts built flags for house keys 1
-                                        // through 8.
-                                        for (int i = 1; i <= 8; i++) {
+                                        // The crystal path counts built flags for house keys 2
+                                        // through 9.
+                                        for (int i = 2; i <= 9; i++) {
                                             int temp = PlayerPrefs.GetInt (nSlot + "_house_" + i + "_button_build", 0);
                                             n_counter_house_build += (temp == 1) ? 1 : 0;
                                         }

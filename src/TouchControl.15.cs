@@ -6,9 +6,8 @@ public partial class TouchControl : MonoBehaviour {
 IEnumerator StartHelpScreenRoutine(int nFirstHelp, int nSecondHelp, int nThirdHelp = 0, float f_update_time = 0) {
   f_update_time = 0.016f;
   StartCoroutine(WndHelpRoutine(nFirstHelp, 1, 2));
-  // The second help is started only after the first one, on closing, sets wndViewTrigger to
-  // "help_2_start". If the first help never reaches that point, for example because TestWndRes
-  // fails, this loop waits forever.
+  // The second help is started only after the first one sets wndViewTrigger to "help_2_start",
+  // on closing, or at once when it is skipped.
   while (wndViewTrigger != "help_2_start") { yield return null; } // wait until the second help is shown
 	StartCoroutine(WndHelpRoutine(nSecondHelp, 2));
 	yield return null; // finish
@@ -160,6 +159,8 @@ IEnumerator WndHelpRoutine(int nHelp, int nWindow, int nNextWindow = 0, float f_
 
       yield return null;
     }
+  } else if (nNextWindow != 0) {
+    wndViewTrigger = "help_" + nNextWindow + "_start";
   }
 
   // This clears "close_window" only after the loop, so for one frame other code can still see that
@@ -325,7 +326,7 @@ public IEnumerator WndMarketRoutine(float f_update_time = 0) {
 		    wndRect.y = Mathf.Lerp(wndRect.y, wnd_rect_normal_y, 10f * f_update_time);
         if (wndRect.y <= wnd_rect_normal_y + 1f) { n_smooth_view = 3; }
       } else if (n_smooth_view == 3) {
-        if (Input.GetKeyDown(KeyCode.Escape)) {
+        if (Input.GetKeyDown(KeyCode.Escape) || flag_market_off) {
           if (wndView == "market" || wndView == "librarium_market" || wndView == "pause_librarium_market") {
             flag_jogjojuz_sftpvsdft = false;
             n_smooth_view = 4;
@@ -380,9 +381,8 @@ public IEnumerator WndMarketRoutine(float f_update_time = 0) {
                 AudioManager.PlaySound("click");
                 if (market_buy_script.Buy(4)) { flag_process_market_buy = true; }
               }
-              // flag_market_off is checked only here, inside the touch-ended branch. A close
-              // request from StartStopWndMarket therefore takes effect on the next finger release
-              // over the window.
+              // A close request from StartStopWndMarket (flag_market_off) is taken with Escape
+              // above, without waiting for a release.
               if (ClickOnElement(wnd_rect_market_close, Input.mousePosition) || flag_market_off) {
                 flag_jogjojuz_sftpvsdft = false;
                 if (!flag_market_off) { AudioManager.PlaySound("click"); }

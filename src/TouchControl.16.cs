@@ -46,6 +46,7 @@ private bool TestWndRes(string wnd_type) {
 		   wnd_txtr_slots_frame_big == null ||
 		   wnd_txtr_slots_frame_long == null ||
 		   wnd_txtr_slots_golden_bars == null ||
+		   txtr_font_white == null ||
 		   wnd_txtr_close == null) {	
 			// Codes 6 and 7 are swapped relative to the order of the condition above: golden bars
 			// reports 6, the long frame reports 7.

@@ -166,8 +166,7 @@ public partial class TouchControl : MonoBehaviour {
             cam_init_far = 100f;
         }
         screen_resolution.str_name_device = "none";
-        // Clears every resolution value before SetCameraOptions fills it in. A resolution it does
-        // not recognise is left at zero.
+        // Clears every resolution value before SetCameraOptions fills it in.
         screen_resolution.main_menu_resolution = screen_resolution.v2_main_menu_max = screen_resolution.v2_main_menu_min = screen_resolution.v2_game_max = screen_resolution.v2_game_min = Vector2.zero;
         screen_resolution.device_resolution = screen_resolution.main_menu_zoom_max = screen_resolution.main_menu_zoom_min = screen_resolution.game_zoom_max = screen_resolution.game_zoom_min = 0f;
         screen_resolution.f_font_size_ppi = 0f;
@@ -176,7 +175,7 @@ public partial class TouchControl : MonoBehaviour {
         if (empty_camera != null) {
             // The tag is cleared before Destroy because destruction is deferred to the end of the
             // frame. A tag search run in the meantime would otherwise still find this object.
-            empty_camera.tag = string.Empty;
+            empty_camera.tag = "Untagged";
             Destroy(empty_camera);
         }
         if (loading_empty != null) {
@@ -358,9 +357,9 @@ public partial class TouchControl : MonoBehaviour {
 
     /// <summary>
     /// Locks the screen to landscape, then fits zoom limits, map edges and font offsets to the
-    /// resolution. Known resolutions use fixed tables. Any other screen with a long/short ratio
-    /// between 1 and 2 gets its values from a stepped search. Outside that range every limit stays
-    /// 0. Always returns true.
+    /// resolution. Known resolutions use fixed tables. Any other screen gets its values from a
+    /// stepped search over long/short ratios from 1 to 2; a longer screen takes those of 2. Always
+    /// returns true.
     /// </summary>
     private bool SetCameraOptions(float x_resolution, float y_resolution) {
         Screen.autorotateToLandscapeLeft = true;
@@ -378,7 +377,7 @@ public partial class TouchControl : MonoBehaviour {
         // Ratio of the long side to the short side, so it is at least 1 in either orientation. For
         // example, 1920x1080 gives about 1.778.
         float aspect = x_resolution > y_resolution ? x_resolution / y_resolution : y_resolution / x_resolution;
-        if (aspect >= 1f && aspect <= 2f) {
+        if (aspect >= 1f) {
             float long_side = x_resolution > y_resolution ? x_resolution : y_resolution;
             // Scale against a 1024-pixel long side. At 2048 this is 0.5 and at 1024 it is 1;
             // FontSizeKoef relies on it being non-zero.
@@ -519,10 +518,11 @@ public partial class TouchControl : MonoBehaviour {
                 ratio_to = ratio_from + ratio_step;
                 zoom_to = zoom_from + zoom_step;
                 top_to = top_from + top_step;
-                // Stops once ratio_from passes 2. A ratio in no window keeps zoom and edges at 0.
-                // Float accumulation can shift where the window edges fall.
+                // Stops once ratio_from passes 2; a longer screen takes the window of 2. A ratio in
+                // no window keeps zoom and edges at 0. Float accumulation can shift where the
+                // window edges fall.
                 while (ratio_from <= 2f) {
-                    if (aspect >= ratio_from && aspect <= ratio_to) {
+                    if (Mathf.Min(aspect, 2f) >= ratio_from && Mathf.Min(aspect, 2f) <= ratio_to) {
                         menu_zoom_max = zoom_to;
                         menu_top = top_to;
                         menu_min_y = 5.1f;

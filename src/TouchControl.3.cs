@@ -698,6 +698,9 @@ public partial class TouchControl : MonoBehaviour {
 			}
 					
 			camera_transform.position = new_pos;
+			if(overlay_camera){
+				overlay_camera.transform.position = new_pos;
+			}
 					
 			// The decay is geometric. With a factor of 0.9 a step of 1.0 becomes 0.9, 0.81, 0.729
 			// and so on, and the distance covered tends toward 1.0 / (1 − 0.9) = 10 units.

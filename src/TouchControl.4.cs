@@ -54,18 +54,22 @@ public partial class TouchControl : MonoBehaviour
         }
         else
         {
-            // The saved clock is rewritten before any grant. The next run then measures only from
-            // now and does not count the same gap twice.
-            PlayerPrefs.SetInt(nSlot + "_time_utc_year", dt_now_utc.Year);
-            PlayerPrefs.SetInt(nSlot + "_time_utc_month", dt_now_utc.Month);
-            PlayerPrefs.SetInt(nSlot + "_time_utc_day", dt_now_utc.Day);
-            PlayerPrefs.SetInt(nSlot + "_time_utc_hour", dt_now_utc.Hour);
-            PlayerPrefs.SetInt(nSlot + "_time_utc_minute", dt_now_utc.Minute);
-            PlayerPrefs.SetInt(nSlot + "_time_utc_second", dt_now_utc.Second);
+            // Once a whole interval has passed, the saved clock is rewritten before any grant. The
+            // next run then measures only from now and does not count the same gap twice; a
+            // shorter gap stays counted toward the next interval.
+            if (dt_now_utc.Subtract(saveUtcNow).TotalSeconds >= f_duration)
+            {
+                PlayerPrefs.SetInt(nSlot + "_time_utc_year", dt_now_utc.Year);
+                PlayerPrefs.SetInt(nSlot + "_time_utc_month", dt_now_utc.Month);
+                PlayerPrefs.SetInt(nSlot + "_time_utc_day", dt_now_utc.Day);
+                PlayerPrefs.SetInt(nSlot + "_time_utc_hour", dt_now_utc.Hour);
+                PlayerPrefs.SetInt(nSlot + "_time_utc_minute", dt_now_utc.Minute);
+                PlayerPrefs.SetInt(nSlot + "_time_utc_second", dt_now_utc.Second);
+            }
 
             System.TimeSpan dt_delta = dt_now_utc.Subtract(saveUtcNow);
 
-            float f_second = dt_delta.Seconds + dt_delta.Minutes * 60 + dt_delta.Hours * 3600;
+            float f_second = dt_delta.Seconds + dt_delta.Minutes * 60 + dt_delta.Hours * 3600 + dt_delta.Days * 86400;
 
             if (f_second >= f_duration)
             {
@@ -152,7 +156,7 @@ public partial class TouchControl : MonoBehaviour
 
                 System.TimeSpan dt_delta = dt_now_utc.Subtract(saveUtcNow);
 
-                float f_second = dt_delta.Seconds + dt_delta.Minutes * 60 + dt_delta.Hours * 3600;
+                float f_second = dt_delta.Seconds + dt_delta.Minutes * 60 + dt_delta.Hours * 3600 + dt_delta.Days * 86400;
 
                 if (f_second >= f_duration && golden_bar < limit)
                 {

@@ -189,12 +189,15 @@ public partial class TouchControl : MonoBehaviour
                             break;
                         }
 						// записываем текущее время
-						PlayerPrefs.SetInt(slot_index + "_time_utc_year", dt_now_utc.Year);
-						PlayerPrefs.SetInt(slot_index + "_time_utc_month", dt_now_utc.Month);
-						PlayerPrefs.SetInt(slot_index + "_time_utc_day", dt_now_utc.Day);
-						PlayerPrefs.SetInt(slot_index + "_time_utc_hour", dt_now_utc.Hour);
-						PlayerPrefs.SetInt(slot_index + "_time_utc_minute", dt_now_utc.Minute);
-						PlayerPrefs.SetInt(slot_index + "_time_utc_second", dt_now_utc.Second);
+						// Only once a whole period has passed, so a shorter absence still counts.
+						if (dt_now_utc.Subtract(saveUtcNow).TotalSeconds >= f_duration) {
+							PlayerPrefs.SetInt(slot_index + "_time_utc_year", dt_now_utc.Year);
+							PlayerPrefs.SetInt(slot_index + "_time_utc_month", dt_now_utc.Month);
+							PlayerPrefs.SetInt(slot_index + "_time_utc_day", dt_now_utc.Day);
+							PlayerPrefs.SetInt(slot_index + "_time_utc_hour", dt_now_utc.Hour);
+							PlayerPrefs.SetInt(slot_index + "_time_utc_minute", dt_now_utc.Minute);
+							PlayerPrefs.SetInt(slot_index + "_time_utc_second", dt_now_utc.Second);
+						}
                         System.TimeSpan dt_delta = dt_now_utc.Subtract(saveUtcNow);
                         float f_second = (float)dt_delta.TotalSeconds;
                         if (f_second >= f_duration)
@@ -217,6 +220,10 @@ public partial class TouchControl : MonoBehaviour
                             {
                                 PlayerPrefs.SetInt(slot_index + "_game_golden_bar", limit);
                             }
+                            // The slot window shows the amount with the offline gold added.
+                            if (slot_index == 1) { wnd_int_game_slot_one = PlayerPrefs.GetInt("1_game_golden_bar", 0); }
+                            else if (slot_index == 2) { wnd_int_game_slot_two = PlayerPrefs.GetInt("2_game_golden_bar", 0); }
+                            else if (slot_index == 3) { wnd_int_game_slot_three = PlayerPrefs.GetInt("3_game_golden_bar", 0); }
                         }
                     }
                     else

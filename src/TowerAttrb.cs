@@ -64,23 +64,23 @@ public class TowerStat{
 		
 		stat.cost=cost;
 		
-		//cost for mines
-		if(PlayerPrefs.GetInt("game_type")!=3){
-			// The saved value is a float and is truncated to int. For example, 12.9 becomes 12.
-			costs[0] = (int)PlayerPrefs.GetFloat(GameControl.gameSlot+"_house_7_current_val2");
-			
-			//Bonus
-			costs[0] = costs[0] + PlayerPrefs.GetInt(GameControl.gameSlot+"_game_tower_price_ballast", 0);
-			
-			
-		}else{
-			costs[0] = (int)PlayerPrefs.GetFloat(GameControl.gameSlot+"_house_7_value2_0");
-		}
-		
 		// New arrays are allocated, so later edits to the clone's costs or incomes do not reach
 		// the source.
 		stat.costs=new int[costs.Length];
 		for(int i=0; i<costs.Length; i++) stat.costs[i]=costs[i];
+		
+		//cost for mines
+		if(PlayerPrefs.GetInt("game_type")!=3){
+			// The saved value is a float and is truncated to int. For example, 12.9 becomes 12.
+			stat.costs[0] = (int)PlayerPrefs.GetFloat(GameControl.gameSlot+"_house_7_current_val2");
+			
+			//Bonus
+			stat.costs[0] = stat.costs[0] + PlayerPrefs.GetInt(GameControl.gameSlot+"_game_tower_price_ballast", 0);
+			
+			
+		}else{
+			stat.costs[0] = (int)PlayerPrefs.GetFloat(GameControl.gameSlot+"_house_7_value2_0");
+		}
 		
 		stat.damage=damage;
 		stat.cooldown=cooldown;

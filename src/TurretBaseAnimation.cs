@@ -49,9 +49,8 @@ public class TurretBaseAnimation : MonoBehaviour
         if (TurretT.rotation.eulerAngles.y != cur_angles)
         {
             cur_angles = TurretT.rotation.eulerAngles.y;
-            // The division uses integers: with useSector 16 each sector is 22 degrees, not 22.5,
-            // so 359 degrees gives 16, which the wrap below turns into 0.
-            index = (int)(cur_angles / (360 / useSector));
+            // With useSector 16 each sector is 22.5 degrees, so 359 degrees gives 15.
+            index = (int)(cur_angles / (360f / useSector));
             // Angles from 180 up to 270 are moved back by one sector to line up with the sheet; at
             // exactly 180 this gives 7 instead of 8.
             if (cur_angles >= 180 && cur_angles < 270)

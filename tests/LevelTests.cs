@@ -161,6 +161,16 @@ public class LevelTests {
 		Play.Run("tap 101 540");
 		Assert.Equal(15, SpawnManager.GetCurrentWave());
 		Wait("notify_monsters");
+
+		// Level 9 names the Shadowmage at wave 5 and the Steam-Knight, with its own texts, at wave 10.
+		Level(1, "game_level", 9, "1_player_life_9_1", 999, "1_player_resource_9_1", 300);
+		for (int i = 0; i < 5; i++) Play.Run("tap 101 540");
+		Wait("notify_monsters");
+		Play.Tap(Play.Texture("main_gui/button_ok"));
+		Wait("none");
+		for (int i = 0; i < 5; i++) Play.Run("tap 101 540");
+		Wait("notify_monsters");
+		Assert.Contains("Mechanical Golem", Play.Texts());
 	}
 
 	[Fact]
@@ -282,7 +292,10 @@ public class LevelTests {
 
 	[Fact]
 	public void Pause_resumes_shows_the_book_and_market_and_restarts_or_leaves_through_the_query() {
-		Level(1, "1_house_7_button_build", 1);
+		// Saved 25 hours ago, at one gold bar an hour: the map counts the whole day on the way back.
+		DateTime t = DateTime.UtcNow.AddHours(-25);
+		Level(1, "1_house_7_button_build", 1, "1_game_gb_update", 3600f, "1_time_utc_year", t.Year, "1_time_utc_month", t.Month,
+			"1_time_utc_day", t.Day, "1_time_utc_hour", t.Hour, "1_time_utc_minute", t.Minute, "1_time_utc_second", t.Second);
 		Play.Run("tap 554 50");
 		Wait("pause");
 		Assert.Equal(0f, Time.timeScale);
@@ -314,6 +327,8 @@ public class LevelTests {
 		Wait("pause_query");
 		Play.Run("tap 1073 728");
 		Play.FramesUntil(() => Engine.CurrentScene == "Main_Menu", 600);
+		Play.Run("frames 100");
+		Assert.Equal(100 + 25 + 1, PlayerPrefs.GetInt("1_game_golden_bar"));
 	}
 
 	// Rules the jobs rest on.

@@ -33,6 +33,8 @@ public class MapRestoreTests {
 		Assert.False(houses.go_houses[2].renderer.enabled);
 		Assert.True(GameObject.Find("house_4_destr").renderer.enabled);
 		Assert.False(GameObject.Find("house_2_destr").renderer.enabled);
+		Assert.False(GameObject.Find("icon_1_arrow_anim").renderer.enabled);
+		Assert.True(GameObject.Find("icon_2_arrow_anim").renderer.enabled);
 
 		// What the screen shows of it: stars, the opened path, the cleared cloud, the built house.
 		string str_screen = Play.Screen();

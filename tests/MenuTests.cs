@@ -158,6 +158,7 @@ public class MenuTests {
 		Play.Run("drag 960 300 960 700");
 		Play.Run("frames 60");
 		Assert.True(cam.transform.position.z > v0.z + 3f);
+		Assert.Equal(cam.transform.position, GameObject.Find("OverlayCamera").transform.position);
 		Assert.Equal(v0.x, cam.transform.position.x);
 		for (int i = 0; i < 4; i++) Play.Run("drag 960 100 960 1000");
 		float f_top = cam.transform.position.z;
@@ -181,6 +182,12 @@ public class MenuTests {
 		Assert.InRange(f_min, f_max / 3f, f_max / 1.5f - 0.5f);
 		Play.Run("pinch 960 540 0.1");
 		Assert.Equal(f_max, cam.orthographicSize);
+
+		// A screen longer than 2:1 gets the zoom of 2:1.
+		Play.Start("Main_Menu", null, arr_played);
+		Screen.SetResolution(2400, 1080, true);
+		Play.Run("frames 1");
+		Assert.InRange(Camera.main.orthographicSize, 4.9f, 5f);
 	}
 
 	[Fact]
@@ -192,6 +199,12 @@ public class MenuTests {
 		Assert.Equal("levels", TouchControl.GetWndName());
 		Assert.True(Play.Drawn("start_level_gui/Levels_minimap/Level_02_minimap") && Play.Drawn("Language/eng/rib_con_on"));
 		Assert.Contains("Begin Battle!", Play.Texts());
+		// Music off and on again while the window is open (a tap outside also closes it).
+		TapThen("main_gui/music_on", 3);
+		TapThen("main_gui/music_off", 3);
+		Assert.Contains("audio: arrAudioClip_0 volume 1", Play.Screen());
+		Play.FramesUntil(() => TouchControl.GetWndName() == "none");
+		TapOnMap("point_2");
 		TapThen("main_gui/button_main", 0);
 		LoadsThroughLoadingScreen("Level_02");
 		Assert.Equal(new[] { 2, 1 }, Ints("game_level", "game_type"));
@@ -255,7 +268,8 @@ public class MenuTests {
 		Assert.Equal(1000, PlayerPrefs.GetInt("2_game_golden_bar"));
 		Assert.InRange(PlayerPrefs.GetInt("3_game_golden_bar"), 359, 361);
 		TapThen("slot_gui/slot_button", 90);
-		Assert.Equal(new[] { "New game.", "980", "300" }, Play.Texts().Where(x => x == "New game." || x.Length == 3).ToArray());
+		Assert.Equal(new[] { "New game.", "1000", PlayerPrefs.GetInt("3_game_golden_bar").ToString() },
+			Play.Texts().Where(x => x == "New game." || x.Length == 3 || x.Length == 4).ToArray());
 		Play.Run("key Escape");
 		Settle(120);
 		// On the map: the hourly income and, over won level 1 (3 stars), the first tick's pick-up.

@@ -85,13 +85,15 @@ public class MenuWindowTests {
 
 	[Fact]
 	public void Houses_are_built_upgraded_and_deconstructed_for_crystals() {
-		ToMap("1_game_crystal", 6, "1_house_4_cost_crystal", 3, "1_house_4_cost_0", 2, "1_house_4_cost_1", 4);
+		ToMap("1_game_crystal", 6, "1_house_4_cost_crystal", 3, "1_house_4_cost_0", 2, "1_house_4_cost_1", 4,
+			"1_house_2_button_build", 1, "1_house_9_button_build", 1);
 		TapWorld("house_4");
 		Play.Run("frames 100");
 		Assert.Equal("houses", Wnd());
 		Play.Tap(Text("Build"));
 		Assert.Equal(3, Pref("1_game_crystal"));
 		Assert.Equal(1, Pref("1_house_4_button_build"));
+		Assert.Equal(100.0, Social.achievements["ACHIEVEMENT_ID_31"]);
 		Assert.False(GameObject.Find("house_4_destr").renderer.enabled);
 		Assert.NotNull(Text("Level 1"));
 		Play.Tap(Text("Upgrade2x"));

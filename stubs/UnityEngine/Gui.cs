@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine (UnityEngine): immediate-mode GUI (GUI, GUIContent, GUISkin, GUIStyle, GUIUtility) and GUITexture, recorded into Engine.Drawn.
+// Stand-in for the Unity 4 engine (UnityEngine): immediate-mode GUI (GUI, Event, GUIContent, GUISkin, GUIStyle, GUIUtility) and GUITexture, recorded into Engine.Drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,6 +6,13 @@ using System.Linq;
 namespace UnityEngine {
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+	// OnGUI is called once a frame here, as that frame's repaint event.
+	public enum EventType { Repaint }
+	public class Event {
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
 
 	public class GUIContent {
 		public string text = "";

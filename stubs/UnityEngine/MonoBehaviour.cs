@@ -43,6 +43,12 @@ namespace UnityEngine {
 			c.Step();
 			return c;
 		}
+		public Coroutine StartCoroutine(string methodName, object value) {
+			Coroutine c = new Coroutine(this, (IEnumerator)FindMethod(GetType(), methodName).Invoke(this, new object[] { value }), methodName);
+			coroutines.Add(c);
+			c.Step();
+			return c;
+		}
 		public void StopCoroutine(string methodName) {
 			foreach (Coroutine c in coroutines.ToArray()) if (c.str_method == methodName) c.Stop();
 		}
