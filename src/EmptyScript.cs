@@ -65,9 +65,9 @@ public partial class EmptyScript : MonoBehaviour {
 		// With zero scale, the pixel inset alone sizes the image to cover the whole screen.
 		gtLoading.pixelInset = new Rect( 0, 0, Screen.width, Screen.height );
 		
-		Color clr_test = gtLoading.color;
-		clr_test.a = 1f;
-		gtLoading.color = clr_test;
+		Color clr_loading = gtLoading.color;
+		clr_loading.a = 1f;
+		gtLoading.color = clr_loading;
 		
 		gtLoading.enabled = true;		
 		

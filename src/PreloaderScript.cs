@@ -57,9 +57,9 @@ public partial class PreloaderScript : MonoBehaviour {
 
 		// Only ratios from 1 to 2 are handled.
 		if ((f_divided_res >= 1) && (f_divided_res <= 2)) {
-			float n = (x_resolution > y_resolution)?(x_resolution):(y_resolution);
+			float f_long_side = (x_resolution > y_resolution)?(x_resolution):(y_resolution);
 			// For a 1920-pixel long side this is 1024/1920 ≈ 0.533.
-			screen_resolution.f_font_size_ppi = 1024/n;
+			screen_resolution.f_font_size_ppi = 1024/f_long_side;
 			screen_resolution.str_name_device = string.Empty;
 
 			txtset_preloader_screen_start.font_size += 9;
