@@ -22,8 +22,7 @@ public class GamePlayAnalytics : MonoBehaviour
     /// </summary>
     public bool GetFlagEvent(string str_event)
     {
-        bool flag = (PlayerPrefs.GetInt("analytics_" + str_event, 0) != 0);
-        return flag;
+        return (PlayerPrefs.GetInt("analytics_" + str_event, 0) != 0);
     }
 
     public void SetFlagEvent(string str_event, bool flag)

@@ -64,63 +64,63 @@ public class TxtLocalFRA : MonoBehaviour {
             Init();
 
         // Stays 0 when no branch below assigns it, so the result becomes -1.
-        int tempIndex = 0;
+        int max_index = 0;
         // Any section other than 0 to 8 ends in the final else or skips this block, so it returns
         // -1, the same as an empty section.
         if( (partition >= 0) && (partition < nLengthIndex) )
         {
-            tempIndex = nLengthIndex;
+            max_index = nLengthIndex;
 
             // These counts are fixed numbers and are not recomputed from Init. Adding or removing
             // entries in Init leaves them unchanged, so they have to be edited by hand.
             if(partition == 0)
             {
-                tempIndex = 13;
+                max_index = 13;
             }
             else if(partition == 1)
             {
-                tempIndex = 21;
+                max_index = 21;
             }
             else if(partition == 2)
             {
-                tempIndex = 24;
+                max_index = 24;
             }
             else if(partition == 3)
             {
-                tempIndex = 36;
+                max_index = 36;
             }
             else if(partition == 4)
             {
-                tempIndex = 84;
+                max_index = 84;
             }
             else if(partition == 5)
             {
-                tempIndex = 90;
+                max_index = 90;
             }
             else if(partition == 6)
             {
-                tempIndex = 5;
+                max_index = 5;
             }
             else if(partition == 7)
             {
                 // A count of 0 makes section 7 report -1, even though Init writes empty strings to
                 // its slots 0 to 10.
-                tempIndex = 0;
+                max_index = 0;
             }
             else if(partition == 8)
             {
-                tempIndex = 39;
+                max_index = 39;
             }
             else
             {
                 // Section numbers 9 and up reach this branch and report -1.
-                tempIndex = 0;
+                max_index = 0;
             }
         } 
 
         // Turns the count into the highest slot number. For example, section 0 gives 13 - 1 = 12
         // and section 5 gives 90 - 1 = 89.
-        return (tempIndex-1);
+        return (max_index-1);
     }
 
     /// <summary>
