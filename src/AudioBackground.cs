@@ -20,7 +20,7 @@ public class AudioBackground : MonoBehaviour
     private AudioSource audio_city;
     private int n_cam_aud_src_num = -1;
    
-    public int n_current_state = (int)0;
+    public int n_current_state = 0;
 
     private bool flag_music_start_game = true;
 
@@ -155,7 +155,7 @@ public class AudioBackground : MonoBehaviour
         }
     }
 
-    public void SetCurrentState(int i, int n_level = -1)
+    public void SetCurrentState(int n_state, int n_level = -1)
     {
         /*0 - globus_screen (NO-NO-NO)
 		1 - globus_screen (mus)
@@ -173,9 +173,9 @@ public class AudioBackground : MonoBehaviour
         float dist01, dist02, dist03;
 
         // Values outside 0 to 12 are ignored, and 12 is accepted but has no branch.
-        if (i >= 0 && i <= 12)
+        if (n_state >= 0 && n_state <= 12)
         {
-            if (i == 0)
+            if (n_state == 0)
             {
                 audio_src_map[0].volume = (float)0;
                 audio_src_map[1].volume = (float)0;
@@ -186,7 +186,7 @@ public class AudioBackground : MonoBehaviour
             }
             // This is an if, not an else if, so the chain below is tested again after state 0.
             // State 1 forces music on and saves volume 1.
-            if (i == 1)
+            if (n_state == 1)
             {
                 audio_src_map[0].volume = (float)0;
                 audio_src_map[1].volume = (float)0;
@@ -197,7 +197,7 @@ public class AudioBackground : MonoBehaviour
                 SoundSource.volume = CurrentVolume;
                 n_current_state = 1;
             }
-            else if (i == 2)
+            else if (n_state == 2)
             {
                 audio_src_map[0].maxDistance = (float)10.0;
                 audio_src_map[1].maxDistance = (float)10.0;
@@ -207,15 +207,15 @@ public class AudioBackground : MonoBehaviour
                 audio_src_map[1].panLevel = (float)1;
                 audio_src_map[2].panLevel = (float)1;
 
-                audio_src_map[0].volume = (float)CurrentVolume;
-                audio_src_map[1].volume = (float)CurrentVolume;
-                audio_src_map[2].volume = (float)CurrentVolume;
+                audio_src_map[0].volume = CurrentVolume;
+                audio_src_map[1].volume = CurrentVolume;
+                audio_src_map[2].volume = CurrentVolume;
 
                 SoundSource.loop = true;
                 SoundSource.volume = (float)0;
                 n_current_state = 2;
             }
-            else if (i == 3)
+            else if (n_state == 3)
             {
                 // The nearest of the three ambience sources is chosen by camera distance. Ties go
                 // to the later source, so equal distances pick source 3.
@@ -237,7 +237,7 @@ public class AudioBackground : MonoBehaviour
                     {
                         audio_src_map[0].panLevel = (float)0;
                         audio_src_map[0].maxDistance = (float)500;
-                        audio_src_map[0].volume = (float)CurrentVolume;
+                        audio_src_map[0].volume = CurrentVolume;
                         audio_src_map[1].volume = (float)0;
                         audio_src_map[2].volume = (float)0;
                     }
@@ -246,7 +246,7 @@ public class AudioBackground : MonoBehaviour
                         audio_src_map[0].volume = (float)0;
                         audio_src_map[1].panLevel = (float)0;
                         audio_src_map[1].maxDistance = (float)500;
-                        audio_src_map[1].volume = (float)CurrentVolume;
+                        audio_src_map[1].volume = CurrentVolume;
                         audio_src_map[2].volume = (float)0;
                     }
                     else if (n_cam_aud_src_num == 3)
@@ -255,16 +255,16 @@ public class AudioBackground : MonoBehaviour
                         audio_src_map[1].volume = (float)0;
                         audio_src_map[2].panLevel = (float)0;
                         audio_src_map[2].maxDistance = (float)500;
-                        audio_src_map[2].volume = (float)CurrentVolume;
+                        audio_src_map[2].volume = CurrentVolume;
                     }
                 }
                 else
                 {
-                    SoundSource.volume = (float)CurrentVolume;
+                    SoundSource.volume = CurrentVolume;
                 }
                 n_current_state = 3;
             }
-            else if (i == 4)
+            else if (n_state == 4)
             {
                 // State 4 reverses state 3. It brings back the 3D settings on the nearest source
                 // and restores the others to CurrentVolume; on the first game start it only
@@ -279,27 +279,27 @@ public class AudioBackground : MonoBehaviour
                     {
                         audio_src_map[0].panLevel = (float)1;
                         audio_src_map[0].maxDistance = (float)10;
-                        audio_src_map[1].volume = (float)CurrentVolume;
-                        audio_src_map[2].volume = (float)CurrentVolume;
+                        audio_src_map[1].volume = CurrentVolume;
+                        audio_src_map[2].volume = CurrentVolume;
                     }
                     else if (n_cam_aud_src_num == 2)
                     {
-                        audio_src_map[0].volume = (float)CurrentVolume;
+                        audio_src_map[0].volume = CurrentVolume;
                         audio_src_map[1].panLevel = (float)1;
                         audio_src_map[1].maxDistance = (float)10;
-                        audio_src_map[2].volume = (float)CurrentVolume;
+                        audio_src_map[2].volume = CurrentVolume;
                     }
                     else if (n_cam_aud_src_num == 3)
                     {
-                        audio_src_map[0].volume = (float)CurrentVolume;
-                        audio_src_map[1].volume = (float)CurrentVolume;
+                        audio_src_map[0].volume = CurrentVolume;
+                        audio_src_map[1].volume = CurrentVolume;
                         audio_src_map[2].panLevel = (float)1;
                         audio_src_map[2].maxDistance = (float)10;
                     }
                     n_current_state = 2;
                 }
             }
-            else if (i == 5)
+            else if (n_state == 5)
             {
                 audio_src_map[0].volume = (float)0;
                 audio_src_map[1].volume = (float)0;
@@ -307,8 +307,8 @@ public class AudioBackground : MonoBehaviour
 
                 // The level number from GameControl is used directly as an index into
                 // arrLevelClip, so it must stay within its 13 entries.
-                SoundSource.clip = arrLevelClip[(int)GameControl.GetCurrentLevelVal()];
-                SoundSource.volume = (float)CurrentVolume;
+                SoundSource.clip = arrLevelClip[GameControl.GetCurrentLevelVal()];
+                SoundSource.volume = CurrentVolume;
                 SoundSource.loop = true;
                 SoundSource.Play();
 
@@ -317,7 +317,7 @@ public class AudioBackground : MonoBehaviour
                 flag_music_start_game = false;
                 n_current_state = 5;
             }
-            else if (i == 6)
+            else if (n_state == 6)
             {
                 // Before the first wave this returns to map ambience and records state 3; once
                 // waves have begun it brings back the battle music and records state 5.
@@ -325,33 +325,33 @@ public class AudioBackground : MonoBehaviour
                 {
                     if (flag_music_start_game == true)
                     {
-                        SoundSource.volume = (float)CurrentVolume;
+                        SoundSource.volume = CurrentVolume;
                     }
                     else
                     {
                         if (n_cam_aud_src_num == 1)
                         {
-                            audio_src_map[0].volume = (float)CurrentVolume;
+                            audio_src_map[0].volume = CurrentVolume;
                         }
                         else if (n_cam_aud_src_num == 2)
                         {
-                            audio_src_map[1].volume = (float)CurrentVolume;
+                            audio_src_map[1].volume = CurrentVolume;
                         }
                         else if (n_cam_aud_src_num == 3)
                         {
-                            audio_src_map[2].volume = (float)CurrentVolume;
+                            audio_src_map[2].volume = CurrentVolume;
                         }
                     }
                     n_current_state = 3;
                 }
                 else
                 {
-                    SoundSource.volume = (float)CurrentVolume;
+                    SoundSource.volume = CurrentVolume;
                     n_current_state = 5;
                 }
 
             }
-            else if (i == 7)
+            else if (n_state == 7)
             {
                 SoundSource.loop = true;
 
@@ -370,7 +370,7 @@ public class AudioBackground : MonoBehaviour
                 {
                     audio_src_map[0].panLevel = (float)0;
                     audio_src_map[0].maxDistance = (float)500;
-                    audio_src_map[0].volume = (float)CurrentVolume;
+                    audio_src_map[0].volume = CurrentVolume;
                     audio_src_map[1].volume = (float)0;
                     audio_src_map[2].volume = (float)0;
                 }
@@ -379,7 +379,7 @@ public class AudioBackground : MonoBehaviour
                     audio_src_map[1].panLevel = (float)0;
                     audio_src_map[1].maxDistance = (float)500;
                     audio_src_map[0].volume = (float)0;
-                    audio_src_map[1].volume = (float)CurrentVolume;
+                    audio_src_map[1].volume = CurrentVolume;
                     audio_src_map[2].volume = (float)0;
                 }
                 else if (n_cam_aud_src_num == 3)
@@ -388,33 +388,33 @@ public class AudioBackground : MonoBehaviour
                     audio_src_map[2].maxDistance = (float)500;
                     audio_src_map[0].volume = (float)0;
                     audio_src_map[1].volume = (float)0;
-                    audio_src_map[2].volume = (float)CurrentVolume;
+                    audio_src_map[2].volume = CurrentVolume;
                 }
 
                 flag_music_start_game = false;
                 n_current_state = 3;
             }
 
-            else if (i == 8)
+            else if (n_state == 8)
             {
                 // The win and defeat fanfares play once without looping, and the ambience volumes
                 // are left unchanged.
                 SoundSource.clip = arrAudioClip[5];
-                SoundSource.volume = (float)CurrentVolume;
+                SoundSource.volume = CurrentVolume;
                 SoundSource.loop = false;
                 SoundSource.Play();
                 n_current_state = 8;
             }
-            else if (i == 9)
+            else if (n_state == 9)
             {
                 SoundSource.clip = arrAudioClip[6];
-                SoundSource.volume = (float)CurrentVolume;
+                SoundSource.volume = CurrentVolume;
                 SoundSource.loop = false;
                 SoundSource.Play();
 
                 n_current_state = 9;
             }
-            else if (i == 10)
+            else if (n_state == 10)
             {
                 // This works from the nearest source picked by the last state 3 or 7. If neither
                 // has run, n_cam_aud_src_num is -1 and no ambience changes.
@@ -444,14 +444,14 @@ public class AudioBackground : MonoBehaviour
 
                 n_current_state = 10;
             }
-            else if (i == 11)
+            else if (n_state == 11)
             {
                 audio_src_map[0].volume = (float)0;
                 audio_src_map[1].volume = (float)0;
                 audio_src_map[2].volume = (float)0;
 
                 SoundSource.clip = arrAudioClip[7];
-                SoundSource.volume = (float)CurrentVolume;
+                SoundSource.volume = CurrentVolume;
                 SoundSource.loop = false;
                 SoundSource.Play();
 
@@ -478,7 +478,7 @@ public class AudioBackground : MonoBehaviour
         // while timeScale is 0.
         yield return new WaitForSeconds((float)2.0);
 
-        SoundSource.clip = arrLevelClip[(int)GameControl.GetCurrentLevelVal()];
+        SoundSource.clip = arrLevelClip[GameControl.GetCurrentLevelVal()];
         SoundSource.volume = (float)0;
         SoundSource.loop = true;
         SoundSource.Play();
