@@ -236,11 +236,11 @@ public class MainMenuGUI : MonoBehaviour {
 					}
 				}
 
-				float accum_gb_sec = PlayerPrefs.GetFloat(GameControl.gameSlot + "_game_accum_gb_hour", 30.0f);
-				if(sum_cities != 0 && accum_gb_sec != 0){
-					float temp = 3600.0f / PlayerPrefs.GetFloat(GameControl.gameSlot + "_game_gb_update_base", 40.0f);
-					float temp2 = 3600.0f / ((accum_gb_sec * sum_cities) + temp);
-					PlayerPrefs.SetFloat(GameControl.gameSlot + "_game_gb_update", temp2);
+				float accum_gb_hour = PlayerPrefs.GetFloat(GameControl.gameSlot + "_game_accum_gb_hour", 30.0f);
+				if(sum_cities != 0 && accum_gb_hour != 0){
+					float base_gb_hour = 3600.0f / PlayerPrefs.GetFloat(GameControl.gameSlot + "_game_gb_update_base", 40.0f);
+					float gb_update = 3600.0f / ((accum_gb_hour * sum_cities) + base_gb_hour);
+					PlayerPrefs.SetFloat(GameControl.gameSlot + "_game_gb_update", gb_update);
 				}
 			}
 
