@@ -27,10 +27,10 @@ public class MapHousesAnimation : MonoBehaviour
     {
         for (int i = 0; i < this.go_houses.Length; i++)
         {
-            Transform transform = this.go_houses[i].transform;
-            for (int j = 0; j < transform.childCount; j++)
+            Transform tr_house = this.go_houses[i].transform;
+            for (int j = 0; j < tr_house.childCount; j++)
             {
-                Transform child = transform.GetChild(j);
+                Transform child = tr_house.GetChild(j);
                 // Matches by substring, so any child whose name contains the marker is taken; with
                 // several matches the last child wins.
                 if (child.gameObject.name.IndexOf("destr") != -1)
@@ -90,15 +90,15 @@ public class MapHousesAnimation : MonoBehaviour
         }
         for (int k = 0; k < this.go_anim_icon.Length; k++)
         {
-            Transform transform2 = this.go_anim_icon[k].transform;
-            for (int l = 0; l < transform2.childCount; l++)
+            Transform tr_icon = this.go_anim_icon[k].transform;
+            for (int l = 0; l < tr_icon.childCount; l++)
             {
-                Transform child2 = transform2.GetChild(l);
-                if (child2.gameObject.name.IndexOf("arrow_anim") != -1)
+                Transform child_icon = tr_icon.GetChild(l);
+                if (child_icon.gameObject.name.IndexOf("arrow_anim") != -1)
                 {
                     // Each hint icon is expected to have a child named with arrow_anim; without
                     // one the slot stays null and SetHouseState fails when using it.
-                    this.go_anim_icon_inside[k] = child2.gameObject;
+                    this.go_anim_icon_inside[k] = child_icon.gameObject;
                 }
             }
         }
@@ -116,30 +116,30 @@ public class MapHousesAnimation : MonoBehaviour
     {
         // Building numbers start at 2 in the array, so building 2 is slot 0 and 9 is slot 7.
         // Building 1 gives -1 and fails on the first array read.
-        int num = n_house_name - 2;
+        int n_house_index = n_house_name - 2;
         if (!flag_build)
         {
-            this.go_houses[num].renderer.enabled = false;
+            this.go_houses[n_house_index].renderer.enabled = false;
             // Every house needs a destr child; unlike the animation layers, it has no null check.
-            this.go_house_state_destr[num].renderer.enabled = true;
-            if (this.go_house_state_anim1[num] != null)
+            this.go_house_state_destr[n_house_index].renderer.enabled = true;
+            if (this.go_house_state_anim1[n_house_index] != null)
             {
-                this.go_house_state_anim1[num].renderer.enabled = false;
+                this.go_house_state_anim1[n_house_index].renderer.enabled = false;
             }
-            if (this.go_house_state_anim2[num] != null)
+            if (this.go_house_state_anim2[n_house_index] != null)
             {
-                this.go_house_state_anim2[num].renderer.enabled = false;
+                this.go_house_state_anim2[n_house_index].renderer.enabled = false;
             }
-            if (this.go_house_state_anim3[num] != null)
+            if (this.go_house_state_anim3[n_house_index] != null)
             {
-                this.go_house_state_anim3[num].renderer.enabled = false;
+                this.go_house_state_anim3[n_house_index].renderer.enabled = false;
             }
             // Slots 0 and 1, buildings 2 and 3, have no stars and are skipped.
-            if (num != 0 && num != 1)
+            if (n_house_index != 0 && n_house_index != 1)
             {
                 for (int i = 1; i <= 9; i++)
                 {
-                    this.go_house_stars[num, i].renderer.enabled = false;
+                    this.go_house_stars[n_house_index, i].renderer.enabled = false;
                 }
             }
             // A ruined building shows its hint arrow and a built one hides it. Arrow slot 0 is
@@ -175,45 +175,45 @@ public class MapHousesAnimation : MonoBehaviour
         }
         else
         {
-            this.go_houses[num].renderer.enabled = true;
-            this.go_house_state_destr[num].renderer.enabled = false;
+            this.go_houses[n_house_index].renderer.enabled = true;
+            this.go_house_state_destr[n_house_index].renderer.enabled = false;
             if (flag_anim)
             {
-                if (this.go_house_state_anim1[num] != null)
+                if (this.go_house_state_anim1[n_house_index] != null)
                 {
-                    this.go_house_state_anim1[num].renderer.enabled = true;
+                    this.go_house_state_anim1[n_house_index].renderer.enabled = true;
                 }
-                if (this.go_house_state_anim2[num] != null)
+                if (this.go_house_state_anim2[n_house_index] != null)
                 {
-                    this.go_house_state_anim2[num].renderer.enabled = true;
+                    this.go_house_state_anim2[n_house_index].renderer.enabled = true;
                 }
-                if (this.go_house_state_anim3[num] != null)
+                if (this.go_house_state_anim3[n_house_index] != null)
                 {
-                    this.go_house_state_anim3[num].renderer.enabled = true;
+                    this.go_house_state_anim3[n_house_index].renderer.enabled = true;
                 }
             }
             else
             {
-                if (this.go_house_state_anim1[num] != null)
+                if (this.go_house_state_anim1[n_house_index] != null)
                 {
-                    this.go_house_state_anim1[num].renderer.enabled = false;
+                    this.go_house_state_anim1[n_house_index].renderer.enabled = false;
                 }
-                if (this.go_house_state_anim2[num] != null)
+                if (this.go_house_state_anim2[n_house_index] != null)
                 {
-                    this.go_house_state_anim2[num].renderer.enabled = false;
+                    this.go_house_state_anim2[n_house_index].renderer.enabled = false;
                 }
-                if (this.go_house_state_anim3[num] != null)
+                if (this.go_house_state_anim3[n_house_index] != null)
                 {
-                    this.go_house_state_anim3[num].renderer.enabled = false;
+                    this.go_house_state_anim3[n_house_index].renderer.enabled = false;
                 }
             }
-            if (num != 0 && num != 1)
+            if (n_house_index != 0 && n_house_index != 1)
             {
                 if (n_stars == 0)
                 {
                     for (int j = 1; j <= 9; j++)
                     {
-                        this.go_house_stars[num, j].renderer.enabled = false;
+                        this.go_house_stars[n_house_index, j].renderer.enabled = false;
                     }
                 }
                 else
@@ -222,13 +222,13 @@ public class MapHousesAnimation : MonoBehaviour
                     // past the second array dimension, and a negative count hides all stars.
                     for (int k = 1; k <= n_stars; k++)
                     {
-                        this.go_house_stars[num, k].renderer.enabled = true;
+                        this.go_house_stars[n_house_index, k].renderer.enabled = true;
                     }
                     if (n_stars < 9)
                     {
                         for (int l = n_stars; l < 9; l++)
                         {
-                            this.go_house_stars[num, l + 1].renderer.enabled = false;
+                            this.go_house_stars[n_house_index, l + 1].renderer.enabled = false;
                         }
                     }
                 }

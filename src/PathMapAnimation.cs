@@ -51,7 +51,7 @@ public class PathMapAnimation : MonoBehaviour
             script.flag_battle = flag_battle;
             script.flag_crown = flag_crown;
             script.flag_gold = flag_gold;
-            script.nStars = (int)nStars;
+            script.nStars = nStars;
             // An offset of -0.5 on both axes is the fully drawn state of a path texture; OnGUI
             // animates from 0 down to this value.
             Vector2 v = new Vector2(-0.5f, -0.5f);
@@ -95,7 +95,7 @@ public class PathMapAnimation : MonoBehaviour
         script.flag_battle = true;
         script.flag_crown = false;
         script.flag_gold = false;
-        script.nStars = (int)0;
+        script.nStars = 0;
     }
 
     void OnGUI()
@@ -128,7 +128,7 @@ public class PathMapAnimation : MonoBehaviour
                 script.flag_battle = true;
                 script.flag_crown = false;
                 script.flag_gold = false;
-                script.nStars = (int)0;
+                script.nStars = 0;
 
                 // Finishing level 7's path also opens level 9, which has no animation of its own.
                 if (index_level == 7)
@@ -138,7 +138,7 @@ public class PathMapAnimation : MonoBehaviour
                     script.flag_battle = true;
                     script.flag_crown = false;
                     script.flag_gold = false;
-                    script.nStars = (int)0;
+                    script.nStars = 0;
                 }
                 v = new Vector2(-0.5f, -0.5f);
             }

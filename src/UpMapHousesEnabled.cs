@@ -24,17 +24,17 @@ public class UpMapHousesEnabled : MonoBehaviour
 	/// </summary>
 	public void VisibleHouse(int n_level) 
 	{
-		int var_iterator = -1;
-		if(n_level == 3) var_iterator = 0;
-		if(n_level == 5) var_iterator = 1;
-		if(n_level == 6) var_iterator = 2;
-		if(n_level == 8) var_iterator = 3;
-		if(n_level == 10) var_iterator = 4;
-		if(n_level == 11) var_iterator = 5;
+		int n_house_index = -1;
+		if(n_level == 3) n_house_index = 0;
+		if(n_level == 5) n_house_index = 1;
+		if(n_level == 6) n_house_index = 2;
+		if(n_level == 8) n_house_index = 3;
+		if(n_level == 10) n_house_index = 4;
+		if(n_level == 11) n_house_index = 5;
 		
-		if(var_iterator != -1) 
+		if(n_house_index != -1) 
 		{
-			go_houses[var_iterator].renderer.enabled = true;
+			go_houses[n_house_index].renderer.enabled = true;
 		}
 		
 	}
@@ -47,16 +47,16 @@ public class UpMapHousesEnabled : MonoBehaviour
 	{
 		if(n_level < 1 && n_level > 12) return false;
 		
-		int var_iterator = -1;
+		int n_house_index = -1;
 		if(n_level == 3) 
 		{	
-			var_iterator = 0;
+			n_house_index = 0;
 			// A ballast of 0 removes the extra that TowerStat.Clone adds to the mine price.
 			PlayerPrefs.SetInt(GameControl.gameSlot+"_game_tower_price_ballast", 0);
 		}
 		else if(n_level == 5) 
 		{
-			var_iterator = 1;
+			n_house_index = 1;
 			n_game_crystal = PlayerPrefs.GetInt(GameControl.gameSlot+"_game_crystal");
 			// Levels 5 and 10 each add 3 both to current crystals and to the crystal limit.
 			n_game_crystal += 3;
@@ -87,17 +87,17 @@ public class UpMapHousesEnabled : MonoBehaviour
 		}
 		else if(n_level == 6) 
 		{
-			var_iterator = 2;
+			n_house_index = 2;
 			PlayerPrefs.SetInt(GameControl.gameSlot+"_game_pouch_bonus", 2);
 		}
 		else if(n_level == 8) 
 		{
-			var_iterator = 3;
+			n_house_index = 3;
 			PlayerPrefs.SetInt(GameControl.gameSlot+"_game_rocket_bonus", 1);	
 		}
 		else if(n_level == 10) 
 		{	
-			var_iterator = 4;
+			n_house_index = 4;
 			n_game_crystal = PlayerPrefs.GetInt(GameControl.gameSlot+"_game_crystal");
 			n_game_crystal += 3;
 			PlayerPrefs.SetInt(GameControl.gameSlot+"_game_crystal", n_game_crystal);
@@ -124,7 +124,7 @@ public class UpMapHousesEnabled : MonoBehaviour
 		}
 		else if(n_level == 11) 
 		{	
-			var_iterator = 5;
+			n_house_index = 5;
 			PlayerPrefs.SetInt(GameControl.gameSlot+"_game_swamp_bonus", 1);
 		}
 		else
@@ -132,9 +132,9 @@ public class UpMapHousesEnabled : MonoBehaviour
 			return false;
 		}
 		
-		if(var_iterator != -1) 
+		if(n_house_index != -1) 
 		{	
-			go_houses[var_iterator].renderer.enabled = true;
+			go_houses[n_house_index].renderer.enabled = true;
 		}
 		return true;
 	}
