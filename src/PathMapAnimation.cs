@@ -54,7 +54,7 @@ public class PathMapAnimation : MonoBehaviour
             script.nStars = nStars;
             // An offset of -0.5 on both axes is the fully drawn state of a path texture; OnGUI
             // animates from 0 down to this value.
-            Vector2 v = new Vector2(-0.5f, -0.5f);
+            Vector2 v2_offset = new Vector2(-0.5f, -0.5f);
 
             if (index != 1 && index <= 12)
             {
@@ -62,18 +62,18 @@ public class PathMapAnimation : MonoBehaviour
                 // both.
                 if (index == 7 || index == 9)
                 {
-                    go_path[6].transform.renderer.material.SetTextureOffset("_MainTex", v);
-                    go_path[7].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                    go_path[6].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
+                    go_path[7].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
                 }
                 else if (index == 8)
                 {
                     // Level 8 uses segment 8 rather than segment 7, because segment 7 belongs to
                     // the level 7 and level 9 pair.
-                    go_path[8].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                    go_path[8].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
                 }
                 else
                 {
-                    go_path[index - 1].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                    go_path[index - 1].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
                 }
             }
 
@@ -107,11 +107,11 @@ public class PathMapAnimation : MonoBehaviour
             if (Event.current.type == EventType.Repaint) offset += (Time.deltaTime * koef * -1.0f);
 
         
-		    Vector2 v;
+		    Vector2 v2_offset;
 
             if (offset > -0.5f)
             {
-                v = new Vector2(offset, offset);
+                v2_offset = new Vector2(offset, offset);
             }
             else
             {
@@ -140,27 +140,27 @@ public class PathMapAnimation : MonoBehaviour
                     script.flag_gold = false;
                     script.nStars = 0;
                 }
-                v = new Vector2(-0.5f, -0.5f);
+                v2_offset = new Vector2(-0.5f, -0.5f);
             }
 
             // This segment mapping must match the one in VisiblePoint, or a restored map would
             // show different paths from an animated one.
             if (index_level < 7)
             {
-                go_path[index_level - 1].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                go_path[index_level - 1].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
             }
             else if (index_level == 7)
             {
-                go_path[index_level - 1].transform.renderer.material.SetTextureOffset("_MainTex", v);
-                go_path[index_level].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                go_path[index_level - 1].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
+                go_path[index_level].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
             }
             else if (index_level == 8)
             {
-                go_path[index_level].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                go_path[index_level].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
             }
             else
             {
-                go_path[index_level - 1].transform.renderer.material.SetTextureOffset("_MainTex", v);
+                go_path[index_level - 1].transform.renderer.material.SetTextureOffset("_MainTex", v2_offset);
             }
         }
     }
