@@ -4,9 +4,9 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class ScenesLevel {
-	// Librarium books (TouchControl.11): 0..2 magic, 3..5 mechanic; element slot N builds protocol id N of book N-1.
+	// Librarium books (TouchControl.WndLibrarium): 0..2 magic, 3..5 mechanic; element slot N builds protocol id N of book N-1.
 	static readonly string[] arr_books = { "seal", "slow", "destr", "ballista", "cannon", "steam" };
-	// Bestiary chapter 1 (TouchControl.13): name, HP, speed; each drops its element (1..3) now and then.
+	// Bestiary chapter 1 (TouchControl.WndMonsters): name, HP, speed; each drops its element (1..3) now and then.
 	static readonly string[] arr_creeps = { "Bat", "Goblin", "Orc" };
 	static readonly float[] arr_creep_hp = { 8f, 18f, 60f };
 	static readonly float[] arr_creep_speed = { 3.5f, 2f, 1.8f };
@@ -140,7 +140,7 @@ public static class ScenesLevel {
 		return t;
 	}
 
-	// Tower by protocol id: ids 1..18 are levels 1..3 of the books; 19..30 and 31..42 the two branches (TouchControl.11).
+	// Tower by protocol id: ids 1..18 are levels 1..3 of the books; 19..30 and 31..42 the two branches (TouchControl.WndLibrarium).
 	static UnitTower Tower(int n, int n_slot, LayerManager lm) {
 		int n_book = n <= 18 ? (n - 1) % 6 : (n <= 30 ? (n - 19) / 2 : (n - 31) / 2);
 		int n_level = n <= 18 ? (n - 1) / 6 + 1 : (n <= 30 ? 4 : 5) + ((n - 19) % 2) * 2;

@@ -475,7 +475,7 @@ public partial class TouchControl : MonoBehaviour {
 				int n_len = wnd_offset_buy_tower.Length;
 				DrawTxtr(wnd_rect_goldcost_back, wnd_txtr_goldcost_back);
 				DrawTxtr(wnd_rect_goldbars, wnd_txtr_goldbars);
-				// TouchControl.11 fills the digits from the last slot leftwards; the top digit's slot is wnd_length_buy_tower - 1.
+				// TouchControl.WndLibrarium fills the digits from the last slot leftwards; the top digit's slot is wnd_length_buy_tower - 1.
 				for(int i = wnd_length_buy_tower - 1; i < n_len; i++) {
 					if(wnd_txtr_font_gold != null) GUI.DrawTextureWithTexCoords(wnd_rect_buy_tower[i], wnd_txtr_font_gold, new Rect(wnd_offset_buy_tower[i], 0f, 0.1f, 1f), true);
 				}

@@ -1,4 +1,4 @@
-// A slot's save restored on the map: level points and paths, capital houses, librarium states (TouchControl.17).
+// A slot's save restored on the map: level points and paths, capital houses, librarium states (TouchControl.Draw).
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The main menu as a user drives it: title, save slots, world map, level window, quit query (TouchControl.3/.5/.6/.7/.9).
+// The main menu as a user drives it: title, save slots, world map, level window, quit query (TouchControl Update, WndStart, WndSlots, WndPause, WndLevel).
 using System;
 using System.Linq;
 using UnityEngine;
