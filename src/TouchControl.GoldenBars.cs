@@ -75,15 +75,15 @@ public partial class TouchControl : MonoBehaviour
             {
                 // Whole intervals elapsed while away: 250 s at a 120 s interval gives 2 bars, and
                 // the leftover 10 s is dropped.
-                int n_temp = (int)(f_second / f_duration);
+                int n_earned_bars = (int)(f_second / f_duration);
                 int limit = PlayerPrefs.GetInt(nSlot + "_game_limit_treasury");
                 int golden_bar = PlayerPrefs.GetInt(nSlot + "_game_golden_bar");
 
                 // Caps the grant at the treasury limit. With stock 9, limit 10 and 3 earned, stock
                 // becomes 10. Stock already at or above the limit is left as is.
-                if (n_temp + golden_bar <= limit)
+                if (n_earned_bars + golden_bar <= limit)
                 {
-                    golden_bar += n_temp;
+                    golden_bar += n_earned_bars;
                     PlayerPrefs.SetInt(nSlot + "_game_golden_bar", golden_bar);
                 }
                 else if (golden_bar < limit) PlayerPrefs.SetInt(nSlot + "_game_golden_bar", limit);
@@ -163,12 +163,12 @@ public partial class TouchControl : MonoBehaviour
                     // The live branch below adds one bar per tick and counts it here. Subtracting
                     // that count keeps bars already granted since the last clock check from being
                     // granted again by this clock-based total.
-                    int n_temp = (int)(f_second / f_duration) - n_add_incriment_golden_bars;
-                    if (n_temp > 0)
+                    int n_earned_bars = (int)(f_second / f_duration) - n_add_incriment_golden_bars;
+                    if (n_earned_bars > 0)
                     {
-                        if (n_temp + golden_bar <= limit)
+                        if (n_earned_bars + golden_bar <= limit)
                         {
-                            golden_bar += n_temp;
+                            golden_bar += n_earned_bars;
                             PlayerPrefs.SetInt(nSlot + "_game_golden_bar", golden_bar);
                         }
                         else if (golden_bar < limit)

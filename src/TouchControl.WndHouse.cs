@@ -152,9 +152,9 @@ public partial class TouchControl : MonoBehaviour
 					if (n_house_current_level == 6) {
 						this.str_house_val_upgrade0 = string.Empty;
 					} else {
-						int temp = (int)(this.f_house_score_lgt_cnn_value [n_house_current_level + 1] - this.f_house_score_lgt_cnn_value [n_house_current_level]);
+						int n_score_upgrade = (int)(this.f_house_score_lgt_cnn_value [n_house_current_level + 1] - this.f_house_score_lgt_cnn_value [n_house_current_level]);
 						this.str_house_val_upgrade0 = "+";
-						this.str_house_val_upgrade0 += temp.ToString ();
+						this.str_house_val_upgrade0 += n_score_upgrade.ToString ();
 					}
 					
 				}
@@ -464,8 +464,8 @@ public partial class TouchControl : MonoBehaviour
                                         // The crystal path counts built flags for house keys 2
                                         // through 9.
                                         for (int i = 2; i <= 9; i++) {
-                                            int temp = PlayerPrefs.GetInt (nSlot + "_house_" + i + "_button_build", 0);
-                                            n_counter_house_build += (temp == 1) ? 1 : 0;
+                                            int n_button_build = PlayerPrefs.GetInt (nSlot + "_house_" + i + "_button_build", 0);
+                                            n_counter_house_build += (n_button_build == 1) ? 1 : 0;
                                         }
                                         // достижение возведение первого дом
                                         if (!this.social_network.GetFlagAchivmentID (30)) {
@@ -512,8 +512,8 @@ public partial class TouchControl : MonoBehaviour
                                         // The big-crystal path counts built flags for house keys 2
                                         // through 9.
                                         for (int i = 2; i <= 9; i++) {
-                                            int temp = PlayerPrefs.GetInt (nSlot + "_house_" + i + "_button_build", 0);
-                                            n_counter_house_build += (temp == 1) ? 1 : 0;
+                                            int n_button_build = PlayerPrefs.GetInt (nSlot + "_house_" + i + "_button_build", 0);
+                                            n_counter_house_build += (n_button_build == 1) ? 1 : 0;
                                         }
                                         // достижение возведение первого дом
                                         if (!this.social_network.GetFlagAchivmentID (30)) {
@@ -537,8 +537,8 @@ public partial class TouchControl : MonoBehaviour
 												// Achievement 34 counts big-crystal builds of houses
 												// 2 and 3. It is reported on each build and marked
 												// done once the counter reaches 2.
-												int temp = this.social_network.IncCounterAchivmentID(34);
-												this.social_network.SubmitAchievement(34, temp);
+												int n_progress = this.social_network.IncCounterAchivmentID(34);
+												this.social_network.SubmitAchievement(34, n_progress);
 												if(this.social_network.GetCounterAchivmentID(34) == 2)
 												{
 													this.social_network.SetFlagAchivmentID(34, true);
@@ -559,25 +559,25 @@ public partial class TouchControl : MonoBehaviour
                                                 // progress and are marked done at 1000, 2000 and
                                                 // 3000. Each reads the stored value again, so all
                                                 // three see the same total.
-                                                int temp = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
-                                                social_network.SetCounterAchivmentID (36, temp);
-                                                this.social_network.SubmitAchievement (36, temp);
+                                                int n_progress = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
+                                                social_network.SetCounterAchivmentID (36, n_progress);
+                                                this.social_network.SubmitAchievement (36, n_progress);
                                                 if (this.social_network.GetCounterAchivmentID (36) >= 1000) {
                                                     this.social_network.SetFlagAchivmentID (36, true);
                                                 }
                                             }
                                             if (!this.social_network.GetFlagAchivmentID (37)) {
-                                                int temp = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
-                                                social_network.SetCounterAchivmentID (37, temp);
-                                                this.social_network.SubmitAchievement (37, temp);
+                                                int n_progress = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
+                                                social_network.SetCounterAchivmentID (37, n_progress);
+                                                this.social_network.SubmitAchievement (37, n_progress);
                                                 if (this.social_network.GetCounterAchivmentID (37) >= 2000) {
                                                     this.social_network.SetFlagAchivmentID (37, true);
                                                 }
                                             }
                                             if (!this.social_network.GetFlagAchivmentID (38)) {
-                                                int temp = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
-                                                social_network.SetCounterAchivmentID (38, temp);
-                                                this.social_network.SubmitAchievement (38, temp);
+                                                int n_progress = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
+                                                social_network.SetCounterAchivmentID (38, n_progress);
+                                                this.social_network.SubmitAchievement (38, n_progress);
                                                 if (this.social_network.GetCounterAchivmentID (38) >= 3000) {
                                                     this.social_network.SetFlagAchivmentID (38, true);
                                                 }
@@ -601,25 +601,25 @@ public partial class TouchControl : MonoBehaviour
                                             int n_limit_treasury = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury", -1);
                                             PlayerPrefs.SetInt (nSlot + "_game_limit_treasury", n_limit_treasury += 600);
                                             if (!this.social_network.GetFlagAchivmentID (36)) {
-                                                int temp = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
-                                                social_network.SetCounterAchivmentID (36, temp);
-                                                this.social_network.SubmitAchievement (36, temp);
+                                                int n_progress = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
+                                                social_network.SetCounterAchivmentID (36, n_progress);
+                                                this.social_network.SubmitAchievement (36, n_progress);
                                                 if (this.social_network.GetCounterAchivmentID (36) >= 1000) {
                                                     this.social_network.SetFlagAchivmentID (36, true);
                                                 }
                                             }
                                             if (!this.social_network.GetFlagAchivmentID (37)) {
-                                                int temp = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
-                                                social_network.SetCounterAchivmentID (37, temp);
-                                                this.social_network.SubmitAchievement (37, temp);
+                                                int n_progress = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
+                                                social_network.SetCounterAchivmentID (37, n_progress);
+                                                this.social_network.SubmitAchievement (37, n_progress);
                                                 if (this.social_network.GetCounterAchivmentID (37) >= 2000) {
                                                     this.social_network.SetFlagAchivmentID (37, true);
                                                 }
                                             }
                                             if (!this.social_network.GetFlagAchivmentID (38)) {
-                                                int temp = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
-                                                social_network.SetCounterAchivmentID (38, temp);
-                                                this.social_network.SubmitAchievement (38, temp);
+                                                int n_progress = PlayerPrefs.GetInt (nSlot + "_game_limit_treasury");
+                                                social_network.SetCounterAchivmentID (38, n_progress);
+                                                this.social_network.SubmitAchievement (38, n_progress);
                                                 if (this.social_network.GetCounterAchivmentID (38) >= 3000) {
                                                     this.social_network.SetFlagAchivmentID (38, true);
                                                 }
@@ -719,9 +719,9 @@ public partial class TouchControl : MonoBehaviour
                                         PlayerPrefs.SetFloat (nSlot + "_house_" + nHouse + "_current_val0", this.f_house_score_lgt_cnn_value [0]);
                                         // After demolishing, the house is back at level 0, so the
                                         // preview is always score level 1 minus level 0.
-                                        int temp = (int)(this.f_house_score_lgt_cnn_value [1] - this.f_house_score_lgt_cnn_value [0]);
+                                        int n_score_upgrade = (int)(this.f_house_score_lgt_cnn_value [1] - this.f_house_score_lgt_cnn_value [0]);
                                         this.str_house_val_upgrade0 = "+";
-                                        this.str_house_val_upgrade0 += temp.ToString ();
+                                        this.str_house_val_upgrade0 += n_score_upgrade.ToString ();
                                     }
                                 }
                             }
@@ -819,9 +819,9 @@ public partial class TouchControl : MonoBehaviour
                                         if (n_house_current_level == 6) {
                                             this.str_house_val_upgrade0 = string.Empty;
                                         } else {
-                                            int temp = (int)(this.f_house_score_lgt_cnn_value [n_house_current_level + 1] - this.f_house_score_lgt_cnn_value [n_house_current_level]);
+                                            int n_score_upgrade = (int)(this.f_house_score_lgt_cnn_value [n_house_current_level + 1] - this.f_house_score_lgt_cnn_value [n_house_current_level]);
                                             this.str_house_val_upgrade0 = "+";
-                                            this.str_house_val_upgrade0 += temp.ToString ();
+                                            this.str_house_val_upgrade0 += n_score_upgrade.ToString ();
                                         }
                                     }
 								}

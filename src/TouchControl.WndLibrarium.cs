@@ -516,19 +516,19 @@ public partial class TouchControl : MonoBehaviour
                                             // library was opened from the map or from pause.
                                             if (flag_not_visible_notify == false)
                                             {
-                                                string str_tmp = string.Empty;
+                                                string str_ir_prefix = string.Empty;
                                                 bool flag_game_or_map = true;
                                                 if (wndView == "librarium")
                                                 {
-                                                    str_tmp = "IR_map_";
+                                                    str_ir_prefix = "IR_map_";
                                                     flag_game_or_map = false;
                                                 }
                                                 else if (wndView == "pause_librarium")
                                                 {
-                                                    str_tmp = "IR_notify_";
+                                                    str_ir_prefix = "IR_notify_";
                                                     flag_game_or_map = true;
                                                 }
-                                                StartCoroutine(WndInsufficientResourcesRoutine(str_tmp + "librarium_gold", flag_game_or_map, f_update_time));
+                                                StartCoroutine(WndInsufficientResourcesRoutine(str_ir_prefix + "librarium_gold", flag_game_or_map, f_update_time));
                                             }
                                         }
                                         else
@@ -635,8 +635,8 @@ public partial class TouchControl : MonoBehaviour
                                             {
                                                 if ((wnd_int_current_bookmarks == 3) || (wnd_int_current_bookmarks == 4) || (wnd_int_current_bookmarks == 5))
                                                 {
-                                                    int temp = social_network.IncCounterAchivmentID(27);
-                                                    social_network.SubmitAchievement(27, temp);
+                                                    int n_progress = social_network.IncCounterAchivmentID(27);
+                                                    social_network.SubmitAchievement(27, n_progress);
                                                     if (social_network.GetCounterAchivmentID(27) >= 21)
                                                     {
                                                         social_network.SetFlagAchivmentID(27, true);
@@ -648,8 +648,8 @@ public partial class TouchControl : MonoBehaviour
                                             {
                                                 if ((wnd_int_current_bookmarks == 0) || (wnd_int_current_bookmarks == 1) || (wnd_int_current_bookmarks == 2))
                                                 {
-                                                    int temp = social_network.IncCounterAchivmentID(28);
-                                                    social_network.SubmitAchievement(28, temp);
+                                                    int n_progress = social_network.IncCounterAchivmentID(28);
+                                                    social_network.SubmitAchievement(28, n_progress);
                                                     if (social_network.GetCounterAchivmentID(28) >= 21)
                                                     {
                                                         social_network.SetFlagAchivmentID(28, true);
@@ -659,8 +659,8 @@ public partial class TouchControl : MonoBehaviour
                                             // достижение для тех.кой
                                             if (!social_network.GetFlagAchivmentID(29) && build_tower_state[0, 2] == "open" && build_tower_state[1, 2] == "open" && build_tower_state[2, 2] == "open" && build_tower_state[3, 2] == "open" && build_tower_state[4, 2] == "open" && build_tower_state[5, 2] == "open")
                                             {
-                                                int temp = social_network.IncCounterAchivmentID(29);
-                                                social_network.SubmitAchievement(29, temp);
+                                                int n_progress = social_network.IncCounterAchivmentID(29);
+                                                social_network.SubmitAchievement(29, n_progress);
                                                 if (social_network.GetCounterAchivmentID(29) >= 6)
                                                 {
                                                     social_network.SetFlagAchivmentID(29, true);
@@ -672,19 +672,19 @@ public partial class TouchControl : MonoBehaviour
                                     {
                                         if (flag_not_visible_notify == false)
                                         {
-                                            string str_tmp = string.Empty;
+                                            string str_ir_prefix = string.Empty;
                                             bool flag_game_or_map = true;
                                             if (wndView == "librarium")
                                             {
-                                                str_tmp = "IR_map_";
+                                                str_ir_prefix = "IR_map_";
                                                 flag_game_or_map = false;
                                             }
                                             else if (wndView == "pause_librarium")
                                             {
-                                                str_tmp = "IR_notify_";
+                                                str_ir_prefix = "IR_notify_";
                                                 flag_game_or_map = true;
                                             }
-                                            StartCoroutine(WndInsufficientResourcesRoutine(str_tmp + "librarium_out_button", flag_game_or_map, f_update_time));
+                                            StartCoroutine(WndInsufficientResourcesRoutine(str_ir_prefix + "librarium_out_button", flag_game_or_map, f_update_time));
                                         }
                                     }
                                 }

@@ -268,7 +268,7 @@ public IEnumerator WndMarketRoutine(float f_update_time = 0) {
     if (!flag_fade_routine) { StartCoroutine(fadeRoutine(true, f_update_time)); }
 
     bool flag_game_or_map = (mapMainMenu) ? false : true;
-    string str_tmp = (mapMainMenu) ? "IR_map_" : "IR_notify_";
+    string str_ir_prefix = (mapMainMenu) ? "IR_map_" : "IR_notify_";
 
     // PlayerPrefs returns -1 here for any key that was never saved.
     int n_golden_bar = PlayerPrefs.GetInt(nSlot + "_game_golden_bar", -1);
@@ -364,7 +364,7 @@ public IEnumerator WndMarketRoutine(float f_update_time = 0) {
                 if (n_golden_bar < n_limit_treasury) {
                   if (market_buy_script.Buy(1)) { flag_process_market_buy = true; }
                 } else if (!flag_not_visible_notify) {
-                  StartCoroutine(WndInsufficientResourcesRoutine(str_tmp + "market_full_treasury", flag_game_or_map, f_update_time));
+                  StartCoroutine(WndInsufficientResourcesRoutine(str_ir_prefix + "market_full_treasury", flag_game_or_map, f_update_time));
                 }
               }
               if (!flag_process_market_buy && ClickOnElement(wnd_rect_market_ok_small, Input.mousePosition)) {

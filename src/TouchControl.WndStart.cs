@@ -205,15 +205,15 @@ public partial class TouchControl : MonoBehaviour
                             // Whole periods only. Example: 150 s with f_duration 60 gives 2. A
                             // zero f_duration makes the float division infinite, and the cast to
                             // int then gives an undefined count.
-                            int n_temp = (int)(f_second / f_duration);
+                            int n_earned_bars = (int)(f_second / f_duration);
                             int limit = PlayerPrefs.GetInt(slot_index + "_game_limit_treasury");
                             int golden_bar = PlayerPrefs.GetInt(slot_index + "_game_golden_bar");
-                            // The treasury limit caps the total. If adding n_temp would pass the
+                            // The treasury limit caps the total. If adding n_earned_bars would pass the
                             // limit, the gold is set to the limit, but only when it is still below
                             // it. A value already over the limit is left as it is.
-                            if (n_temp + golden_bar <= limit)
+                            if (n_earned_bars + golden_bar <= limit)
                             {
-                                golden_bar += n_temp;
+                                golden_bar += n_earned_bars;
                                 PlayerPrefs.SetInt(slot_index + "_game_golden_bar", golden_bar);
                             }
                             else if (golden_bar < limit)
