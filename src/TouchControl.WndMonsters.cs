@@ -10,26 +10,26 @@ public partial class TouchControl : MonoBehaviour
     /// newly met monster (flag_notify true), and keeps the window's layout and state updated once
     /// per yielded frame until wndView leaves the monster views, then sets wndView to "none".
     /// </summary>
-    private System.Collections.IEnumerator WndMonstersRoutine(bool flag_notify = false, float f_update_time = 0) {
+    private IEnumerator WndMonstersRoutine(bool flag_notify = false, float f_update_time = 0) {
         // The parameter is always overwritten, so every animation step is computed for a fixed
         // 0.016 s frame whatever the caller passes or the real frame time is; that also makes the
         // later "f_update_time != 0f" test always true.
         f_update_time = 0.016f;
-        wnd_txtr_fon = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart", typeof(UnityEngine.Texture2D));
+        wnd_txtr_fon = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart", typeof(Texture2D));
         
         // The pop-up needs only its OK button; the full window needs the close cross, the frame
         // graphics and the three chapter tabs.
         if (flag_notify) {
-            wnd_txtr_notify_mobs_close = (UnityEngine.Texture2D)UnityEngine.Resources.Load("main_gui/button_ok", typeof(UnityEngine.Texture2D));
+            wnd_txtr_notify_mobs_close = (Texture2D)Resources.Load("main_gui/button_ok", typeof(Texture2D));
         }
         else {
-            wnd_txtr_close = (UnityEngine.Texture2D)UnityEngine.Resources.Load("main_gui/button_cross", typeof(UnityEngine.Texture2D));
-            wnd_txtr_mobs_chart_frame_small = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart_frame_small", typeof(UnityEngine.Texture2D));
-            wnd_txtr_mobs_chart_frame_small_select = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart_frame_small_select", typeof(UnityEngine.Texture2D));
-            wnd_txtr_mobs_chart_p1 = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart_p1", typeof(UnityEngine.Texture2D));
-            wnd_txtr_mobs_chart_p2 = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart_p2", typeof(UnityEngine.Texture2D));
-            wnd_txtr_mobs_chart_p3 = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart_p3", typeof(UnityEngine.Texture2D));
-            wnd_txtr_mobs_chart_lock = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mobs_chart_lock", typeof(UnityEngine.Texture2D));
+            wnd_txtr_close = (Texture2D)Resources.Load("main_gui/button_cross", typeof(Texture2D));
+            wnd_txtr_mobs_chart_frame_small = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart_frame_small", typeof(Texture2D));
+            wnd_txtr_mobs_chart_frame_small_select = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart_frame_small_select", typeof(Texture2D));
+            wnd_txtr_mobs_chart_p1 = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart_p1", typeof(Texture2D));
+            wnd_txtr_mobs_chart_p2 = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart_p2", typeof(Texture2D));
+            wnd_txtr_mobs_chart_p3 = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart_p3", typeof(Texture2D));
+            wnd_txtr_mobs_chart_lock = (Texture2D)Resources.Load("Librarium/mobs/mobs_chart_lock", typeof(Texture2D));
         }
         bool flag_break_wnd = false;
         // Tables are indexed [chapter, slot]: chapter 1..3 and slot 1..12 in the bestiary, while
@@ -64,7 +64,7 @@ public partial class TouchControl : MonoBehaviour
                 // its bestiary entry, except that the Obsidian-Golem's magic resistance is 50 here
                 // and 90 in the bestiary.
                 if (n_level == 2 && n_type == 1 && n_wave == 3) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter1/Beetle", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter1/Beetle", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 3, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 4, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 5, "none");
@@ -74,7 +74,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 3 && n_type == 1 && n_wave == 4) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter1/Shaman", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter1/Shaman", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 21, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 22, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 23, "none");
@@ -84,7 +84,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 4 && n_type == 1 && n_wave == 6) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter1/Troll", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter1/Troll", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 24, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 25, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 26, "none");
@@ -94,7 +94,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 5 && n_type == 1 && n_wave == 6) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/Warlock", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/Warlock", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 36, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 37, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 38, "none");
@@ -104,7 +104,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 6 && n_type == 1 && n_wave == 6) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/Iron-Golem", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/Iron-Golem", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 48, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 49, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 50, "none");
@@ -114,7 +114,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 6 && n_type == 1 && n_wave == 5) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/Obsidian-Golem", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/Obsidian-Golem", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 51, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 52, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 53, "none");
@@ -124,7 +124,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = 50;
                 }
                 else if (n_level == 7 && n_type == 1 && n_wave == 10) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/airship", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter2/airship", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 60, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 61, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 62, "none");
@@ -134,7 +134,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 9 && n_type == 1 && n_wave == 5) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Shadowmage", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Shadowmage", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 81, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 82, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 83, "none");
@@ -145,7 +145,7 @@ public partial class TouchControl : MonoBehaviour
                 }
                 else if (n_level == 9 && n_type == 1 && n_wave == 10) {
                     // The same text keys 78..80 as the bestiary's Steam-Knight slot [3, 4].
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Steam-Knight", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Steam-Knight", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 78, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 79, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 80, "none");
@@ -155,7 +155,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 10 && n_type == 1 && n_wave == 7) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Mob-Evil-tree", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/Mob-Evil-tree", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 84, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 85, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 86, "none");
@@ -165,7 +165,7 @@ public partial class TouchControl : MonoBehaviour
                     n_mobs_magic_shield[0, 0] = -1;
                 }
                 else if (n_level == 12 && n_type == 1 && n_wave == 15) {
-                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/BoneDragon", typeof(UnityEngine.Texture2D));
+                    this.wnd_txtr_mobs_chart_frame_big_icon[0, 0] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter3/BoneDragon", typeof(Texture2D));
                     str_mobs_monster[0, 0] = txt_base.GetText(5, 87, "none");
                     str_mobs_description1[0, 0] = txt_base.GetText(5, 88, "none");
                     str_mobs_description2[0, 0] = txt_base.GetText(5, 89, "none");
@@ -475,8 +475,8 @@ public partial class TouchControl : MonoBehaviour
                 for (int j = 1; j <= 12; j++) {
                     if (str_frame[i, j] != string.Empty) {
                         this.flag_mobs_chart_frame_state[i, j] = true;
-                        this.wnd_txtr_mobs_chart_frame_big_icon[i, j] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_big/Chapter" + i + "/" + str_frame[i, j], typeof(UnityEngine.Texture2D));
-                        this.wnd_txtr_mobs_chart_frame_small_icon[i, j] = (UnityEngine.Texture2D)UnityEngine.Resources.Load("Librarium/mobs/mob_icons_small/Chapter" + i + "/" + str_frame[i, j], typeof(UnityEngine.Texture2D));
+                        this.wnd_txtr_mobs_chart_frame_big_icon[i, j] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_big/Chapter" + i + "/" + str_frame[i, j], typeof(Texture2D));
+                        this.wnd_txtr_mobs_chart_frame_small_icon[i, j] = (Texture2D)Resources.Load("Librarium/mobs/mob_icons_small/Chapter" + i + "/" + str_frame[i, j], typeof(Texture2D));
                     }
                     else {
                         this.flag_mobs_chart_frame_state[i, j] = false;
@@ -506,7 +506,7 @@ public partial class TouchControl : MonoBehaviour
         float f_wnd_margin_top = 0.15f;
         // The window is always 4:3, so its height comes from its width. For example, an 800 px
         // wide window is 600 px tall.
-        UnityEngine.Vector2 v2_aspect = new UnityEngine.Vector2(4f, 3f);
+        Vector2 v2_aspect = new Vector2(4f, 3f);
         
         // A suppressed pop-up, or a refusal from TestWndRes, skips the whole display loop, and
         // wndView ends as "none".
@@ -567,32 +567,32 @@ public partial class TouchControl : MonoBehaviour
                     }
                     f_wnd_margin_top += 0.02f;
                 }
-                float f_x_start = (float)UnityEngine.Screen.width * f_wnd_margin_width;
-                float f_x_end = (float)UnityEngine.Screen.width - (float)UnityEngine.Screen.width * f_wnd_margin_width;
+                float f_x_start = Screen.width * f_wnd_margin_width;
+                float f_x_end = Screen.width - Screen.width * f_wnd_margin_width;
                 // The window starts one full screen height above its resting y, so it slides down
                 // into view.
-                float f_y = (float)UnityEngine.Screen.height * f_wnd_margin_top - (float)UnityEngine.Screen.height;
+                float f_y = Screen.height * f_wnd_margin_top - Screen.height;
                 float f_width = f_x_end - f_x_start;
                 float f_height = f_width / (v2_aspect.x / v2_aspect.y);
-                this.wndRect = new UnityEngine.Rect(f_x_start, f_y, f_width, f_height);
+                this.wndRect = new Rect(f_x_start, f_y, f_width, f_height);
                 // n_smooth_view stages: 1 overshoots 25 px below rest, 2 settles back, 3 is
                 // interactive, and 4 slides the window back up and closes it.
                 int n_smooth_view = 1;
-                float wnd_rect_normal_y = (float)UnityEngine.Screen.height * f_wnd_margin_top;
-                float wnd_rect_hide_y = (float)UnityEngine.Screen.height * f_wnd_margin_top - (float)UnityEngine.Screen.height;
+                float wnd_rect_normal_y = Screen.height * f_wnd_margin_top;
+                float wnd_rect_hide_y = Screen.height * f_wnd_margin_top - Screen.height;
                 flag_close_levels_window_view = true;
                 while (wndView == "monsters" || wndView == "notify_monsters" || wndView == "levels_monsters") {
                     if (n_smooth_view == 1) {
                         // Lerp with t = 20 × 0.016 = 0.32 per frame toward rest + 25, moved to
                         // stage 2 within 1 px of that target, because Lerp approaches its target
                         // but would take far longer to reach it exactly.
-                        this.wndRect.y = UnityEngine.Mathf.Lerp(this.wndRect.y, wnd_rect_normal_y + 25f, 20f * f_update_time);
+                        this.wndRect.y = Mathf.Lerp(this.wndRect.y, wnd_rect_normal_y + 25f, 20f * f_update_time);
                         if (this.wndRect.y >= wnd_rect_normal_y + 24f) {
                             n_smooth_view = 2;
                         }
                     }
                     else if (n_smooth_view == 2) {
-                        this.wndRect.y = UnityEngine.Mathf.Lerp(this.wndRect.y, wnd_rect_normal_y, 10f * f_update_time);
+                        this.wndRect.y = Mathf.Lerp(this.wndRect.y, wnd_rect_normal_y, 10f * f_update_time);
                         if (this.wndRect.y <= wnd_rect_normal_y + 1f) {
                             n_smooth_view = 3;
                         }
@@ -600,15 +600,15 @@ public partial class TouchControl : MonoBehaviour
                     else if (n_smooth_view == 3) {
                         // Escape closes only the full bestiary; the pop-up can be closed only with
                         // its OK button.
-                        if (UnityEngine.Input.GetKeyDown(KeyCode.Escape) && wndView == "monsters") {
+                        if (Input.GetKeyDown(KeyCode.Escape) && wndView == "monsters") {
                             n_smooth_view = 4;
                             if (!flag_fade_routine) {
                                 StartCoroutine(fadeRoutine(false, f_update_time));
                             }
                         }
                         flag_monster_start_menu = false;
-                        if (UnityEngine.Input.touchCount == 1 && wndView == "monsters") {
-                            this.touch0 = UnityEngine.Input.GetTouch(0);
+                        if (Input.touchCount == 1 && wndView == "monsters") {
+                            this.touch0 = Input.GetTouch(0);
                             // While the finger is down, flag_perekat_close records whether it is
                             // over the close button; it is cleared when the touch ends. The touch
                             // is tested through Input.mousePosition rather than touch0.position.
@@ -616,10 +616,10 @@ public partial class TouchControl : MonoBehaviour
                                 // iPhone4 and iPhone5 use the rectangle from wndCoordMax for the
                                 // close button.
                                 if (screen_resolution.str_name_device == "iPhone4" || screen_resolution.str_name_device == "iPhone5") {
-                                    flag_perekat_close = ClickOnElement(wnd_rect_close_max, (UnityEngine.Vector2)UnityEngine.Input.mousePosition);
+                                    flag_perekat_close = ClickOnElement(wnd_rect_close_max, (Vector2)Input.mousePosition);
                                 }
                                 else {
-                                    flag_perekat_close = ClickOnElement(wnd_rect_close, (UnityEngine.Vector2)UnityEngine.Input.mousePosition);
+                                    flag_perekat_close = ClickOnElement(wnd_rect_close, (Vector2)Input.mousePosition);
                                 }
                             }
                             else if (this.touch0.phase == TouchPhase.Ended) {
@@ -628,7 +628,7 @@ public partial class TouchControl : MonoBehaviour
                                 // chapter and no tab animation is running, which keeps old and new
                                 // valid for the animation below. Switching chapters resets the
                                 // selection to slot 1.
-                                if (ClickOnElement(wnd_rect_mobs_chart_p1_click, (UnityEngine.Vector2)UnityEngine.Input.mousePosition) && n_mobs_chapter_select != 1 && !flag_monster_bkmk_replace) {
+                                if (ClickOnElement(wnd_rect_mobs_chart_p1_click, (Vector2)Input.mousePosition) && n_mobs_chapter_select != 1 && !flag_monster_bkmk_replace) {
                                     AudioManager.PlaySound("click");
                                     flag_monster_bkmk_replace = true;
                                     n_monster_bkmk_replace_old = n_mobs_chapter_select;
@@ -636,7 +636,7 @@ public partial class TouchControl : MonoBehaviour
                                     n_mobs_chapter_select = 1;
                                     n_mobs_chart_frame_select = 1;
                                 }
-                                if (ClickOnElement(wnd_rect_mobs_chart_p2_click, (UnityEngine.Vector2)UnityEngine.Input.mousePosition) && n_mobs_chapter_select != 2 && !flag_monster_bkmk_replace) {
+                                if (ClickOnElement(wnd_rect_mobs_chart_p2_click, (Vector2)Input.mousePosition) && n_mobs_chapter_select != 2 && !flag_monster_bkmk_replace) {
                                     AudioManager.PlaySound("click");
                                     flag_monster_bkmk_replace = true;
                                     n_monster_bkmk_replace_old = n_mobs_chapter_select;
@@ -644,7 +644,7 @@ public partial class TouchControl : MonoBehaviour
                                     n_mobs_chapter_select = 2;
                                     n_mobs_chart_frame_select = 1;
                                 }
-                                if (ClickOnElement(wnd_rect_mobs_chart_p3_click, (UnityEngine.Vector2)UnityEngine.Input.mousePosition) && n_mobs_chapter_select != 3 && !flag_monster_bkmk_replace) {
+                                if (ClickOnElement(wnd_rect_mobs_chart_p3_click, (Vector2)Input.mousePosition) && n_mobs_chapter_select != 3 && !flag_monster_bkmk_replace) {
                                     AudioManager.PlaySound("click");
                                     flag_monster_bkmk_replace = true;
                                     n_monster_bkmk_replace_old = n_mobs_chapter_select;
@@ -657,7 +657,7 @@ public partial class TouchControl : MonoBehaviour
                                 // frame j+3 selects slot j.
                                 if (n_mobs_chapter_select == 2) {
                                     for (int j = 1; j <= 12; j++) {
-                                        if (ClickOnElement(wnd_rect_mobs_chart_frame_small[j], (UnityEngine.Vector2)UnityEngine.Input.mousePosition) && flag_mobs_chart_frame_state[n_mobs_chapter_select, j]) {
+                                        if (ClickOnElement(wnd_rect_mobs_chart_frame_small[j], (Vector2)Input.mousePosition) && flag_mobs_chart_frame_state[n_mobs_chapter_select, j]) {
                                             AudioManager.PlaySound("click");
                                             n_mobs_chart_frame_select = j;
                                         }
@@ -665,20 +665,20 @@ public partial class TouchControl : MonoBehaviour
                                 }
                                 else {
                                     for (int j = 1; j <= 9; j++) {
-                                        if (ClickOnElement(wnd_rect_mobs_chart_frame_small[j + 3], (UnityEngine.Vector2)UnityEngine.Input.mousePosition) && flag_mobs_chart_frame_state[n_mobs_chapter_select, j]) {
+                                        if (ClickOnElement(wnd_rect_mobs_chart_frame_small[j + 3], (Vector2)Input.mousePosition) && flag_mobs_chart_frame_state[n_mobs_chapter_select, j]) {
                                             AudioManager.PlaySound("click");
                                             n_mobs_chart_frame_select = j;
                                         }
                                     }
                                 }
-                                if ((screen_resolution.str_name_device == "iPhone4" || screen_resolution.str_name_device == "iPhone5") && ClickOnElement(wnd_rect_close_max, (UnityEngine.Vector2)UnityEngine.Input.mousePosition)) {
+                                if ((screen_resolution.str_name_device == "iPhone4" || screen_resolution.str_name_device == "iPhone5") && ClickOnElement(wnd_rect_close_max, (Vector2)Input.mousePosition)) {
                                     AudioManager.PlaySound("click");
                                     n_smooth_view = 4;
                                     if (!flag_fade_routine) {
                                         StartCoroutine(fadeRoutine(false, f_update_time));
                                     }
                                 }
-                                else if (ClickOnElement(wnd_rect_close, (UnityEngine.Vector2)UnityEngine.Input.mousePosition)) {
+                                else if (ClickOnElement(wnd_rect_close, (Vector2)Input.mousePosition)) {
                                     AudioManager.PlaySound("click");
                                     n_smooth_view = 4;
                                     if (!flag_fade_routine) {
@@ -688,14 +688,14 @@ public partial class TouchControl : MonoBehaviour
                             }
                         }
                         // The pop-up's OK button only starts the slide-out; it starts no fade.
-                        if (UnityEngine.Input.touchCount == 1 && wndView == "notify_monsters") {
-                            this.touch0 = UnityEngine.Input.GetTouch(0);
+                        if (Input.touchCount == 1 && wndView == "notify_monsters") {
+                            this.touch0 = Input.GetTouch(0);
                             if (this.touch0.phase == TouchPhase.Began || this.touch0.phase == TouchPhase.Moved) {
-                                flag_perekat_notify_mobs_close = ClickOnElement(wnd_rect_notify_mobs_close, (UnityEngine.Vector2)UnityEngine.Input.mousePosition);
+                                flag_perekat_notify_mobs_close = ClickOnElement(wnd_rect_notify_mobs_close, (Vector2)Input.mousePosition);
                             }
                             else if (this.touch0.phase == TouchPhase.Ended) {
                                 flag_perekat_notify_mobs_close = false;
-                                if (ClickOnElement(wnd_rect_notify_mobs_close, (UnityEngine.Vector2)UnityEngine.Input.mousePosition)) {
+                                if (ClickOnElement(wnd_rect_notify_mobs_close, (Vector2)Input.mousePosition)) {
                                     AudioManager.PlaySound("click");
                                     n_smooth_view = 4;
                                 }
@@ -703,7 +703,7 @@ public partial class TouchControl : MonoBehaviour
                         }
                     }
                     else if (n_smooth_view == 4) {
-                        this.wndRect.y = UnityEngine.Mathf.Lerp(this.wndRect.y, wnd_rect_hide_y, 10f * f_update_time);
+                        this.wndRect.y = Mathf.Lerp(this.wndRect.y, wnd_rect_hide_y, 10f * f_update_time);
                         // Once the window is within 1 px of its hidden y, the loop condition fails
                         // on the next check and the routine ends.
                         if (this.wndRect.y <= wnd_rect_hide_y + 1f) {
@@ -718,10 +718,10 @@ public partial class TouchControl : MonoBehaviour
                     // The two description keys are joined into one text block with a line break
                     // between them.
                     str_monsters_description = str_mobs_description1[n_mobs_chapter_select, n_mobs_chart_frame_select] + "\n" + str_mobs_description2[n_mobs_chapter_select, n_mobs_chart_frame_select];
-                    str_monsters_health = System.Convert.ToString(n_mobs_health[n_mobs_chapter_select, n_mobs_chart_frame_select]);
-                    str_monsters_speed = System.Convert.ToString(f_mobs_speed[n_mobs_chapter_select, n_mobs_chart_frame_select]);
+                    str_monsters_health = Convert.ToString(n_mobs_health[n_mobs_chapter_select, n_mobs_chart_frame_select]);
+                    str_monsters_speed = Convert.ToString(f_mobs_speed[n_mobs_chapter_select, n_mobs_chart_frame_select]);
                     if (n_mobs_shield[n_mobs_chapter_select, n_mobs_chart_frame_select] != -1) {
-                        str_monsters_shield = System.Convert.ToString(n_mobs_shield[n_mobs_chapter_select, n_mobs_chart_frame_select]);
+                        str_monsters_shield = Convert.ToString(n_mobs_shield[n_mobs_chapter_select, n_mobs_chart_frame_select]);
                     }
                     else {
                         str_monsters_shield = "-";
@@ -730,7 +730,7 @@ public partial class TouchControl : MonoBehaviour
                         // Magic resistance is shown as a percentage, while physical shield is
                         // shown as a plain number. flag_monsters_magic_shield_null picks which of
                         // the two magic-resistance rectangles below is used.
-                        str_monsters_magic_shield = System.Convert.ToString(n_mobs_magic_shield[n_mobs_chapter_select, n_mobs_chart_frame_select]) + "%";
+                        str_monsters_magic_shield = Convert.ToString(n_mobs_magic_shield[n_mobs_chapter_select, n_mobs_chart_frame_select]) + "%";
                         flag_monsters_magic_shield_null = false;
                     }
                     else {
@@ -738,8 +738,8 @@ public partial class TouchControl : MonoBehaviour
                         flag_monsters_magic_shield_null = true;
                     }
                     if (!flag_notify && flag_monster_bkmk_replace) {
-                        f_mob_bkmk_y[n_monster_bkmk_replace_old] = UnityEngine.Mathf.Lerp(f_mob_bkmk_y[n_monster_bkmk_replace_old], f_mob_bkmk_y_min, 10f * f_update_time);
-                        f_mob_bkmk_y[n_monster_bkmk_replace_new] = UnityEngine.Mathf.Lerp(f_mob_bkmk_y[n_monster_bkmk_replace_new], f_mob_bkmk_y_max, 10f * f_update_time);
+                        f_mob_bkmk_y[n_monster_bkmk_replace_old] = Mathf.Lerp(f_mob_bkmk_y[n_monster_bkmk_replace_old], f_mob_bkmk_y_min, 10f * f_update_time);
+                        f_mob_bkmk_y[n_monster_bkmk_replace_new] = Mathf.Lerp(f_mob_bkmk_y[n_monster_bkmk_replace_new], f_mob_bkmk_y_max, 10f * f_update_time);
                         // The tab swap ends when both tabs are within 0.15 of their targets, which
                         // then allows the next tab change.
                         if (f_mob_bkmk_y[n_monster_bkmk_replace_old] <= f_mob_bkmk_y_min + 0.15f && f_mob_bkmk_y[n_monster_bkmk_replace_new] >= f_mob_bkmk_y_max - 0.15f) {
