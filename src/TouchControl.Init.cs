@@ -579,7 +579,7 @@ public partial class TouchControl : MonoBehaviour {
         // Extra points needed to scale the base size by 1 / ppi factor. For example, size 18 at a
         // 2048 long side gives 18 / 0.5 - 18 = 18. A screen smaller than 1024 gives a negative
         // offset.
-        return (int)Math.Floor((double)(font_size / screen_resolution.f_font_size_ppi - font_size));
+        return (int)Math.Floor(font_size / screen_resolution.f_font_size_ppi - font_size);
     }
 
     private static int WideFontSizeKoef(int font_size, int font_size_koef, float aspect) {

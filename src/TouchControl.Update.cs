@@ -26,8 +26,8 @@ public partial class TouchControl : MonoBehaviour {
 
 			// The fade and loading textures are sized to the full screen in pixels. Position and
 			// scale are set to zero so that only pixelInset decides where they are drawn.
-			gtFade.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-			gtLoading.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+			gtFade.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+			gtLoading.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 
 			gtFade.transform.position = Vector3.zero;
 			gtFade.transform.localScale = Vector3.zero;
