@@ -148,9 +148,9 @@ public partial class TouchControl : MonoBehaviour {
         // With no slot loaded, restoring the state is given 8 seconds. A loaded slot is restored
         // right away.
         if (nSlot == 0) {
-            f_restore_state_duration = Time.time + 8f;
+            f_restore_state_time = Time.time + 8f;
         } else {
-            f_restore_state_duration = Time.time;
+            f_restore_state_time = Time.time;
         }
         for (int n = 0; n < array_get_golden_bars_anim.Length; n++) {
             array_get_golden_bars_anim[n].value_get_golden_bars_anim = -1;

@@ -8,9 +8,9 @@ public partial class TouchControl : MonoBehaviour {
 	void Update()
 	{
 		// Runs AppTestAndRestoreState at most once every 2 seconds.
-		if(f_restore_state_duration <= Time.time){
+		if(f_restore_state_time <= Time.time){
 			AppTestAndRestoreState();
-			f_restore_state_duration = Time.time + 2f;
+			f_restore_state_time = Time.time + 2f;
 		}
 
 		if(!mapMainMenu){

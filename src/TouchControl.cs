@@ -834,9 +834,9 @@ public partial class TouchControl : MonoBehaviour
 	public float current_bottom; 
 	public float current_left;
 	/// <summary>
-	/// This is a float duration. It starts at 0.8 and is the only camera-restore timing set here.
+	/// The Time.time of the next camera-restore check. It starts at 0.8 and is the only camera-restore timing set here.
 	/// </summary>
-	private float f_restore_state_duration = 0.8f;
+	private float f_restore_state_time = 0.8f;
 	//debug of move camera   
 	private static Dictionary<string, int> fr = new Dictionary<string, int>(); 
 }
