@@ -14,25 +14,25 @@ public partial class TouchControl : MonoBehaviour {
 	}
 
 	// Corners (x1, y1) and (x2, y2).
-	void wndCoord(Rect parent, out Rect r, float x1, float y1, float x2, float y2, bool flag = false) {
-		RectInParent(parent, out r, x1, y1, x2, y2, flag);
+	void wndCoord(Rect parent, out Rect r, float x1, float y1, float x2, float y2, bool flag_from_right_bottom = false) {
+		RectInParent(parent, out r, x1, y1, x2, y2, flag_from_right_bottom);
 	}
 
 	// A square whose side is size percent of the parent's width, its top-left corner at (x, y).
-	void wndCoord(Rect parent, out Rect r, float x, float y, float size, bool flag = false) {
-		RectInParent(parent, out r, x, y, x, y, flag);
+	void wndCoord(Rect parent, out Rect r, float x, float y, float size, bool flag_from_right_bottom = false) {
+		RectInParent(parent, out r, x, y, x, y, flag_from_right_bottom);
 		r.width = r.height = parent.width * size / 100f;
 	}
 
 	// As wndCoord, half as high as wide (buttons, ribbons, slot panels).
-	public void wndCoordHalfWidth(Rect parent, out Rect r, float x, float y, float size, bool flag) {
-		wndCoord(parent, out r, x, y, size, flag);
+	public void wndCoordHalfWidth(Rect parent, out Rect r, float x, float y, float size, bool flag_from_right_bottom) {
+		wndCoord(parent, out r, x, y, size, flag_from_right_bottom);
 		r.height = r.width / 2f;
 	}
 
 	// The larger touch zone of a small button: the same square, twice the side, around the same centre.
-	void wndCoordMax(Rect parent, out Rect r, float x, float y, float size, bool flag) {
-		wndCoord(parent, out r, x, y, size, flag);
+	void wndCoordMax(Rect parent, out Rect r, float x, float y, float size, bool flag_from_right_bottom) {
+		wndCoord(parent, out r, x, y, size, flag_from_right_bottom);
 		r = new Rect(r.x - r.width / 2f, r.y - r.height / 2f, r.width * 2f, r.height * 2f);
 	}
 

@@ -227,14 +227,14 @@ public partial class TouchControl : MonoBehaviour
     void GetGoldenBarsAnimation(int location, Vector3 v3_pos)
     {
         flag_get_golden_bars_anim = true;
-        Vector3 _v3ScreenPos = Camera.main.WorldToScreenPoint(v3_pos);
-        array_get_golden_bars_anim[location].v3_screen_position = _v3ScreenPos;
+        Vector3 v3_screen_pos = Camera.main.WorldToScreenPoint(v3_pos);
+        array_get_golden_bars_anim[location].v3_screen_position = v3_screen_pos;
         array_get_golden_bars_anim[location].value_get_golden_bars_anim = 1;
         float font_size = Screen.width * 0.02f;
         array_get_golden_bars_anim[location].font_size = font_size;
         // Screen y grows upward and GUI y downward, so the y value is flipped against
         // Screen.height.
-        array_get_golden_bars_anim[location].rect_golden_bars = new Rect(_v3ScreenPos.x+75, Screen.height - (_v3ScreenPos.y+100), font_size+30, font_size+30);
-        array_get_golden_bars_anim[location].animation = Screen.height - (_v3ScreenPos.y + 175);
+        array_get_golden_bars_anim[location].rect_golden_bars = new Rect(v3_screen_pos.x+75, Screen.height - (v3_screen_pos.y+100), font_size+30, font_size+30);
+        array_get_golden_bars_anim[location].animation = Screen.height - (v3_screen_pos.y + 175);
     }
 }
