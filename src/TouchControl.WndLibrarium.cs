@@ -145,7 +145,7 @@ public partial class TouchControl : MonoBehaviour
         // length is non-zero, so such a tower cannot be bought from this window.
         if (wnd_int_goldbars_buy_tower > 0)
         {
-            int tmp_int_goldbars = wnd_int_goldbars_buy_tower;
+            int n_cost_digits = wnd_int_goldbars_buy_tower;
             for (int i = wnd_offset_buy_tower.Length - 1; i >= 0; i--)
             {
                 if (i == wnd_offset_buy_tower.Length - 1)
@@ -154,16 +154,16 @@ public partial class TouchControl : MonoBehaviour
                     // rightmost slot leftwards: digit d becomes d * 0.1 minus a small inset, for
                     // example a cost of 250 gives slots ending 0.195, 0.497, -0.003 with length 3.
                     // The last slot uses a larger inset than the others.
-                    wnd_offset_buy_tower[i] = (tmp_int_goldbars % 10) * 0.1f - 0.005f;
+                    wnd_offset_buy_tower[i] = (n_cost_digits % 10) * 0.1f - 0.005f;
                 }
                 else
                 {
-                    wnd_offset_buy_tower[i] = (tmp_int_goldbars % 10) * 0.1f - 0.003f;
+                    wnd_offset_buy_tower[i] = (n_cost_digits % 10) * 0.1f - 0.003f;
                 }
-                tmp_int_goldbars /= 10;
+                n_cost_digits /= 10;
                 // Stops as soon as no digits are left; a cost with more digits than there are
                 // slots is cut to its lowest digits and the length stays 0.
-                if (tmp_int_goldbars == 0)
+                if (n_cost_digits == 0)
                 {
                     wnd_length_buy_tower = i + 1;
                     break;
@@ -737,19 +737,19 @@ public partial class TouchControl : MonoBehaviour
                                     wnd_length_buy_tower = 0;
                                     if (wnd_int_goldbars_buy_tower > 0)
                                     {
-                                        int tmp_int_goldbars = wnd_int_goldbars_buy_tower;
+                                        int n_cost_digits = wnd_int_goldbars_buy_tower;
                                         for (int i = wnd_offset_buy_tower.Length - 1; i >= 0; i--)
                                         {
                                             if (i == wnd_offset_buy_tower.Length - 1)
                                             {
-                                                wnd_offset_buy_tower[i] = (tmp_int_goldbars % 10) * 0.1f - 0.005f;
+                                                wnd_offset_buy_tower[i] = (n_cost_digits % 10) * 0.1f - 0.005f;
                                             }
                                             else
                                             {
-                                                wnd_offset_buy_tower[i] = (tmp_int_goldbars % 10) * 0.1f - 0.003f;
+                                                wnd_offset_buy_tower[i] = (n_cost_digits % 10) * 0.1f - 0.003f;
                                             }
-                                            tmp_int_goldbars /= 10;
-                                            if (tmp_int_goldbars == 0)
+                                            n_cost_digits /= 10;
+                                            if (n_cost_digits == 0)
                                             {
                                                 wnd_length_buy_tower = i + 1;
                                                 break;
