@@ -75,15 +75,15 @@ public partial class TouchControl : MonoBehaviour
             {
                 // Whole intervals elapsed while away: 250 s at a 120 s interval gives 2 bars, and
                 // the leftover 10 s is dropped.
-                int n_temp = (int)(f_second / f_duration);
+                int n_earned_bars = (int)(f_second / f_duration);
                 int limit = PlayerPrefs.GetInt(nSlot + "_game_limit_treasury");
                 int golden_bar = PlayerPrefs.GetInt(nSlot + "_game_golden_bar");
 
                 // Caps the grant at the treasury limit. With stock 9, limit 10 and 3 earned, stock
                 // becomes 10. Stock already at or above the limit is left as is.
-                if (n_temp + golden_bar <= limit)
+                if (n_earned_bars + golden_bar <= limit)
                 {
-                    golden_bar += n_temp;
+                    golden_bar += n_earned_bars;
                     PlayerPrefs.SetInt(nSlot + "_game_golden_bar", golden_bar);
                 }
                 else if (golden_bar < limit) PlayerPrefs.SetInt(nSlot + "_game_golden_bar", limit);
@@ -163,12 +163,12 @@ public partial class TouchControl : MonoBehaviour
                     // The live branch below adds one bar per tick and counts it here. Subtracting
                     // that count keeps bars already granted since the last clock check from being
                     // granted again by this clock-based total.
-                    int n_temp = (int)(f_second / f_duration) - n_add_incriment_golden_bars;
-                    if (n_temp > 0)
+                    int n_earned_bars = (int)(f_second / f_duration) - n_add_incriment_golden_bars;
+                    if (n_earned_bars > 0)
                     {
-                        if (n_temp + golden_bar <= limit)
+                        if (n_earned_bars + golden_bar <= limit)
                         {
-                            golden_bar += n_temp;
+                            golden_bar += n_earned_bars;
                             PlayerPrefs.SetInt(nSlot + "_game_golden_bar", golden_bar);
                         }
                         else if (golden_bar < limit)
@@ -227,14 +227,14 @@ public partial class TouchControl : MonoBehaviour
     void GetGoldenBarsAnimation(int location, Vector3 v3_pos)
     {
         flag_get_golden_bars_anim = true;
-        Vector3 _v3ScreenPos = Camera.main.WorldToScreenPoint(v3_pos);
-        array_get_golden_bars_anim[location].v3_screen_position = _v3ScreenPos;
+        Vector3 v3_screen_pos = Camera.main.WorldToScreenPoint(v3_pos);
+        array_get_golden_bars_anim[location].v3_screen_position = v3_screen_pos;
         array_get_golden_bars_anim[location].value_get_golden_bars_anim = 1;
         float font_size = Screen.width * 0.02f;
         array_get_golden_bars_anim[location].font_size = font_size;
         // Screen y grows upward and GUI y downward, so the y value is flipped against
         // Screen.height.
-        array_get_golden_bars_anim[location].rect_golden_bars = new Rect(_v3ScreenPos.x+75, Screen.height - (_v3ScreenPos.y+100), font_size+30, font_size+30);
-        array_get_golden_bars_anim[location].animation = Screen.height - (_v3ScreenPos.y + 175);
+        array_get_golden_bars_anim[location].rect_golden_bars = new Rect(v3_screen_pos.x+75, Screen.height - (v3_screen_pos.y+100), font_size+30, font_size+30);
+        array_get_golden_bars_anim[location].animation = Screen.height - (v3_screen_pos.y + 175);
     }
 }

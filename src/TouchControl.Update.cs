@@ -8,9 +8,9 @@ public partial class TouchControl : MonoBehaviour {
 	void Update()
 	{
 		// Runs AppTestAndRestoreState at most once every 2 seconds.
-		if(f_restore_state_duration <= Time.time){
+		if(f_restore_state_time <= Time.time){
 			AppTestAndRestoreState();
-			f_restore_state_duration = Time.time + 2f;
+			f_restore_state_time = Time.time + 2f;
 		}
 
 		if(!mapMainMenu){
@@ -26,8 +26,8 @@ public partial class TouchControl : MonoBehaviour {
 
 			// The fade and loading textures are sized to the full screen in pixels. Position and
 			// scale are set to zero so that only pixelInset decides where they are drawn.
-			gtFade.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-			gtLoading.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+			gtFade.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+			gtLoading.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 
 			gtFade.transform.position = Vector3.zero;
 			gtFade.transform.localScale = Vector3.zero;
