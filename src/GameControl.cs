@@ -123,25 +123,24 @@ public class GameControl : MonoBehaviour {
 		int iTestPlayerLevelResourceDebug = PlayerPrefs.GetInt(GameControl.gameSlot + "_player_resource_" + GameControl.currentLevel + "_" + GameControl.gameType, -1);
 		int iTestPlayerLevelResultDebug = PlayerPrefs.GetInt(GameControl.gameSlot + "_level_win_" + GameControl.currentLevel + "_1", 0);
 		
-		int test;
+		int NewResultPlayerLevelResult;
 		if(gameControl.playerLife >= 10)
 		{
-			test = 3;
+			NewResultPlayerLevelResult = 3;
 		}
 		else if(gameControl.playerLife >= 6)
 		{
-			test = 2;
+			NewResultPlayerLevelResult = 2;
 		}
 		else if(gameControl.playerLife >= 1)
 		{
-			test = 1;
+			NewResultPlayerLevelResult = 1;
 		}
 		else
 		{
-			test = 0;
+			NewResultPlayerLevelResult = 0;
 		}
 
-		int NewResultPlayerLevelResult = test;
 		GameControl.debug_start_level_resource = iTestPlayerLevelResourceDebug;
 		GameControl.debug_old_level_result = iTestPlayerLevelResultDebug;
 		GameControl.debug_new_level_result = NewResultPlayerLevelResult;
@@ -151,53 +150,53 @@ public class GameControl : MonoBehaviour {
 			gameControl.playerCrystal = 0;
 			if(GameControl.GetOldLevelCrystalVal() == 0)
 			{
-				int crystal_tmp = 0;
+				int n_crystal_reward = 0;
 				if((GameControl.currentLevel >= 1)&&(GameControl.currentLevel < 5))
 				{
-					crystal_tmp = 1;
+					n_crystal_reward = 1;
 				}
 				else if((GameControl.currentLevel >= 5)&&(GameControl.currentLevel < 9))
 				{
-					crystal_tmp = 2;
+					n_crystal_reward = 2;
 				}
 				else if((GameControl.currentLevel >= 9)&&(GameControl.currentLevel < 13))
 				{
-					crystal_tmp = 3;
+					n_crystal_reward = 3;
 				}
 
-				gameControl.playerCrystal = crystal_tmp;
-				GameControl.SetGameCrystalVal(GameControl.GetGameCrystalVal()+crystal_tmp);
-				GameControl.SetGameLimitCrystalVal(GameControl.GetGameLimitCrystalVal()+crystal_tmp);
+				gameControl.playerCrystal = n_crystal_reward;
+				GameControl.SetGameCrystalVal(GameControl.GetGameCrystalVal()+n_crystal_reward);
+				GameControl.SetGameLimitCrystalVal(GameControl.GetGameLimitCrystalVal()+n_crystal_reward);
 				
 				if(!GameControl.social_network.GetFlagAchivmentID(39))
 				{
-					int val = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
+					int n_limit_crystal = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
 
-					GameControl.social_network.SetCounterAchivmentID(39, val);
-					GameControl.social_network.SubmitAchievement(39, val);
-					int val_test = GameControl.social_network.GetCounterAchivmentID(39);
-					if(val_test >= 15)
+					GameControl.social_network.SetCounterAchivmentID(39, n_limit_crystal);
+					GameControl.social_network.SubmitAchievement(39, n_limit_crystal);
+					int n_achievement_counter = GameControl.social_network.GetCounterAchivmentID(39);
+					if(n_achievement_counter >= 15)
 					{
 						GameControl.social_network.SetFlagAchivmentID(39, true);
 					}
 				}
 				if(!GameControl.social_network.GetFlagAchivmentID(40))
 				{
-					int val = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
+					int n_limit_crystal = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
 
-					GameControl.social_network.SetCounterAchivmentID(40, val);
-					GameControl.social_network.SubmitAchievement(40, val);
-					int val_test = GameControl.social_network.GetCounterAchivmentID(40);
-					if(val_test >= 40)
+					GameControl.social_network.SetCounterAchivmentID(40, n_limit_crystal);
+					GameControl.social_network.SubmitAchievement(40, n_limit_crystal);
+					int n_achievement_counter = GameControl.social_network.GetCounterAchivmentID(40);
+					if(n_achievement_counter >= 40)
 					{
 						GameControl.social_network.SetFlagAchivmentID(40, true);
 					}
 				}
 				//Записываем значение, чтобы при рестарте уже не получать кристалл
-				PlayerPrefs.SetInt(GameControl.gameSlot + "_player_crystal_" + GameControl.currentLevel + "_" + GameControl.gameType, crystal_tmp);
+				PlayerPrefs.SetInt(GameControl.gameSlot + "_player_crystal_" + GameControl.currentLevel + "_" + GameControl.gameType, n_crystal_reward);
 			}
-			int test_house_8_current_val = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
-			gameControl.playerResource *= test_house_8_current_val;
+			int n_resource_multiplier = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
+			gameControl.playerResource *= n_resource_multiplier;
 			GameControl.AddGoldenBarsVal(GameControl.ConvertCoinsToGoldenBars(gameControl.playerResource));
 			PlayerPrefs.SetInt(GameControl.gameSlot + "_level_win_" + GameControl.currentLevel + "_" + GameControl.gameType, 1);
 			return 4;
@@ -206,8 +205,8 @@ public class GameControl : MonoBehaviour {
 		{
 			if(PlayerPrefs.GetInt(GameControl.gameSlot + "_level_win_" + GameControl.currentLevel + "_" + GameControl.gameType) == 0)//Only first win
 			{
-				int len_treasury = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_treasury");
-				PlayerPrefs.SetInt(GameControl.gameSlot + "_game_limit_treasury", len_treasury += 100);
+				int n_limit_treasury = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_treasury");
+				PlayerPrefs.SetInt(GameControl.gameSlot + "_game_limit_treasury", n_limit_treasury += 100);
 				if(!GameControl.social_network.GetFlagAchivmentID(36))
 				{
 					if(PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_treasury") >= 1000)
@@ -243,8 +242,8 @@ public class GameControl : MonoBehaviour {
 		{
 			if(iTestPlayerLevelResultDebug >= NewResultPlayerLevelResult)
 			{
-				int test_house_6_current_val = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
-				gameControl.playerResource *= test_house_6_current_val;
+				int n_resource_multiplier = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
+				gameControl.playerResource *= n_resource_multiplier;
 				GameControl.AddGoldenBarsVal(GameControl.ConvertCoinsToGoldenBars(gameControl.playerResource));
 				if((GameControl.currentLevel == 4)||(GameControl.currentLevel == 8))
 				{
@@ -264,8 +263,8 @@ public class GameControl : MonoBehaviour {
 					GameControl.gameLimitTreasury += 50;
 					PlayerPrefs.SetInt(GameControl.gameSlot + "_game_limit_treasury", GameControl.gameLimitTreasury);
 				}
-				int test_house_7_current_val = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
-				gameControl.playerResource *= test_house_7_current_val;
+				int n_resource_multiplier = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
+				gameControl.playerResource *= n_resource_multiplier;
 				GameControl.AddGoldenBarsVal(GameControl.ConvertCoinsToGoldenBars(gameControl.playerResource));
 				gameControl.playerCrystal = 1;
 				if(GameControl.GetOldLevelCrystalVal() == 0)
@@ -275,24 +274,24 @@ public class GameControl : MonoBehaviour {
 					
 					if(!GameControl.social_network.GetFlagAchivmentID(39))
 					{
-						int val = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
+						int n_limit_crystal = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
 
-						GameControl.social_network.SetCounterAchivmentID(39, val);
-						GameControl.social_network.SubmitAchievement(39, val);
-						int val_test = GameControl.social_network.GetCounterAchivmentID(39);
-						if(val_test >= 15)
+						GameControl.social_network.SetCounterAchivmentID(39, n_limit_crystal);
+						GameControl.social_network.SubmitAchievement(39, n_limit_crystal);
+						int n_achievement_counter = GameControl.social_network.GetCounterAchivmentID(39);
+						if(n_achievement_counter >= 15)
 						{
 							GameControl.social_network.SetFlagAchivmentID(39, true);
 						}
 					}
 					if(!GameControl.social_network.GetFlagAchivmentID(40))
 					{
-						int val = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
+						int n_limit_crystal = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_crystal");
 						
-						GameControl.social_network.SetCounterAchivmentID(40, val);
-						GameControl.social_network.SubmitAchievement(40, val);
-						int val_test = GameControl.social_network.GetCounterAchivmentID(40);
-						if(val_test >= 40)
+						GameControl.social_network.SetCounterAchivmentID(40, n_limit_crystal);
+						GameControl.social_network.SubmitAchievement(40, n_limit_crystal);
+						int n_achievement_counter = GameControl.social_network.GetCounterAchivmentID(40);
+						if(n_achievement_counter >= 40)
 						{
 							GameControl.social_network.SetFlagAchivmentID(40, true);
 						}
@@ -347,8 +346,8 @@ public class GameControl : MonoBehaviour {
 						PlayerPrefs.SetInt(GameControl.gameSlot + "_level_open_9", 1);
 					}							
 				}
-				int test_house_6_current_val = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
-				gameControl.playerResource *= test_house_6_current_val;
+				int n_resource_multiplier = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
+				gameControl.playerResource *= n_resource_multiplier;
 				GameControl.AddGoldenBarsVal(GameControl.ConvertCoinsToGoldenBars(gameControl.playerResource));
 				if((GameControl.currentLevel == 4)||(GameControl.currentLevel == 8))
 				{
@@ -378,8 +377,8 @@ public class GameControl : MonoBehaviour {
 						PlayerPrefs.SetInt(GameControl.gameSlot + "_level_open_9", 1);
 					}							
 				}
-				int test_house_6_current_val = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
-				gameControl.playerResource *= test_house_6_current_val;
+				int n_resource_multiplier = (int)PlayerPrefs.GetFloat(GameControl.gameSlot + "_house_7_current_val1");
+				gameControl.playerResource *= n_resource_multiplier;
 				GameControl.AddGoldenBarsVal(GameControl.ConvertCoinsToGoldenBars(gameControl.playerResource));
 				if((GameControl.currentLevel == 4)||(GameControl.currentLevel == 8))
 				{
@@ -522,8 +521,7 @@ public class GameControl : MonoBehaviour {
 	{
 		GameControl.gameSlot = PlayerPrefs.GetInt("game_slot",1);
 		GameControl.currentLevel = PlayerPrefs.GetInt("game_level",1);
-		bool flag = PlayerPrefs.GetInt(GameControl.gameSlot + "_player_big_crystal_" + GameControl.currentLevel,0) == 0 ? false : true;
-		return flag;
+		return PlayerPrefs.GetInt(GameControl.gameSlot + "_player_big_crystal_" + GameControl.currentLevel,0) == 0 ? false : true;
 	}	
 
 	public static int GetCurrentLevelCrystalVal()
@@ -551,8 +549,8 @@ public class GameControl : MonoBehaviour {
 	//Конвертация монет в слитки
 	public static int ConvertCoinsToGoldenBars(int coins)
 	{
-		int numb = PlayerPrefs.GetInt("game_slot",1);
-		int convert_coin =  PlayerPrefs.GetInt(numb + "_game_convert_coin");		
+		int n_game_slot = PlayerPrefs.GetInt("game_slot",1);
+		int convert_coin =  PlayerPrefs.GetInt(n_game_slot + "_game_convert_coin");		
 		if(coins >= convert_coin)
 		{
 			return coins / convert_coin;
@@ -562,8 +560,8 @@ public class GameControl : MonoBehaviour {
 	//Конвертация слитков в монеты
 	public static int ConvertGoldenBarsToCoins(int golden_bars)
 	{
-		int numb = PlayerPrefs.GetInt("game_slot",1);
-		int convert_coin =  PlayerPrefs.GetInt(numb + "_game_convert_coin");		
+		int n_game_slot = PlayerPrefs.GetInt("game_slot",1);
+		int convert_coin =  PlayerPrefs.GetInt(n_game_slot + "_game_convert_coin");		
 		return golden_bars * convert_coin;
 	}
 	//Получаем состояние внутриигровой валюты
@@ -616,14 +614,14 @@ public class GameControl : MonoBehaviour {
 			return false;		
 	}
 	//Пополняем запасы внутриигровой валюты
-	public static bool AddGoldenBarsVal(int cost)
+	public static bool AddGoldenBarsVal(int gold_bar)
 	{
 		GameControl.gameSlot = PlayerPrefs.GetInt("game_slot", 1);
 		GameControl.gameGoldenBar = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_golden_bar");
 		GameControl.gameLimitTreasury = PlayerPrefs.GetInt(GameControl.gameSlot + "_game_limit_treasury");		
-		if((cost + GameControl.gameGoldenBar) <= GameControl.gameLimitTreasury)
+		if((gold_bar + GameControl.gameGoldenBar) <= GameControl.gameLimitTreasury)
 		{
-			GameControl.gameGoldenBar += cost;
+			GameControl.gameGoldenBar += gold_bar;
 			PlayerPrefs.SetInt(GameControl.gameSlot + "_game_golden_bar", GameControl.gameGoldenBar);			
 			return true;
 		}
@@ -1216,7 +1214,7 @@ public class GameControl : MonoBehaviour {
 		float dist_collider = Vector3.Distance(hit.transform.position, hit.point);
 		if(dist_collider < 1.9f)
 		{
-		selectedTower = (hit.transform).gameObject.GetComponent<UnitTower>() as UnitTower;
+		selectedTower = (hit.transform).gameObject.GetComponent<UnitTower>();
 		
 			if(selectedTower.type == _TowerType.Mine)
 			{
@@ -1284,7 +1282,7 @@ public class GameControl : MonoBehaviour {
 			//****************
 			if(!flag_grid && index_collider != -1)
 			{
-				return (array_colliders[index_collider].GetComponent<UnitTower>() as UnitTower).GetProtokolID();
+				return array_colliders[index_collider].GetComponent<UnitTower>().GetProtokolID();
 			}
 			else if(flag_grid && index_collider != -1)
 			{
@@ -1357,7 +1355,7 @@ public class GameControl : MonoBehaviour {
 			//****************
 			if(!flag_grid && index_collider != -1)
 			{
-				return (array_colliders[index_collider].GetComponent<UnitTower>() as UnitTower).GetTowerSteamID();
+				return array_colliders[index_collider].GetComponent<UnitTower>().GetTowerSteamID();
 			}
 			else if(flag_grid && index_collider != -1)
 			{
@@ -1480,9 +1478,9 @@ public class GameControl : MonoBehaviour {
 		gameControl.playerResource -= val[0];
 	}
 
-	public static void SetResourceVal(int cost)
+	public static void SetResourceVal(int resource)
 	{
-		gameControl.playerResource = cost;
+		gameControl.playerResource = resource;
 	}
 
 	public static int GetResourceVal()
@@ -1490,9 +1488,9 @@ public class GameControl : MonoBehaviour {
 		return gameControl.playerResource;
 	}
 
-	public static void AddResourceVal(int cost)
+	public static void AddResourceVal(int resource)
 	{
-		gameControl.playerResource += cost;
+		gameControl.playerResource += resource;
 	}
 
 	public static void SpendCrystal(int crystal_type)
