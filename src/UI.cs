@@ -2474,7 +2474,7 @@ public class UI : MonoBehaviour
 						n_number_picture_font = 0;
 					}
 				}	else	{
-					n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+					n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 				}
 				
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
@@ -2536,7 +2536,7 @@ public class UI : MonoBehaviour
 								n_number_picture_font = 0;
 							}
 						}	else	{
-							n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+							n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 						}
 						
 						GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
@@ -2598,7 +2598,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_convert_cost_val )	{
@@ -2666,7 +2666,7 @@ public class UI : MonoBehaviour
 								n_number_picture_font = 0;
 							}
 						}	else	{
-							n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+							n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 						}
 						
 						GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
@@ -2702,7 +2702,7 @@ public class UI : MonoBehaviour
 								n_number_picture_font = 0;
 							}
 						}	else	{
-							n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+							n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 						}
 						
 						if( flag_min_lighting_cost_val )	{
@@ -2769,7 +2769,7 @@ public class UI : MonoBehaviour
 								n_number_picture_font = 0;
 							}
 						}	else	{
-							n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+							n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 						}
 						
 						GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
@@ -2805,7 +2805,7 @@ public class UI : MonoBehaviour
 								n_number_picture_font = 0;
 							}
 						}	else	{
-							n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+							n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 						}
 						
 						if( flag_min_cannon_cost_val )	{
@@ -2916,7 +2916,7 @@ public class UI : MonoBehaviour
 						n_number_picture_font = 0;
 					}
 				}	else	{
-					n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+					n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 				}
 				
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_black, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
@@ -2967,7 +2967,7 @@ public class UI : MonoBehaviour
 						n_number_picture_font = 0;
 					}
 				}	else	{
-					n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+					n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 				}
 				
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_black, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
@@ -2986,14 +2986,14 @@ public class UI : MonoBehaviour
 		if( n_gold_b_val > 0 && arr_tower_build[1,0] == 1)	{
 			if( n_gold_b_val < 10 )	{
 				rect_box_big.x = ( Screen.width * 0.031f );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}	else	{
 				rect_box_big.x = ( Screen.width * 0.016f );
 				rect_box_big_1.x = ( Screen.width * 0.046f );
 				n_number_picture_font = (float) ( ( n_gold_b_val - (n_gold_b_val % 10) ) / (10) * 0.1f - 0.005);
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big_1, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}
 		}
@@ -3004,14 +3004,14 @@ public class UI : MonoBehaviour
 		if( n_gold_b_val > 0 && arr_tower_build[2,0] == 1)	{
 			if( n_gold_b_val < 10 )	{
 				rect_box_big.x = ( Screen.width * 0.14f );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}	else	{
 				rect_box_big.x = ( Screen.width * 0.125f );
 				rect_box_big_1.x = ( Screen.width * 0.155f );
 				n_number_picture_font = (float) ( ( n_gold_b_val - (n_gold_b_val % 10) ) / (10) * 0.1f - 0.005);
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big_1, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}
 		}
@@ -3022,14 +3022,14 @@ public class UI : MonoBehaviour
 		if( n_gold_b_val > 0 && arr_tower_build[3,0] == 1)	{
 			if( n_gold_b_val < 10 )	{
 				rect_box_big.x = ( Screen.width * 0.244f );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}	else	{
 				rect_box_big.x = ( Screen.width * 0.229f );
 				rect_box_big_1.x = ( Screen.width * 0.259f );
 				n_number_picture_font = (float) ( ( n_gold_b_val - (n_gold_b_val % 10) ) / (10) * 0.1f - 0.005);
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big_1, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}
 		}
@@ -3040,14 +3040,14 @@ public class UI : MonoBehaviour
 		if( n_gold_b_val > 0 && arr_tower_build[4,0] == 1)	{
 			if( n_gold_b_val < 10 )	{
 				rect_box_big.x = ( Screen.width * 0.72f );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}	else	{
 				rect_box_big.x = ( Screen.width * 0.705f );
 				rect_box_big_1.x = ( Screen.width * 0.735f );
 				n_number_picture_font = (float) ( ( n_gold_b_val - (n_gold_b_val % 10) ) / (10) * 0.1f - 0.005);
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big_1, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}
 		}
@@ -3058,14 +3058,14 @@ public class UI : MonoBehaviour
 		if( n_gold_b_val > 0 && arr_tower_build[5,0] == 1)	{
 			if( n_gold_b_val < 10 )	{
 				rect_box_big.x = ( Screen.width * 0.827f );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}	else	{
 				rect_box_big.x = ( Screen.width * 0.812f );
 				rect_box_big_1.x = ( Screen.width * 0.842f );
 				n_number_picture_font = (float) ( ( n_gold_b_val - (n_gold_b_val % 10) ) / (10) * 0.1f - 0.005);
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big_1, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}
 		}
@@ -3076,14 +3076,14 @@ public class UI : MonoBehaviour
 		if( n_gold_b_val > 0 && arr_tower_build[6,0] == 1)	{
 			if( n_gold_b_val < 10 )	{
 				rect_box_big.x = ( Screen.width * 0.931f );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}	else	{
 				rect_box_big.x = ( Screen.width * 0.916f );
 				rect_box_big_1.x = ( Screen.width * 0.946f );
 				n_number_picture_font = (float) ( ( n_gold_b_val - (n_gold_b_val % 10) ) / (10) * 0.1f - 0.005);
 				GUI.DrawTextureWithTexCoords( rect_box_big, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
-				n_number_picture_font = (float) ( n_gold_b_val % 10 * 0.1f - 0.003f );
+				n_number_picture_font = ( n_gold_b_val % 10 * 0.1f - 0.003f );
 				GUI.DrawTextureWithTexCoords( rect_box_big_1, txtr_font_white_stroke, new Rect( n_number_picture_font, 0, 0.1f, 1f ), true );
 			}
 		}
@@ -3132,7 +3132,7 @@ public class UI : MonoBehaviour
 						n_number_picture_font = 0;
 					}
 				}	else	{
-					n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+					n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 				}
 				
 				// Red when below the cheapest build cost.
@@ -3202,7 +3202,7 @@ public class UI : MonoBehaviour
 						n_number_picture_font = 0;
 					}
 				}	else	{
-					n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+					n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 				}
 				
 				// Three or fewer lives always draw in red.
@@ -3235,7 +3235,7 @@ public class UI : MonoBehaviour
 						n_number_picture_font = 0;
 					}
 				}	else	{
-					n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+					n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 				}
 				
 				if( GameControl.GetResourceVal() < 1000 )	{
@@ -3502,7 +3502,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_resource_val )	{
@@ -3544,7 +3544,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_resource_val )	{
@@ -3586,7 +3586,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_resource_val )	{
@@ -3632,7 +3632,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_resource_val )	{
@@ -3674,7 +3674,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_resource_val )	{
@@ -3716,7 +3716,7 @@ public class UI : MonoBehaviour
 							n_number_picture_font = 0;
 						}
 					}	else	{
-						n_number_picture_font = (float) ( f_gold_b % 10 * 0.1f - 0.003f );
+						n_number_picture_font = ( f_gold_b % 10 * 0.1f - 0.003f );
 					}
 					
 					if( flag_min_resource_val )	{
