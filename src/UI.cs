@@ -97,7 +97,7 @@ public class UI : MonoBehaviour
 	/// Next slot OnResource writes into. -1 means every slot was busy on the last scan. OnGUI sets
 	/// it back to a freed index when it finds -1.
 	/// </summary>
-	static	int						length_get_coin_anim = 0;
+	static	int						n_next_coin_anim = 0;
 	/// <summary>
 	/// Lets OnGUI skip the animation loop entirely when no slot is in use. It is recomputed
 	/// whenever a slot is freed.
@@ -841,13 +841,13 @@ public class UI : MonoBehaviour
 		// "eng".
 		TextureNextWaveTouch = ( Texture2D ) Resources.Load( "Language/" + language + "/wave_counter", typeof ( Texture2D ) );
 		
-		int n = PlayerPrefs.GetInt( "game_level", 1 );
+		int n_level = PlayerPrefs.GetInt( "game_level", 1 );
 		
 		// Weapon prices are stored per save slot and per level. A missing key gives 0, and then
 		// the weapon counts as always affordable.
-		ConvertCost = PlayerPrefs.GetInt( GameControl.gameSlot + "_player_super_weapon_treasury_" + n );
-		LightingCost = PlayerPrefs.GetInt( GameControl.gameSlot + "_player_super_weapon_lighting_" + n );
-		CannonCost = PlayerPrefs.GetInt( GameControl.gameSlot + "_player_super_weapon_cannon_" + n );
+		ConvertCost = PlayerPrefs.GetInt( GameControl.gameSlot + "_player_super_weapon_treasury_" + n_level );
+		LightingCost = PlayerPrefs.GetInt( GameControl.gameSlot + "_player_super_weapon_lighting_" + n_level );
+		CannonCost = PlayerPrefs.GetInt( GameControl.gameSlot + "_player_super_weapon_cannon_" + n_level );
 		
 		TextureTishina[ 1 ] = ( Texture2D ) Resources.Load( "Librarium/build_icons/dispell", typeof ( Texture2D ) );
 		TextureZamedlenie[ 1 ] = ( Texture2D ) Resources.Load( "Librarium/build_icons/fear", typeof ( Texture2D ) );
@@ -1068,28 +1068,28 @@ public class UI : MonoBehaviour
 	/// coin number. A bonus type gives a flying bonus icon. val 0 with no bonus does nothing.
 	/// </summary>
 	void	OnResource( int val, Vector3 v3_pos, _BonusType btBonus )	{
-		int font_counter;
-		// font_counter is only the coin icon's left offset from the number, in pixels. It grows
+		int n_coin_offset;
+		// n_coin_offset is the coin icon's left offset from the number, in pixels. It grows
 		// with the digit count of val, and is doubled on the "iPadA" device.
 		if( touch_ctrl.GetNameDevice() == "iPadA" )	{
 			if( val >= 40 || val <= -40 )	{
-				font_counter = 60;
+				n_coin_offset = 60;
 			}	else if( val >= 20 || val <= -20 )	{
-				font_counter = 50;
+				n_coin_offset = 50;
 			}	else if( val >= 10 || val <= -10 )	{
-				font_counter = 40;
+				n_coin_offset = 40;
 			}	else	{
-				font_counter = 20;
+				n_coin_offset = 20;
 			}
 		}	else	{
 			if( val >= 40 || val <= -40 )	{
-				font_counter = 30;
+				n_coin_offset = 30;
 			}	else if( val >= 20 || val <= -20 )	{
-				font_counter = 25;
+				n_coin_offset = 25;
 			}	else if( val >= 10 || val <= -10 )	{
-				font_counter = 20;
+				n_coin_offset = 20;
 			}	else	{
-				font_counter = 10;
+				n_coin_offset = 10;
 			}
 		}
 		
@@ -1108,94 +1108,94 @@ public class UI : MonoBehaviour
 			float f_font_size = Screen.width * 0.015f + f_font_size_koef;
 			// -1 means no free slot was found on the last scan. The else branch below then reuses
 			// slot 0 for bonuses only, and coin numbers are dropped.
-			if( length_get_coin_anim != -1 )	{
+			if( n_next_coin_anim != -1 )	{
 				if(btBonus != _BonusType.Null)	{
-					array_get_coin_anim[length_get_coin_anim].value_get_coin_anim = val;
-					array_get_coin_anim[length_get_coin_anim].bt_bonus = btBonus;
+					array_get_coin_anim[n_next_coin_anim].value_get_coin_anim = val;
+					array_get_coin_anim[n_next_coin_anim].bt_bonus = btBonus;
 					// Bonus icon starts 50 px above the pickup point in GUI coordinates (y
 					// flipped). It rises another 50 px before flying to the bar.
-					array_get_coin_anim[length_get_coin_anim].rect_bonus = new Rect( v3_screen_position.x - 14, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 60, f_font_size + 60 );
-					array_get_coin_anim[length_get_coin_anim].animation = Screen.height - ( v3_screen_position.y + 100 );
-					array_get_coin_anim[length_get_coin_anim].update_time = Time.deltaTime;
+					array_get_coin_anim[n_next_coin_anim].rect_bonus = new Rect( v3_screen_position.x - 14, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 60, f_font_size + 60 );
+					array_get_coin_anim[n_next_coin_anim].animation = Screen.height - ( v3_screen_position.y + 100 );
+					array_get_coin_anim[n_next_coin_anim].update_time = Time.deltaTime;
 					// Same cell and gap formulas as BuildMenuAllTowersFix, so the flying icon ends
 					// over its own slot. The last three slots are offset by the 3.6-gap break in
 					// that row.
-					int f_cell = (int) (Screen.width*0.102);
-					int f_half_cell = (int) (Screen.width/9.36);
+					int n_cell = (int) (Screen.width*0.102);
+					int n_gap = (int) (Screen.width/9.36);
 					//End_Position
 					float f_end_x = 0;
 					float f_end_y = 0;
 					// Integer arithmetic. For a width of 1024, the cell is 104, (1024-1040)/10 =
 					// -1, and /2 gives 0.
-					f_end_x = ( Screen.width - f_cell*10 )/10/2;
+					f_end_x = ( Screen.width - n_cell*10 )/10/2;
 					// Target y is the screen bottom. OnGUI ends the flight once the icon is within
 					// 25.5 px of it.
 					f_end_y = Screen.height;
 					
-					if(array_get_coin_anim[length_get_coin_anim].bt_bonus == _BonusType.Pouch)	{
+					if(array_get_coin_anim[n_next_coin_anim].bt_bonus == _BonusType.Pouch)	{
 					}	else
-					if( array_get_coin_anim[length_get_coin_anim].bt_bonus == _BonusType.Feather )	{
-						f_end_x += f_half_cell;
+					if( array_get_coin_anim[n_next_coin_anim].bt_bonus == _BonusType.Feather )	{
+						f_end_x += n_gap;
 					}	else
-					if( array_get_coin_anim[length_get_coin_anim].bt_bonus == _BonusType.Crystal )	{
-						f_end_x += f_half_cell*2;
+					if( array_get_coin_anim[n_next_coin_anim].bt_bonus == _BonusType.Crystal )	{
+						f_end_x += n_gap*2;
 					}	else
-					if( array_get_coin_anim[length_get_coin_anim].bt_bonus == _BonusType.Gear )	{
-						f_end_x += f_half_cell*3 + f_half_cell*3.6f;
+					if( array_get_coin_anim[n_next_coin_anim].bt_bonus == _BonusType.Gear )	{
+						f_end_x += n_gap*3 + n_gap*3.6f;
 					}	else
-					if( array_get_coin_anim[length_get_coin_anim].bt_bonus == _BonusType.Barrel )	{
-						f_end_x += f_half_cell*4 + f_half_cell*3.6f;
+					if( array_get_coin_anim[n_next_coin_anim].bt_bonus == _BonusType.Barrel )	{
+						f_end_x += n_gap*4 + n_gap*3.6f;
 					}	else
-					if( array_get_coin_anim[length_get_coin_anim].bt_bonus == _BonusType.Spring )	{
-						f_end_x += f_half_cell*5 + f_half_cell*3.6f;
+					if( array_get_coin_anim[n_next_coin_anim].bt_bonus == _BonusType.Spring )	{
+						f_end_x += n_gap*5 + n_gap*3.6f;
 					}
 					
-					array_get_coin_anim[length_get_coin_anim].bonus_v2_end_animation = new Vector2(f_end_x, f_end_y);
+					array_get_coin_anim[n_next_coin_anim].bonus_v2_end_animation = new Vector2(f_end_x, f_end_y);
 				}	else	{
-					array_get_coin_anim[length_get_coin_anim].v3_screen_position = v3_screen_position;
-					array_get_coin_anim[length_get_coin_anim].value_get_coin_anim = val;
-					array_get_coin_anim[length_get_coin_anim].font_size = f_font_size;
+					array_get_coin_anim[n_next_coin_anim].v3_screen_position = v3_screen_position;
+					array_get_coin_anim[n_next_coin_anim].value_get_coin_anim = val;
+					array_get_coin_anim[n_next_coin_anim].font_size = f_font_size;
 					// Two-digit values draw tens and units in separate rects. A single digit draws
 					// only units. Both use the 10-digit font strip, and the small subtracted
 					// constants nudge the UV off the cell edge.
 					if( val >= 10 || val <= -10 )	{
-						array_get_coin_anim[length_get_coin_anim].rect_coin = new Rect( v3_screen_position.x - font_counter, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 2.5f, f_font_size + 2.5f );
+						array_get_coin_anim[n_next_coin_anim].rect_coin = new Rect( v3_screen_position.x - n_coin_offset, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 2.5f, f_font_size + 2.5f );
 						
 						if( touch_ctrl.GetNameDevice() == "iPadA" )	{
-							array_get_coin_anim[length_get_coin_anim].rect_num2 = new Rect( v3_screen_position.x + 31 + f_font_size_koef, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
+							array_get_coin_anim[n_next_coin_anim].rect_num2 = new Rect( v3_screen_position.x + 31 + f_font_size_koef, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
 							// Units digit UV. For val 47, 7 × 0.1 - 0.003 = 0.697.
-							array_get_coin_anim[length_get_coin_anim].f_text_num2 = ( (val % 10) * 0.1f - 0.003f );
+							array_get_coin_anim[n_next_coin_anim].f_text_num2 = ( (val % 10) * 0.1f - 0.003f );
 						}	else	{
-							array_get_coin_anim[length_get_coin_anim].rect_num2 = new Rect( v3_screen_position.x + 15.5f + f_font_size_koef, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
-							array_get_coin_anim[length_get_coin_anim].f_text_num2 = ( (val % 10) * 0.1f - 0.003f );
+							array_get_coin_anim[n_next_coin_anim].rect_num2 = new Rect( v3_screen_position.x + 15.5f + f_font_size_koef, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
+							array_get_coin_anim[n_next_coin_anim].f_text_num2 = ( (val % 10) * 0.1f - 0.003f );
 						}
 						
 						
-						array_get_coin_anim[length_get_coin_anim].rect_num1 = new Rect( v3_screen_position.x, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
+						array_get_coin_anim[n_next_coin_anim].rect_num1 = new Rect( v3_screen_position.x, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
 						// Tens digit UV. For val 47, (47-7)/10 = 4 and 4 × 0.1 - 0.005 = 0.395.
 						// Only values below 100 show correctly here.
-						array_get_coin_anim[length_get_coin_anim].f_text_num1 = ((val - (val % 10))/10) * 0.1f - 0.005f;
+						array_get_coin_anim[n_next_coin_anim].f_text_num1 = ((val - (val % 10))/10) * 0.1f - 0.005f;
 					}	else	{
-						array_get_coin_anim[length_get_coin_anim].rect_coin = new Rect( v3_screen_position.x - font_counter, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 2.5f, f_font_size + 2.5f );
-						array_get_coin_anim[length_get_coin_anim].rect_num2 = new Rect( v3_screen_position.x + 10.5f + f_font_size_koef, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
-						array_get_coin_anim[length_get_coin_anim].f_text_num2 = ( (val % 10) * 0.1f - 0.003f );
+						array_get_coin_anim[n_next_coin_anim].rect_coin = new Rect( v3_screen_position.x - n_coin_offset, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 2.5f, f_font_size + 2.5f );
+						array_get_coin_anim[n_next_coin_anim].rect_num2 = new Rect( v3_screen_position.x + 10.5f + f_font_size_koef, Screen.height - ( v3_screen_position.y + 50 ), f_font_size, f_font_size * 1.3f );
+						array_get_coin_anim[n_next_coin_anim].f_text_num2 = ( (val % 10) * 0.1f - 0.003f );
 					}
 					// Coin number rises 25 px before it is freed.
-					array_get_coin_anim[length_get_coin_anim].animation = Screen.height - ( v3_screen_position.y + 75 );
-					array_get_coin_anim[length_get_coin_anim].update_time = Time.deltaTime;
+					array_get_coin_anim[n_next_coin_anim].animation = Screen.height - ( v3_screen_position.y + 75 );
+					array_get_coin_anim[n_next_coin_anim].update_time = Time.deltaTime;
 				}
-				length_get_coin_anim ++;
+				n_next_coin_anim ++;
 				
 				// After advancing, rescan from 0 when the end is reached or the next slot is still
 				// busy. If every slot is busy, the index becomes -1.
-				if( array_get_coin_anim.Length == length_get_coin_anim || array_get_coin_anim[length_get_coin_anim].value_get_coin_anim != -1) {
+				if( array_get_coin_anim.Length == n_next_coin_anim || array_get_coin_anim[n_next_coin_anim].value_get_coin_anim != -1) {
 					for( int i = 0; i < array_get_coin_anim.Length; i ++ )	{
 						if( array_get_coin_anim[i].value_get_coin_anim == -1 )	{
-							length_get_coin_anim = i;
+							n_next_coin_anim = i;
 							break;
 						}	else
 						if( i == array_get_coin_anim.Length - 1 )	{
-							length_get_coin_anim = -1;
+							n_next_coin_anim = -1;
 						}
 					}
 				}
@@ -1206,30 +1206,30 @@ public class UI : MonoBehaviour
 					array_get_coin_anim[0].rect_bonus = new Rect( v3_screen_position.x - 14, Screen.height - ( v3_screen_position.y + 50 ), f_font_size + 60, f_font_size + 60 );
 					array_get_coin_anim[0].animation = Screen.height - ( v3_screen_position.y + 100 );
 					array_get_coin_anim[0].update_time = Time.deltaTime;
-					int f_cell = (int) (Screen.width*0.102);
-					int f_half_cell = (int) (Screen.width/9.36);
+					int n_cell = (int) (Screen.width*0.102);
+					int n_gap = (int) (Screen.width/9.36);
 					//End_Position
 					float f_end_x = 0;
 					float f_end_y = 0;
-					f_end_x = ( Screen.width - f_cell*10 )/10/2;
+					f_end_x = ( Screen.width - n_cell*10 )/10/2;
 					f_end_y = Screen.height;
 					
 					if(array_get_coin_anim[0].bt_bonus == _BonusType.Pouch)	{
 					}	else
 					if( array_get_coin_anim[0].bt_bonus == _BonusType.Feather )	{
-						f_end_x += f_half_cell;
+						f_end_x += n_gap;
 					}	else
 					if( array_get_coin_anim[0].bt_bonus == _BonusType.Crystal )	{
-						f_end_x += f_half_cell*2;
+						f_end_x += n_gap*2;
 					}	else
 					if( array_get_coin_anim[0].bt_bonus == _BonusType.Gear )	{
-						f_end_x += f_half_cell*3 + f_half_cell*3.6f;
+						f_end_x += n_gap*3 + n_gap*3.6f;
 					}	else
 					if( array_get_coin_anim[0].bt_bonus == _BonusType.Barrel )	{
-						f_end_x += f_half_cell*4 + f_half_cell*3.6f;
+						f_end_x += n_gap*4 + n_gap*3.6f;
 					}	else
 					if( array_get_coin_anim[0].bt_bonus == _BonusType.Spring )	{
-						f_end_x += f_half_cell*5 + f_half_cell*3.6f;
+						f_end_x += n_gap*5 + n_gap*3.6f;
 					}
 					array_get_coin_anim[0].bonus_v2_end_animation = new Vector2(f_end_x, f_end_y);
 				}
@@ -2343,8 +2343,8 @@ public class UI : MonoBehaviour
 								}	
 							}
 							// Releases the pool if it was full, so the next OnResource has a slot.
-							if(length_get_coin_anim == -1)	{
-								length_get_coin_anim = i;
+							if(n_next_coin_anim == -1)	{
+								n_next_coin_anim = i;
 							}
 						}
 					}	else	{
@@ -2392,8 +2392,8 @@ public class UI : MonoBehaviour
 								break;
 							}	
 						}
-						if(length_get_coin_anim == -1)	{
-							length_get_coin_anim = i;
+						if(n_next_coin_anim == -1)	{
+							n_next_coin_anim = i;
 						}
 					}
 				}
@@ -3320,7 +3320,6 @@ public class UI : MonoBehaviour
 	/// </summary>
 	void	BuildMenuAllTowersFix()	{
 		int	size=(int) ( Screen.width * 0.102 );
-		int b=size;
 		int gap=( int ) ( Screen.width / 9.36 );
 		
 		float	t=Screen.height - ( int ) ( Screen.width * 0.051 );
@@ -3465,7 +3464,7 @@ public class UI : MonoBehaviour
 			}
 		}
 		
-		Rect	rect_back_medalion = new Rect( l, TowerY[0] + f_hide_gui_to_bottom, size, b );
+		Rect	rect_back_medalion = new Rect( l, TowerY[0] + f_hide_gui_to_bottom, size, size );
 		Rect	rect_back_cost = new Rect( l, t + f_hide_gui_to_bottom + ( Screen.height * 0.039f ), ( Screen.width * 0.013f ), ( Screen.width * 0.0172f ) );
 		Rect	rect_medalion = new Rect( l, t + f_hide_gui_to_bottom + ( Screen.height * 0.03f ), ( Screen.width * 0.105f ), ( Screen.width * 0.029f ) );
 		Rect	rect_medalion_1 = new Rect( l, t + f_hide_gui_to_bottom + ( Screen.height * 0.03f ), ( Screen.width * 0.031f ), ( Screen.width * 0.031f ) );
@@ -3474,7 +3473,7 @@ public class UI : MonoBehaviour
 		// Locked slot: lock icon plus medallion. Unlocked: the tower icon, then either the bonus
 		// medallion when a charge is held, or the coin price.
 		if( arr_tower_build[1,0] == 0 )	{
-			GUI.DrawTexture( new Rect( l, TowerY[0] + f_hide_gui_to_bottom, size, b ), texr_locked_icon );
+			GUI.DrawTexture( new Rect( l, TowerY[0] + f_hide_gui_to_bottom, size, size ), texr_locked_icon );
 			GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_medalion_icon );
 		}	else	{
 			GUI.DrawTexture( rect_back_medalion, t_img_btn[0] );
@@ -3517,10 +3516,10 @@ public class UI : MonoBehaviour
 		l=l+gap;
 		
 		if( arr_tower_build[2,0] == 0 )	{
-			GUI.DrawTexture( new Rect( l, TowerY[1] + f_hide_gui_to_bottom, size, b ), texr_locked_icon );
+			GUI.DrawTexture( new Rect( l, TowerY[1] + f_hide_gui_to_bottom, size, size ), texr_locked_icon );
 			GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_medalion_icon );
 		}	else	{
-			GUI.DrawTexture( new Rect( l, TowerY[1] + f_hide_gui_to_bottom, size, b ), t_img_btn[1] );
+			GUI.DrawTexture( new Rect( l, TowerY[1] + f_hide_gui_to_bottom, size, size ), t_img_btn[1] );
 			if( GameControl.GetNumberFeather() > 0 )	{
 				GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_medalion_icon );
 			}	else	{
@@ -3559,10 +3558,10 @@ public class UI : MonoBehaviour
 		l=l+gap;
 		
 		if( arr_tower_build[3,0] == 0 )	{
-			GUI.DrawTexture( new Rect( l, TowerY[2] + f_hide_gui_to_bottom, size, b ), texr_locked_icon );
+			GUI.DrawTexture( new Rect( l, TowerY[2] + f_hide_gui_to_bottom, size, size ), texr_locked_icon );
 			GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_medalion_icon );
 		}	else	{
-			GUI.DrawTexture( new Rect( l, TowerY[2] + f_hide_gui_to_bottom, size, b ), t_img_btn[2] );
+			GUI.DrawTexture( new Rect( l, TowerY[2] + f_hide_gui_to_bottom, size, size ), t_img_btn[2] );
 			if( GameControl.GetNumberCrystal() > 0 )	{
 				GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_medalion_icon );
 			}	else	{
@@ -3605,10 +3604,10 @@ public class UI : MonoBehaviour
 		l=l+gap;
 
 		if( arr_tower_build[4,0] == 0 )	{
-			GUI.DrawTexture( new Rect( l, TowerY[3] + f_hide_gui_to_bottom, size, b ), texr_locked_icon );
+			GUI.DrawTexture( new Rect( l, TowerY[3] + f_hide_gui_to_bottom, size, size ), texr_locked_icon );
 			GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_gear_icon );
 		}	else	{
-			GUI.DrawTexture( new Rect( l, TowerY[3] + f_hide_gui_to_bottom, size, b ), t_img_btn[3] );
+			GUI.DrawTexture( new Rect( l, TowerY[3] + f_hide_gui_to_bottom, size, size ), t_img_btn[3] );
 			if( GameControl.GetNumberGear() > 0 )	{
 				GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_gear_icon );
 			}	else	{
@@ -3647,10 +3646,10 @@ public class UI : MonoBehaviour
 		l=l+gap;
 
 		if( arr_tower_build[5,0] == 0 )	{
-			GUI.DrawTexture( new Rect( l, TowerY[4] + f_hide_gui_to_bottom, size, b ), texr_locked_icon );
+			GUI.DrawTexture( new Rect( l, TowerY[4] + f_hide_gui_to_bottom, size, size ), texr_locked_icon );
 			GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_gear_icon );
 		}	else	{
-			GUI.DrawTexture( new Rect( l, TowerY[4] + f_hide_gui_to_bottom, size, b ), t_img_btn[4] );
+			GUI.DrawTexture( new Rect( l, TowerY[4] + f_hide_gui_to_bottom, size, size ), t_img_btn[4] );
 			if( GameControl.GetNumberBarrel() > 0 )	{
 				GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_gear_icon );
 			}	else	{
@@ -3689,10 +3688,10 @@ public class UI : MonoBehaviour
 		l=l+gap;
 		
 		if( arr_tower_build[6,0] == 0 )	{
-			GUI.DrawTexture( new Rect( l, TowerY[5] + f_hide_gui_to_bottom, size, b ), texr_locked_icon );
+			GUI.DrawTexture( new Rect( l, TowerY[5] + f_hide_gui_to_bottom, size, size ), texr_locked_icon );
 			GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_gear_icon );
 		}	else	{
-			GUI.DrawTexture( new Rect( l, TowerY[5] + f_hide_gui_to_bottom, size, b ), t_img_btn[5] );
+			GUI.DrawTexture( new Rect( l, TowerY[5] + f_hide_gui_to_bottom, size, size ), t_img_btn[5] );
 			if( GameControl.GetNumberSpring() > 0 )	{
 				GUI.DrawTexture( new Rect( l, t + f_hide_gui_to_bottom, size, size * 0.5f ), txtr_gear_icon );
 			}	else	{
