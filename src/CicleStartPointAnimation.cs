@@ -42,25 +42,25 @@ public class CicleStartPointAnimation : MonoBehaviour
         {
             // Builds resource paths Timer/Timer_0001 to Timer/Timer_00NN; index i is one-based, so
             // slot i-1 holds frame i.
-            string text = (i >= 10) ? ("Timer/Timer_00" + i) : ("Timer/Timer_000" + i);
-            this.textureTimer[i - 1] = (Texture2D)Resources.Load(text, typeof(Texture2D));
+            string str_path = (i >= 10) ? ("Timer/Timer_00" + i) : ("Timer/Timer_000" + i);
+            this.textureTimer[i - 1] = (Texture2D)Resources.Load(str_path, typeof(Texture2D));
         }
     }
 
     private void OnGUI()
     {
-        if ((double)this.percent > 0.5 && (double)this.percent < 98.0)
+        if (this.percent > 0.5 && this.percent < 98.0)
         {
             this.timer_enabled = true;
-            int num = 100 / this.n_size;
+            int n_percent_per_frame = 100 / this.n_size;
             // With n_size 25 each frame covers 100/25 = 4 percent, so 37 percent gives frame 9.
             // The integer division means sizes that do not divide 100 leave uneven steps.
-            int num2 = (int)(this.percent / (float)num);
-            if (num2 != this.index)
+            int n_frame = (int)(this.percent / n_percent_per_frame);
+            if (n_frame != this.index)
             {
-                if (num2 >= 1 && num2 <= this.n_size)
+                if (n_frame >= 1 && n_frame <= this.n_size)
                 {
-                    this.index = num2;
+                    this.index = n_frame;
                 }
                 else
                 {
@@ -68,7 +68,7 @@ public class CicleStartPointAnimation : MonoBehaviour
                 }
             }
         }
-        else if ((double)this.percent >= 98.0 && (double)this.percent <= 99.0)
+        else if (this.percent >= 98.0 && this.percent <= 99.0)
         {
             this.timer_enabled = true;
             // Pins the last frame at 25 regardless of n_size, so n_size must stay at least 25 or

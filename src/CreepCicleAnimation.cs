@@ -137,10 +137,10 @@ public class CreepCicleAnimation : MonoBehaviour
         // Pins this quad's own rotation every frame so only the parent's facing chooses the sheet.
         this.ThisT.rotation = Quaternion.Euler(new Vector3(0f, 0f, 180f));
         this.time += Time.deltaTime;
-        this.sub_index = (int)((!this.flagTroll) ? ((float)((int)(this.time * this.framesPerSecond))) : ((float)((int)(this.time * this.framesPerSecondTroll))));
+        this.sub_index = (!this.flagTroll) ? (int)(this.time * this.framesPerSecond) : (int)(this.time * this.framesPerSecondTroll);
         // Wraps the frame counter into the tile grid; with 4x4 tiles this gives 0 to 15.
-        this.sub_index = (int)((float)this.sub_index % (this.uvAnimationTileX * this.uvAnimationTileY));
-        if (this.flag_dead && (double)this.unit_creep.HPAttribute.HP <= 0.0 && !this.TestAnimation)
+        this.sub_index = (int)(this.sub_index % (this.uvAnimationTileX * this.uvAnimationTileY));
+        if (this.flag_dead && this.unit_creep.HPAttribute.HP <= 0f && !this.TestAnimation)
         {
             // Once dead with no HP, the animation only moves forward; a wrap back to an earlier
             // tile stops the update, so the death sheet plays once and holds.
@@ -149,7 +149,7 @@ public class CreepCicleAnimation : MonoBehaviour
                 return;
             }
         }
-        if (this.flag_dead && (double)this.unit_creep.HPAttribute.HP <= 0.0 && !this.TestAnimation && this.sub_index <= this.sub_index_prev)
+        if (this.flag_dead && this.unit_creep.HPAttribute.HP <= 0f && !this.TestAnimation && this.sub_index <= this.sub_index_prev)
         {
             return;
         }
@@ -157,7 +157,7 @@ public class CreepCicleAnimation : MonoBehaviour
         {
             // A fresh cast starts its sheet from tile 0, because magic_time is zero only before
             // the first cast frame.
-            if ((double)this.magic_time == 0.0)
+            if (this.magic_time == 0f)
             {
                 this.sub_index = 0;
                 this.time = 0f;
@@ -167,14 +167,14 @@ public class CreepCicleAnimation : MonoBehaviour
             {
                 // Cast length is one full sheet, for example 16 tiles at 10 fps gives 1.6 seconds.
                 // Trolls loop the cast sheet; others clear fl_Cast_Animation when it ends.
-                if ((double)this.magic_time > this.uvAnimationTileX * this.uvAnimationTileY / this.framesPerSecondTroll)
+                if (this.magic_time > this.uvAnimationTileX * this.uvAnimationTileY / this.framesPerSecondTroll)
                 {
                     this.sub_index = 0;
                     this.time = 0f;
                     this.magic_time = 0f;
                 }
             }
-            else if ((double)this.magic_time > this.uvAnimationTileX * this.uvAnimationTileY / this.framesPerSecond)
+            else if (this.magic_time > this.uvAnimationTileX * this.uvAnimationTileY / this.framesPerSecond)
             {
                 this.unit_creep.fl_Cast_Animation = false;
                 this.magic_time = 0f;
@@ -396,12 +396,12 @@ public class CreepCicleAnimation : MonoBehaviour
             this.index = 0;
             this.sub_index = 0;
         }
-        float x = (int)((float)this.sub_index % this.uvAnimationTileX);
-        float y = (int)((float)this.sub_index / this.uvAnimationTileX);
+        float x = (int)(this.sub_index % this.uvAnimationTileX);
+        float y = (int)(this.sub_index / this.uvAnimationTileX);
         // Tile rows count from the top, while texture offsets count from the bottom; row 0 in a
         // 4x4 sheet gets offset y = 1 - 0.25 = 0.75.
-        Vector2 value = new Vector2(x * this.size.x, 1f - this.size.y - y * this.size.y);
-        base.renderer.material.SetTextureOffset("_MainTex", value);
+        Vector2 v2_offset = new Vector2(x * this.size.x, 1f - this.size.y - y * this.size.y);
+        base.renderer.material.SetTextureOffset("_MainTex", v2_offset);
         base.renderer.material.SetTextureScale("_MainTex", this.size);
         // Stored for the one-way check on death frames in the next update.
         this.sub_index_prev = this.sub_index;
