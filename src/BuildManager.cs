@@ -89,9 +89,9 @@ public class BuildManager : MonoBehaviour {
 	}
 	
 	static UnitTower CreateTower(UnitTower prefab, Vector3 pos, Quaternion rot){
-		GameObject obj = (GameObject)Instantiate(prefab.gameObject, pos, rot);
-		obj.SetActive(true);
-		return obj.GetComponent<UnitTower>();
+		GameObject go_tower = (GameObject)Instantiate(prefab.gameObject, pos, rot);
+		go_tower.SetActive(true);
+		return go_tower.GetComponent<UnitTower>();
 	}
 	
 	//точка под пальцем: платформа или земля (y = 0)

@@ -64,10 +64,10 @@ public class SpawnManager : MonoBehaviour {
 		for(int i = 0; i < sub.count; i++){
 			if(i > 0) yield return new WaitForSeconds(sub.interval);
 			if(GameControl.gameState == _GameState.Ended) yield break;
-			GameObject obj = (GameObject)Instantiate(sub.unit, sub.path.waypoints[0].position, Quaternion.identity);
-			obj.SetActive(true);
+			GameObject go_creep = (GameObject)Instantiate(sub.unit, sub.path.waypoints[0].position, Quaternion.identity);
+			go_creep.SetActive(true);
 			waves[n_wave].activeUnitCount++;
-			obj.GetComponent<UnitCreep>().Init(sub.path, n_wave, sub.overrideHP, sub.overrideMoveSpd);
+			go_creep.GetComponent<UnitCreep>().Init(sub.path, n_wave, sub.overrideHP, sub.overrideMoveSpd);
 		}
 		sub.spawned = true;
 		foreach(SubWave s in waves[n_wave].subWaves) if(!s.spawned) yield break;
