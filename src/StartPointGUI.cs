@@ -163,17 +163,16 @@ public class StartPointGUI : MonoBehaviour
 			// hit.point stays the zero vector when nothing is hit.
 			Physics.Raycast(ray, out hit, Mathf.Infinity);
 			
-			Vector3 hitVector3 = new Vector3(0f, 0f, 0f);
-			hitVector3 = hit.point;
+			Vector3 hitVector3 = hit.point;
 			hitVector3.y = 0;
-			Vector3 tmp_transform_position = transform.position;
-			tmp_transform_position.y = 0;
+			Vector3 v3_position = transform.position;
+			v3_position.y = 0;
 			
-			float angle = Vector3.Angle(tmp_transform_position, hitVector3);
+			float angle = Vector3.Angle(v3_position, hitVector3);
 
 			// Angle in degrees, negated for GUI rotation and offset by 90. A hit straight along +x
 			// gives 90; a hit along +z gives 0.
-			angle = (float)(Mathf.Atan2(hitVector3.z - tmp_transform_position.z, hitVector3.x - tmp_transform_position.x) * -180 / 3.14159265) + 90;
+			angle = (float)(Mathf.Atan2(hitVector3.z - v3_position.z, hitVector3.x - v3_position.x) * -180 / 3.14159265) + 90;
 			//~Поворот в сторону врата
 
 			Rect rect_tex_ind;
@@ -202,16 +201,16 @@ public class StartPointGUI : MonoBehaviour
 			
 			// GUI.matrix is restored after each draw, so only the cursor rotates and the circle
 			// only scales.
-			Matrix4x4 temp = GUI.matrix;
+			Matrix4x4 matrix_gui = GUI.matrix;
 			GUIUtility.RotateAroundPivot(angle, pivot_point);
 			GUIUtility.ScaleAroundPivot(new UnityEngine.Vector2(indicator_scale_factor, indicator_scale_factor), pivot_point);
 			GUI.DrawTexture(rect_tex_ind, textureCursor);
-			GUI.matrix = temp;
+			GUI.matrix = matrix_gui;
 			
-			temp = GUI.matrix;
+			matrix_gui = GUI.matrix;
 			GUIUtility.ScaleAroundPivot(new UnityEngine.Vector2(indicator_scale_factor, indicator_scale_factor), pivot_point);
 			GUI.DrawTexture(rect_tex_cicle, textureImg);
-			GUI.matrix = temp;
+			GUI.matrix = matrix_gui;
 			
 			Vector3 curr_v3;
 			curr_v3.x = hitVector3.x;

@@ -25,9 +25,6 @@ public class WaveStartPoint : MonoBehaviour
 	/// </summary>
 	public void  VisibleActualStartPoint(bool flag_enable_timer)
 	{
-		PathTD[] var_next_path = new PathTD[10];
-		var_next_path = SpawnManager.GetNextPath();
-		
 		for( int i = 0; i < StartWavePoint.Length; i++ )
 		{
 			for( int j = 0; j < StartWavePoint[i].path.Length; j++ )
