@@ -1240,8 +1240,8 @@ public class GameControl : MonoBehaviour {
 		bool flag_grid = false;
 		float dist_collider = 0f;
 		Collider[] array_colliders = Physics.OverlapSphere(BuildManager.pos_build_tower, 50f+50.1f);
-		Vector3 v3_temp_1 = new Vector3(0,0,0);
-		Vector3 v3_temp_2 = new Vector3(0,0,0);
+		Vector3 v3_hit_point = new Vector3(0,0,0);
+		Vector3 v3_collider_pos = new Vector3(0,0,0);
 		if(array_colliders.Length > 0)
 		{
 			//повторяю массив и получаю по дистанции нужный объект.
@@ -1250,11 +1250,11 @@ public class GameControl : MonoBehaviour {
 			{
 				if((array_colliders[i].gameObject.tag == "Tower")&&(array_colliders[i].GetComponent<UnitTower>().IsBuilt()))
 				{					
-					v3_temp_1 = hit.point;
-					v3_temp_2 = array_colliders[i].gameObject.transform.position;
-					v3_temp_1.y = 0;
-					v3_temp_2.y = 0;
-					dist_collider = Vector3.Distance(v3_temp_1, v3_temp_2);					
+					v3_hit_point = hit.point;
+					v3_collider_pos = array_colliders[i].gameObject.transform.position;
+					v3_hit_point.y = 0;
+					v3_collider_pos.y = 0;
+					dist_collider = Vector3.Distance(v3_hit_point, v3_collider_pos);					
 					if(dist_collider <= distance)
 					{
 						distance = dist_collider;			
@@ -1265,11 +1265,11 @@ public class GameControl : MonoBehaviour {
 				if(array_colliders[i].gameObject.tag == "Grid") //если коллайдер относится к тегу Grid, то расчитываем дистанцию
 				{
 
-					v3_temp_1 = hit.point;
-					v3_temp_2 = array_colliders[i].gameObject.transform.position;
-					v3_temp_1.y = 0;
-					v3_temp_2.y = 0;					
-					dist_collider = Vector3.Distance(v3_temp_1, v3_temp_2);
+					v3_hit_point = hit.point;
+					v3_collider_pos = array_colliders[i].gameObject.transform.position;
+					v3_hit_point.y = 0;
+					v3_collider_pos.y = 0;					
+					dist_collider = Vector3.Distance(v3_hit_point, v3_collider_pos);
 					if(dist_collider < distance && dist_collider != 0)
 					{
 						distance = dist_collider;			
@@ -1313,8 +1313,8 @@ public class GameControl : MonoBehaviour {
 		bool flag_grid = false;
 		float dist_collider = 0f;
 		Collider[] array_colliders = Physics.OverlapSphere(BuildManager.pos_build_tower, 50f+50.1f);
-		Vector3 v3_temp_1 = new Vector3(0,0,0);
-		Vector3 v3_temp_2 = new Vector3(0,0,0);
+		Vector3 v3_hit_point = new Vector3(0,0,0);
+		Vector3 v3_collider_pos = new Vector3(0,0,0);
 		if(array_colliders.Length > 0)
 		{
 			//повторяю массив и получаю по дистанции нужный объект.
@@ -1323,11 +1323,11 @@ public class GameControl : MonoBehaviour {
 			{
 				if((array_colliders[i].gameObject.tag == "Tower")&&(array_colliders[i].GetComponent<UnitTower>().IsBuilt()))
 				{					
-					v3_temp_1 = hit.point;
-					v3_temp_2 = array_colliders[i].gameObject.transform.position;
-					v3_temp_1.y = 0;
-					v3_temp_2.y = 0;
-					dist_collider = Vector3.Distance(v3_temp_1, v3_temp_2);					
+					v3_hit_point = hit.point;
+					v3_collider_pos = array_colliders[i].gameObject.transform.position;
+					v3_hit_point.y = 0;
+					v3_collider_pos.y = 0;
+					dist_collider = Vector3.Distance(v3_hit_point, v3_collider_pos);					
 					if(dist_collider <= distance)
 					{
 						distance = dist_collider;			
@@ -1338,11 +1338,11 @@ public class GameControl : MonoBehaviour {
 				if(array_colliders[i].gameObject.tag == "Grid") //если коллайдер относится к тегу Grid, то расчитываем дистанцию
 				{
 
-					v3_temp_1 = hit.point;
-					v3_temp_2 = array_colliders[i].gameObject.transform.position;
-					v3_temp_1.y = 0;
-					v3_temp_2.y = 0;					
-					dist_collider = Vector3.Distance(v3_temp_1, v3_temp_2);
+					v3_hit_point = hit.point;
+					v3_collider_pos = array_colliders[i].gameObject.transform.position;
+					v3_hit_point.y = 0;
+					v3_collider_pos.y = 0;					
+					dist_collider = Vector3.Distance(v3_hit_point, v3_collider_pos);
 					if(dist_collider < distance && dist_collider != 0)
 					{
 						distance = dist_collider;			
