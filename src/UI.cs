@@ -3362,17 +3362,17 @@ public class UI : MonoBehaviour
 				
 				// Next main-path and branch ids for the selected tower, from the upgrade table. 0
 				// means none, or that target is not unlocked.
-				int figure_1_id_1 = arr_tower_build[ n_protocol, 1 ];
-				int figure_1_id_2 = arr_tower_build[ n_protocol, 2 ];
+				int n_next_id_main = arr_tower_build[ n_protocol, 1 ];
+				int n_next_id_branch = arr_tower_build[ n_protocol, 2 ];
 				
-				if( figure_1_id_1 == 7 || figure_1_id_1 == 13 || figure_1_id_1 == 21 || figure_1_id_1 == 33 ||
-					figure_1_id_1 == 23 || figure_1_id_1 == 35 )	{
+				if( n_next_id_main == 7 || n_next_id_main == 13 || n_next_id_main == 21 || n_next_id_main == 33 ||
+					n_next_id_main == 23 || n_next_id_main == 35 )	{
 					VisibleTower[0] = true;
 					
-					if( figure_1_id_1 == 21 || figure_1_id_1 == 33 )	{
+					if( n_next_id_main == 21 || n_next_id_main == 33 )	{
 						t_img_btn[0] = TextureZamedlenie[1];
 					}	else
-					if( figure_1_id_1 == 23 || figure_1_id_1 == 35 )	{
+					if( n_next_id_main == 23 || n_next_id_main == 35 )	{
 						t_img_btn[0] = TextureMolniy[1];
 					}
 					
@@ -3382,14 +3382,14 @@ public class UI : MonoBehaviour
 					}
 				}
 				
-				if( figure_1_id_1 == 8 || figure_1_id_1 == 14 || figure_1_id_2 == 20 ||
-					figure_1_id_2 == 32 || figure_1_id_2 == 24 || figure_1_id_2 == 36 )	{
+				if( n_next_id_main == 8 || n_next_id_main == 14 || n_next_id_branch == 20 ||
+					n_next_id_branch == 32 || n_next_id_branch == 24 || n_next_id_branch == 36 )	{
 					VisibleTower[1] = true;
 					
-					if( figure_1_id_2 == 20 || figure_1_id_2 == 32 )	{
+					if( n_next_id_branch == 20 || n_next_id_branch == 32 )	{
 						t_img_btn[1] = TextureTishina[2];
 					}	else
-					if( figure_1_id_2 == 24 || figure_1_id_2 == 36 )	{
+					if( n_next_id_branch == 24 || n_next_id_branch == 36 )	{
 						t_img_btn[1] = TextureMolniy[2];
 					}
 					
@@ -3398,14 +3398,14 @@ public class UI : MonoBehaviour
 					}
 				}
 				
-				if( figure_1_id_1 == 9 || figure_1_id_1 == 15 || figure_1_id_1 == 19 ||
-					figure_1_id_1 == 31 || figure_1_id_2 == 22 || figure_1_id_2 == 34 )	{
+				if( n_next_id_main == 9 || n_next_id_main == 15 || n_next_id_main == 19 ||
+					n_next_id_main == 31 || n_next_id_branch == 22 || n_next_id_branch == 34 )	{
 					VisibleTower[2] = true;
 					
-					if( figure_1_id_1 == 19 || figure_1_id_1 == 31 )	{
+					if( n_next_id_main == 19 || n_next_id_main == 31 )	{
 						t_img_btn[2] = TextureTishina[1];
 					}	else
-					if( figure_1_id_2 == 22 || figure_1_id_2 == 34 )	{
+					if( n_next_id_branch == 22 || n_next_id_branch == 34 )	{
 						t_img_btn[2] = TextureZamedlenie[2];
 					}
 					
@@ -3414,14 +3414,14 @@ public class UI : MonoBehaviour
 					}
 				}
 				
-				if( figure_1_id_1 == 10 || figure_1_id_1 == 16 || figure_1_id_2 == 30 ||
-					figure_1_id_2 == 42 || figure_1_id_1 == 27 || figure_1_id_1 == 39 )	{
+				if( n_next_id_main == 10 || n_next_id_main == 16 || n_next_id_branch == 30 ||
+					n_next_id_branch == 42 || n_next_id_main == 27 || n_next_id_main == 39 )	{
 					VisibleTower[3] = true;
 					
-					if( figure_1_id_1 == 27 || figure_1_id_1 == 39 )	{
+					if( n_next_id_main == 27 || n_next_id_main == 39 )	{
 						t_img_btn[3] = TexturePushka[1];
 					}	else
-					if( figure_1_id_2 == 30 || figure_1_id_2 == 42 )	{
+					if( n_next_id_branch == 30 || n_next_id_branch == 42 )	{
 						t_img_btn[3] = TextureKotel[2];
 					}
 					
@@ -3430,14 +3430,14 @@ public class UI : MonoBehaviour
 					}
 				}
 				
-				if( figure_1_id_1 == 11 || figure_1_id_1 == 17 || figure_1_id_1 == 25 ||
-					figure_1_id_1 == 37 || figure_1_id_1 == 29 || figure_1_id_1 == 41 )	{
+				if( n_next_id_main == 11 || n_next_id_main == 17 || n_next_id_main == 25 ||
+					n_next_id_main == 37 || n_next_id_main == 29 || n_next_id_main == 41 )	{
 					VisibleTower[4] = true;
 					
-					if( figure_1_id_1 == 25 || figure_1_id_1 == 37 )	{
+					if( n_next_id_main == 25 || n_next_id_main == 37 )	{
 						t_img_btn[4] = TextureBallista[1];
 					}	else
-					if( figure_1_id_1 == 29 || figure_1_id_1 == 41 )	{
+					if( n_next_id_main == 29 || n_next_id_main == 41 )	{
 						t_img_btn[4] = TextureKotel[1];
 					}
 					
@@ -3446,14 +3446,14 @@ public class UI : MonoBehaviour
 					}
 				}
 				
-				if( figure_1_id_1 == 12 || figure_1_id_1 == 18 || figure_1_id_2 == 26 ||
-					figure_1_id_2 == 38 || figure_1_id_2 == 28 || figure_1_id_2 == 40 )	{
+				if( n_next_id_main == 12 || n_next_id_main == 18 || n_next_id_branch == 26 ||
+					n_next_id_branch == 38 || n_next_id_branch == 28 || n_next_id_branch == 40 )	{
 					VisibleTower[5] = true;
 					
-					if( figure_1_id_2 == 26 || figure_1_id_2 == 38 )	{
+					if( n_next_id_branch == 26 || n_next_id_branch == 38 )	{
 						t_img_btn[5] = TextureBallista[2];
 					}	else
-					if( figure_1_id_2 == 28 || figure_1_id_2 == 40 )	{
+					if( n_next_id_branch == 28 || n_next_id_branch == 40 )	{
 						t_img_btn[5] = TexturePushka[2];
 					}
 					
