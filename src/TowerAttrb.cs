@@ -118,13 +118,13 @@ public class Dot{
 	public Dot(){}
 	
 	public Dot Clone(){
-		Dot tmp=new Dot();
+		Dot dot=new Dot();
 		
-		tmp.damage=damage;
-		tmp.duration=duration;
-		tmp.interval=interval;
+		dot.damage=damage;
+		dot.duration=duration;
+		dot.interval=interval;
 		
-		return tmp;
+		return dot;
 	}
 }
 
@@ -147,13 +147,13 @@ public class Slow{
 	/// The unit reference is not copied, so the clone starts with no unit.
 	/// </summary>
 	public Slow Clone(){
-		Slow tmp=new Slow();
+		Slow slow=new Slow();
 		
-		tmp.slowFactor=slowFactor;
-		tmp.duration=duration;
-		tmp.timeEnd=timeEnd;
+		slow.slowFactor=slowFactor;
+		slow.duration=duration;
+		slow.timeEnd=timeEnd;
 		
-		return tmp;
+		return slow;
 	}
 }
 
@@ -171,16 +171,16 @@ public class BuffStat{
 	public BuffStat(){}
 	
 	public BuffStat Clone(){
-		BuffStat tmp=new BuffStat();
+		BuffStat buff=new BuffStat();
 	
-		tmp.buffID=buffID;
+		buff.buffID=buffID;
 	
-		tmp.damageBuff=damageBuff;
-		tmp.cooldownBuff=cooldownBuff;
-		tmp.rangeBuff=rangeBuff;
-		tmp.regenHP=regenHP;
+		buff.damageBuff=damageBuff;
+		buff.cooldownBuff=cooldownBuff;
+		buff.rangeBuff=rangeBuff;
+		buff.regenHP=regenHP;
 		
-		return tmp;
+		return buff;
 	}
 }
 
@@ -199,12 +199,12 @@ public class MatShaderList{
 		mats.Add(mat);
 		shaders.Add(sha);
 	}
-	public void RemoveAt(int num){
+	public void RemoveAt(int index){
 		// count is decremented even when the index is out of range and nothing is removed.
 		count--;
-		if(num<mats.Count && num<shaders.Count){
-			mats.RemoveAt(num);
-			shaders.RemoveAt(num);
+		if(index<mats.Count && index<shaders.Count){
+			mats.RemoveAt(index);
+			shaders.RemoveAt(index);
 		}
 	}
 }
