@@ -1,5 +1,5 @@
 // The map's windows and counters driven by taps: librarium, bestiary, houses, converter, gold income,
-// market, the cheat interface, the crystal market and the version label (TouchControl Update, GoldenBars, Indicator, WndLibrarium, WndInsuffRes, WndMonsters, WndHouse, WndMarket, MainMenuGUI...).
+// market, the cheat interface, the crystal market and the version label (TouchControl Update, GoldenBars, ConvertIndicator, WndLibrarium, WndInsuffRes, WndMonsters, WndHouse, WndMarket, MainMenuGUI...).
 using System;
 using System.Linq;
 using UnityEngine;
